@@ -1,0 +1,46 @@
+using Brimeto.SCS900.UI.VGA;
+using System.Windows.Forms;
+
+class LargeKeyboardHost : KeyboardFormHost
+{
+	protected override int PanelWidth { get { return 310; } }
+
+	protected override int PanelHeight { get { return 512; } }
+
+	public override int ReservedWidth { get { return PanelWidth; } }
+
+	public override int ContentHeight { get { return 0; } }
+
+	public override int VisibleWidth { get { return this.IsVisible ? PanelWidth : 0; } }
+
+	public override int VisibleHeight { get { return 0; } }
+
+	public override void ApplyScreenMetrics(BitmapCache metrics)
+	{
+		base.ApplyScreenMetrics(metrics);
+		this.topPosition = metrics.dlp;
+		this.leftPosition = metrics.dkg - PanelWidth - rightMargin;
+	}
+
+	public override void Attach(KeyboardType type, BitmapCache metrics, Form form)
+	{
+		base.Attach(type, metrics, form);
+		this.lastKeyboardType = type;
+	}
+
+	public override void Open(KeyboardType type)
+	{
+		this.lastKeyboardType = type;
+		base.Open(type);
+	}
+
+	public override void PushForm(KeyboardType type, Form form)
+	{
+		this.lastKeyboardType = type;
+		base.PushForm(type, form);
+	}
+
+	private KeyboardType lastKeyboardType;
+
+	private static int rightMargin = 20;
+}
