@@ -1,14 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
-using Brimeto.SCS900.Base;
-using Brimeto.SCS900.Base.GUI;
-using Brimeto.SCS900.Base.GUI.UI_Controls;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.Base.Testing;
-using Brimeto.Notelib.Net;
-using Brimeto.SCS900.Base.Logging;
-using Brimeto.SCS900.Base.Standards;
 
 namespace Brimeto.SCS900.UI.VGA
 {

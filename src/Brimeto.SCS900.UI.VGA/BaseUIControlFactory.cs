@@ -1,16 +1,7 @@
 using System;
-using Brimeto.SCS900.RadioOptions;
-using Brimeto.SCS900.UI.BaseClasses;
-using Brimeto.SCS900.UI.BaseClasses.Controls;
-using Brimeto.SCS900.Config;
-using Brimeto.SCS900.App;
 using Brimeto.SCS900.Map;
 using System.Windows.Forms;
-using Brimeto.SCS900.DataManagement;
 using Brimeto.SCS900.Resources;
-using Brimeto.SCS900.Drawing;
-using Brimeto.SCS900.Controls;
-using Brimeto.SCS900.Base.Status;
 
 namespace Brimeto.SCS900.UI.VGA
 {

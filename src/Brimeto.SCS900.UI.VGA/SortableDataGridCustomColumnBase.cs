@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Brimeto.SCS900.Framework.UI.Controls;
-using Brimeto.SCS900.Framework.UI;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Drawing;
@@ -42,7 +40,7 @@ namespace Brimeto.SCS900.UI.VGA
 
         #region IGCSortableDataGridColumn Members
 
-        public override string MappingName
+        public new string MappingName
         {
             get
             {
@@ -286,7 +284,7 @@ namespace Brimeto.SCS900.UI.VGA
 
                     // Set the font to the owner font from the start
                     // This is required as the hosted control may be displayed before any paint operation
-                    _hostedControl.Font = BaseUIControlFactory.Instance.UISettings.GetFontFromFontSetting(Owner.Preset);
+                    _hostedControl.Font = BaseUIControlFactory.Instance.UISettings.GetCachedFont(Owner.Preset);
 
                     Owner.Controls.Add(_hostedControl);                    
                     _hostedControl.DataBindings.Add(GetBoundPropertyName(), Owner.DataSource, MappingName, true, DataSourceUpdateMode.OnValidation, this.NullValue);
@@ -329,7 +327,7 @@ namespace Brimeto.SCS900.UI.VGA
         {
             if (_hostedControl != null)
             {
-                this.HostedControl.Font = BaseUIControlFactory.Instance.UISettings.GetFontFromFontSetting(Owner.Preset);
+                this.HostedControl.Font = BaseUIControlFactory.Instance.UISettings.GetCachedFont(Owner.Preset);
             }
         }
 

@@ -2,9 +2,6 @@ namespace Brimeto.SCS900.UI.VGA
 {
     using System;
     using System.Windows.Forms;
-    using Brimeto.SCS900.Base;
-    using Brimeto.SCS900.Base.LanguageConverter;
-    using Brimeto.SCS900.Base.TestHarness;
     using Brimeto.SCS900.Testing.API;
     using System.Linq;
 

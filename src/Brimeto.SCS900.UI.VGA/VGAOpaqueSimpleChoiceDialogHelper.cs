@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.Testing.API;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.Resources;

@@ -131,6 +131,12 @@ namespace Brimeto.SCS900.UI.VGA
     /// </summary>
     public class GridTestElementReference : TestElementReference
     {
+        /// <summary>
+        /// Default text of the error raised when a grid is given a reference that is not a grid
+        /// reference; {0} is the name of the parameter.
+        /// </summary>
+        public const string ksParameterIsNull = "The parameter {0} is null or is not a grid reference.";
+
         #region Instance Properties
         /// <summary>
         /// TRUE if the reference ID indicates that the reference is to the current grid cell.

@@ -1,7 +1,6 @@
 using Brimeto.Notelib;
 using Brimeto.SCS900.Resources;
 using System.Drawing;
-using Brimeto.SCS900.Base;
 
 namespace Brimeto.SCS900.UI.VGA
 {

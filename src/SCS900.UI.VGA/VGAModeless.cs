@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Brimeto.SCS900.UI.VGA;
-using NLEventSupport;
 using System.Drawing;
 using Brimeto.Notelib;
 

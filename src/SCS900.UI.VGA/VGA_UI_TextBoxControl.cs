@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Brimeto.SCS900.Framework;
-using Brimeto.SCS900.Base;
 using System.Drawing;
 using Microsoft.WindowsCE.Forms;
 using Brimeto.SCS900.Resources;

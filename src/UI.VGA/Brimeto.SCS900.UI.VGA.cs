@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Brimeto.Notelib;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.Resources;

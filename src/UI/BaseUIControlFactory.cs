@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Brimeto.GCSim.Framework;
 using Brimeto.Notelib;
-using Brimeto.Notelib.Base;
 using Brimeto.SCS900.Framework;
 using Brimeto.SCS900.Framework.Workflow;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Resources.Strings;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.TskRun;
-using Brimeto.SCS900.UI.VGA.Dialogs;
-using Brimeto.SCS900.UI.VGA.TestHooks;
-using Brimeto.SCS900.UI.Base.Support;
 using  Brimeto.SCS900.Driver.GPS;
 
 
@@ -81,168 +75,168 @@ namespace Brimeto.SCS900.UI.VGA
             10;
 
         public static int ScreenHeight =>
-            bitmapCache.ScreenHeight;
+            bitmapCache.ClientWidth;
 
         #endregion
 
         #region Public properties
 
         public static int ScreenWidth =>
-            bitmapCache.ScreenWidth;
+            bitmapCache.ClientHeight;
 
         public static int FXLButtonWidth =>
-    bitmapCache.FXLButtonWidth;
+    bitmapCache.SpacingLarge;
 
         public static int MapToolbarButtonHeight =>
-            bitmapCache.MapToolbarButtonHeight;
+            bitmapCache.PanelHeight;
 
         public static int MapToolbarButtonWidth =>
-            bitmapCache.MapToolbarButtonWidth;
+            bitmapCache.PanelWidth;
 
         public static int MapDetailedModeOffset =>
-            bitmapCache.MapDetailedModeOffset;
+            bitmapCache.OriginX;
 
         public static int MapTextBuffer =>
-            bitmapCache.MapTextBuffer;
+            bitmapCache.BorderWidth;
 
         public static int MaxToolbarHeight =>
-            bitmapCache.MaxToolbarHeight;
+            bitmapCache.ListTop;
 
         public static int MaxToolbarWidth =>
-            bitmapCache.MaxToolbarWidth;
+            bitmapCache.FooterTop;
 
         public static int ToolbarHeightAdjustment =>
-            bitmapCache.ToolbarHeightAdjustment;
+            bitmapCache.ScaleMode;
 
         public static Size FxlWindowSize =>
-            bitmapCache.FxlWindowSize;
+            bitmapCache.BaseSize;
 
         public static int FxlWindowLeft =>
-            bitmapCache.FxlWindowLeft;
+            bitmapCache.MarginSmall;
 
         public static int FxlComboWidth =>
-            bitmapCache.FxlComboWidth;
+            bitmapCache.ContentTop;
 
         public static int FxlWindowOffset =>
-            bitmapCache.FxlWindowOffset;
+            bitmapCache.LabelWidth;
 
 
 
         public static int BottomMargin =>
-            bitmapCache.BottomMargin;
+            bitmapCache.FieldHeight;
 
         public static int SplashScreenLeft =>
-            bitmapCache.SplashScreenLeft;
+            bitmapCache.ButtonHeight;
 
         public static int SplashScreenTextTop =>
-            bitmapCache.SplashScreenTextTop;
+            bitmapCache.ColumnTwoLeft;
 
         public static int SplashScreenCopyTop =>
-            bitmapCache.SplashScreenCopyTop;
+            bitmapCache.PageWidth;
 
         public static int SplashScreenCopyWidth =>
-            bitmapCache.SplashScreenCopyWidth;
+            bitmapCache.PageHeight;
 
         public static int SplashScreenCopyHeight =>
-            bitmapCache.SplashScreenCopyHeight;
+            bitmapCache.DetailHeight;
 
         public static int StatusbarHeight =>
-            bitmapCache.StatusbarHeight;
+            bitmapCache.HeaderHeight;
 
         public static int StatusbarDefaultWidth =>
-            bitmapCache.StatusbarDefaultWidth;
+            bitmapCache.RowHeight;
 
         public static int StatusbarBatteryWidth =>
-            bitmapCache.StatusbarBatteryWidth;
+            bitmapCache.ToolbarHeight;
 
         public static int StatusbarConnectionWidth =>
-            bitmapCache.StatusbarConnectionWidth;
+            bitmapCache.PanelTop;
 
         public static int StatusbarTop =>
-            bitmapCache.StatusbarTop;
+            bitmapCache.MaxHeight;
 
         public static int StatusbarTextOffset =>
-            bitmapCache.StatusbarTextOffset;
+            bitmapCache.ZeroOffset;
 
         #region StatusBar
 
         public static int StatusbarModeLeft =>
-            bitmapCache.StatusbarModeLeft;
+            bitmapCache.IconSize;
 
         public static int StatusbarConnectionLeft =>
-            bitmapCache.StatusbarConnectionLeft;
+            bitmapCache.PanelBottom;
 
         public static int StatusbarBatteryLeft =>
-            bitmapCache.StatusbarBatteryLeft;
+            bitmapCache.GridTop;
 
         public static int StatusbarWanLeft =>
-            bitmapCache.StatusbarWanLeft;
+            bitmapCache.GridBottom;
 
         public static int StatusbarFeatureLeft =>
-            bitmapCache.StatusbarFeatureLeft;
+            bitmapCache.FooterRowTop;
 
         public static int StatusbarFeature1Left =>
-            bitmapCache.StatusbarFeature1Left;
+            bitmapCache.StatusRowTop;
 
         public static int FlowlayoutMargin =>
-            bitmapCache.FlowlayoutMargin;
+            bitmapCache.PaddingSmall;
 
         public static int FlowlayoutBottomMargin =>
-            bitmapCache.FlowlayoutBottomMargin;
+            bitmapCache.ColumnWidth;
 
         public static int FlowlayoutScrollWidth =>
-            bitmapCache.FlowlayoutScrollWidth;
+            bitmapCache.ButtonGap;
 
-        public static int MainformMarginTop => bitmapCache.MainformMarginTop;
-        public static int MainformMarginLeft => bitmapCache.MainformMarginLeft;
-        public static int MainformMarginBottom => bitmapCache.MainformMarginBottom;
-        public static int MainformMarginRight => bitmapCache.MainformMarginRight;
-        public static int MainformHorizontalInterval => bitmapCache.MainformHorizontalInterval;
-        public static int MainformVerticalInterval => bitmapCache.MainformVerticalInterval;
+        public static int MainformMarginTop => bitmapCache.SpacingSmall;
+        public static int MainformMarginLeft => bitmapCache.SpacingMedium;
+        public static int MainformMarginBottom => bitmapCache.FontHeight;
+        public static int MainformMarginRight => bitmapCache.LineHeight;
+        public static int MainformHorizontalInterval => bitmapCache.BorderThin;
+        public static int MainformVerticalInterval => bitmapCache.BorderThick;
 
         public static int MainMenuItemsPerRow(int count)
         {
-            return bitmapCache.MainMenuItemsPerRow(count);
+            return bitmapCache.GetColumnSpan(count);
         }
 
-        public static int FeatureMenuItemsPerRow => bitmapCache.FeatureMenuItemsPerRow;
-        public static double WidthScalar => bitmapCache.WidthScalar;
-        public static double HeightScalar => bitmapCache.HeightScalar;
-        public static double TextScalar => bitmapCache.TextScalar;
-        public static double GPSIconScalar => bitmapCache.GPSIconScalar;
-        public static double DropDownScalar => bitmapCache.DropDownScalar;
-        public static int LeftBarYOffset => bitmapCache.LeftBarYOffset;
+        public static int FeatureMenuItemsPerRow => bitmapCache.BorderSmall;
+        public static double WidthScalar => bitmapCache.ScaleHeight;
+        public static double HeightScalar => bitmapCache.ScaleWidth;
+        public static double TextScalar => bitmapCache.ScaleHalf;
+        public static double GPSIconScalar => bitmapCache.ScaleThreeHalf;
+        public static double DropDownScalar => bitmapCache.ScaleNormal;
+        public static int LeftBarYOffset => bitmapCache.MinimumHeight;
 
-        public static int ViewTextOffset => bitmapCache.ViewTextOffset;
+        public static int ViewTextOffset => bitmapCache.OffsetZero;
 
-        public static bool ShrinkStatusBarText => bitmapCache.ShrinkStatusBarText;
+        public static bool ShrinkStatusBarText => bitmapCache.ShowGrid;
 
-        public static double NorthArrowScale => bitmapCache.NorthArrowScale;
+        public static double NorthArrowScale => bitmapCache.AspectRatio;
 
-        public static int LevelBubbleX => bitmapCache.LevelBubbleX;
+        public static int LevelBubbleX => bitmapCache.ContentWidth;
 
-        public static int LevelBubbleY => bitmapCache.LevelBubbleY;
+        public static int LevelBubbleY => bitmapCache.ContentHeightLarge;
 
-        public static Point FileComboLocation => bitmapCache.FileComboLocation;
+        public static Point FileComboLocation => bitmapCache.HelpLocation;
 
-        public static Size FileTypeLabelSize => bitmapCache.FileTypeLabelSize;
+        public static Size FileTypeLabelSize => bitmapCache.SmallButtonSize;
 
-        public static Size FileComboSize => bitmapCache.FileComboSize;
+        public static Size FileComboSize => bitmapCache.ButtonSize;
 
-        public static Point FileNameLocation => bitmapCache.FileNameLocation;
-        public static Point FileTypeLabelLocation => bitmapCache.FileTypeLabelLocation;
+        public static Point FileNameLocation => bitmapCache.CloseLocation;
+        public static Point FileTypeLabelLocation => bitmapCache.CancelLocation;
 
-        public static Point FileNameLabelLocation => bitmapCache.FileNameLabelLocation;
+        public static Point FileNameLabelLocation => bitmapCache.OkLocation;
 
-        public static Size FileListSize => bitmapCache.FileListSize;
+        public static Size FileListSize => bitmapCache.FormSize;
 
-        public static Size FileListControlSize => bitmapCache.FileListControlSize;
+        public static Size FileListControlSize => bitmapCache.FormSizeTall;
 
         #endregion
 
-        public static bool Portrait => bitmapCache.Portrait;
+        public static bool Portrait => bitmapCache.IsResizable;
 
-        public bool IsPortrait => bitmapCache.Portrait;
+        public bool IsPortrait => bitmapCache.IsResizable;
 
         public bool SupportsTS => controlCache.SupportsTS;
 
@@ -259,17 +253,17 @@ namespace Brimeto.SCS900.UI.VGA
         #region Keyboard related
 
 		
-        public static int FixedKeyboardWidth => imageCache.FixedKeyboardWidth;
+        public static int FixedKeyboardWidth => imageCache.ReservedWidth;
 
-        public static int FixedKeyboardHeight => imageCache.FixedKeyboardHeight;
+        public static int FixedKeyboardHeight => imageCache.ContentHeight;
 
-        public static int KeyboardWidth => imageCache.KeyboardWidth;
+        public static int KeyboardWidth => imageCache.VisibleWidth;
 
-        public static int KeyboardHeight => imageCache.KeyboardHeight;
+        public static int KeyboardHeight => imageCache.VisibleHeight;
 
         public static int KeyboardTop => imageCache.KeyboardTop;
 
-        public static bool ShowingKeyboard => imageCache.ShowingKeyboard;
+        public static bool ShowingKeyboard => imageCache.IsVisible;
 
         public static void SetKeyboardToBackground()
         {
@@ -300,7 +294,7 @@ namespace Brimeto.SCS900.UI.VGA
                 keyboardType = KeyboardType.None;
                 nativeHandle = IntPtr.Zero;
 
-                if (imageCache.ShowingKeyboard)
+                if (imageCache.IsVisible)
                 {
                     imageCache.Hide();
 
@@ -321,7 +315,7 @@ namespace Brimeto.SCS900.UI.VGA
         /// </summary>
         public static void HideKeyboard(VGABaseForm form)
         {
-            if (imageCache.IsEnabled && imageCache.ShowingKeyboard && (form == null || !form.ForceKeyboardDisplay))
+            if (imageCache.IsEnabled && imageCache.IsVisible && (form == null || !form.ForceKeyboardDisplay))
             {
                 imageCache.Hide();
 
@@ -344,7 +338,7 @@ namespace Brimeto.SCS900.UI.VGA
                 {
                     if (!isConfigured)
                     {
-                        imageCache.Initialize(type, bitmapCache, form);
+                        imageCache.Attach(type, bitmapCache, form);
 
                         nativeHandle = form.Handle;
                         isConfigured = true;
@@ -352,13 +346,13 @@ namespace Brimeto.SCS900.UI.VGA
 
                     if (nativeHandle != form.Handle)
                     {
-                        imageCache.AttachToForm(type, form);
+                        imageCache.PushForm(type, form);
 
                         nativeHandle = form.Handle;
                     }
 
                     keyboardType = type;
-                    imageCache.SetKeyboardType(keyboardType);
+                    imageCache.Open(keyboardType);
                     form.SyncCapsLockState();
 
                     if (!form.ForceKeyboardDisplay || form.InvokeRefreshNeededForForceKeyboardDisplay)

@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using Brimeto.SCS900.DeviceElements;
-using Brimeto.SCS900.Graphics;
-using Brimeto.SCS900.Graphics.ApplicationLayer;
 using Brimeto.SCS900.Resources;
 using Brimeto.Notelib;
 

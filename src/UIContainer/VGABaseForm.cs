@@ -12,7 +12,6 @@ using System.Globalization;
 using System.Resources;
 using System.Linq;
 using Brimeto.Notelib;
-using Brimeto.Global;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Resources.Strings;
 using Brimeto.SCS900.Framework;

@@ -7,13 +7,9 @@ using Brimeto.Notelib.Units;
 
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Framework.Position;
-using Brimeto.SCS900.Framework.Events;
 
 using Brimeto.SCS900.Data.DataManagement;
-using Brimeto.SCS900.Utilities.InfoDisplay;
 
-using Brimeto.SCS900.Data.Design;
-using Brimeto.SCS900.Framework.Diagnostics;
 
 namespace Brimeto.SCS900.UI.VGA
 {

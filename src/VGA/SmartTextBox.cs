@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data.Common;
 using System.Windows.Forms;
 using Brimeto.Notelib;
-using Brimeto.SCS900.UI.Graphics;
 
 namespace Brimeto.SCS900.UI.VGA
 {

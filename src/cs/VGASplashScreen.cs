@@ -66,13 +66,13 @@ namespace Brimeto.SCS900.UI.VGA
 
             string copyrightText = MainUIClass.Application.SplashScreenCopyrightNotice.ToString();
             
-            string versionNumber = Resources.Strings.kVGAProductVersionDisplay;
+            string versionNumber = Properties.Resources.Strings.kVGAProductVersionDisplay;
             versionNumber = string.Format(versionNumber, appVersion.Major, appVersion.Minor, appVersion.Build, appVersion.Revision);
 
             // BNA builds wrap the version number in their own display format.
             if (GCDocumentManager.Instance.IsBNABuild)
             {
-                versionNumber = string.Format(Resources.Strings.kVGAProductVersionDisplayBNA, versionNumber);
+                versionNumber = string.Format(Properties.Resources.Strings.kVGAProductVersionDisplayBNA, versionNumber);
             }
             
 
@@ -138,7 +138,7 @@ namespace Brimeto.SCS900.UI.VGA
             this.BackColor = Color.Black;
 
             this.Controls.Add(this.m_picturebox);
-            this.Name = Resources.Strings.kVGASplashScreenName;
+            this.Name = Properties.Resources.Strings.kVGASplashScreenName;
             this.Location = new System.Drawing.Point(0, 0);
 
             this.Bounds = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
@@ -146,7 +146,7 @@ namespace Brimeto.SCS900.UI.VGA
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.ControlBox = false;
             this.MinimizeBox = false;
-            this.Text = Resources.Strings.kVGASplashScreenName;
+            this.Text = Properties.Resources.Strings.kVGASplashScreenName;
 
             //! Cleanup
             this.ResumeLayout(false);

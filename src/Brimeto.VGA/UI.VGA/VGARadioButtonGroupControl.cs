@@ -6,7 +6,6 @@ using Brimeto.SCS900.UI.VGA;
 using Brimeto.Notelib;
 using System.Resources;
 using Brimeto.SCS900.Driver.GPS;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Testing.API;
 
 namespace Brimeto.SCS900.UI.VGA

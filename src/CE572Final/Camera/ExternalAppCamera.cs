@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Brimeto.SCS900.Framework.Application;
-using Brimeto.SCS900.Controls.Base;
 using System.Drawing;
 using System.Drawing.Imaging;
 

@@ -141,7 +141,11 @@ namespace Brimeto.SCS900.UI.VGA
             new FontSpec() { Role = FontRole.Header, Size = 10f, Style = FontStyle.Regular, UseMonospace = true }, 
             new FontSpec() { Role = FontRole.MapLabel, Size = 7f, Style = FontStyle.Bold }, 
             new FontSpec() { Role = FontRole.Legend, Size = 8f, Style = FontStyle.Regular }, 
-            new FontSpec() { Role = FontRole.Dialog, Size = 7f, Style = FontStyle.Regular, ScaleFont = false, UseMonospace = true }
+            new FontSpec() { Role = FontRole.Dialog, Size = 7f, Style = FontStyle.Regular, ScaleFont = false, UseMonospace = true },
+            new FontSpec() { Role = FontRole.ListItem, Size = 8f, Style = FontStyle.Regular },
+            new FontSpec() { Role = FontRole.Bold22, Size = 22f, Style = FontStyle.Bold },
+            new FontSpec() { Role = FontRole.Normal16, Size = 16f, Style = FontStyle.Regular },
+            new FontSpec() { Role = FontRole.FOURTEEN_POINT_FONT, Size = 14f, Style = FontStyle.Regular }
 			#endregion
 		};
         private SortedList<FontRole, FontSpec> m_SortedFontDeclarationData;
@@ -671,7 +675,7 @@ namespace Brimeto.SCS900.UI.VGA
 
             using (Graphics graphics = ((System.Windows.Forms.Control)((IGCForm)MainUIClass.Application.MainForm).WinForm).CreateGraphics())
             {
-                data.cachedHeight = (int)(graphics.MeasureString("", data.cachedFont).Height * FUDGE_FACTOR);
+                data.cachedHeight = (int)(graphics.MeasureString("Ag", data.cachedFont).Height * FUDGE_FACTOR);
             }
             return data.cachedHeight;
         }
@@ -947,7 +951,7 @@ namespace Brimeto.SCS900.UI.VGA
             logFont.lfOutPrecision = NLWinAPI.FontPrecision.DEFAULT_PRECIS;
             logFont.lfWidth = 0;
             IntPtr apiFont = NLWinAPI.CreateFontIndirect(logFont);
-            Font font = Font.FromHfont(apiFont);
+            Font font = new Font(fontName, -height, fontStyle, GraphicsUnit.Pixel);
             NLWinAPI.DeleteObject(apiFont);
             return font;
         }
@@ -1470,6 +1474,58 @@ namespace Brimeto.SCS900.UI.VGA
             MapLabel = 24,
             Legend = 25,
             Caption = 26,
+            Normal = DefaultText,
+            NormalFont = DefaultText,
+            Default = DefaultText,
+            Standard = DefaultText,
+            FoS_Standard = DefaultText,
+            Body = DefaultText,
+            AppFont = DefaultText,
+            ControlText = DefaultText,
+            Font = DefaultText,
+            Medium = TextMedium,
+            FoS_Standard_Bold = TextMedium,
+            FIELD_INPUT_BOLD = TextMedium,
+            BubbleTiltDrawerNormalFont = TextMedium,
+            GeneralMediumBoldStdColor = TextMedium,
+            Small = TextSmall,
+            Small3 = TextSmall,
+            Font6 = TextSmall,
+            BubbleTiltDrawerBigFont = TextLarge,
+            Font8 = Detail,
+            Report = Detail,
+            GridText = Detail,
+            Button = ButtonText,
+            EIGHTEEN_POINT_FONT = ButtonText,
+            Sylfaen12 = Label,
+            LABEL_VALUE = Label,
+            LABEL_VALUE_REVERSED = Label,
+            ElementRightSize = Label,
+            CheckBoxFont = Label,
+            Title = Banner,
+            TitleBar = Banner,
+            OfflineModetitleFont = Banner,
+            SplashScreen = Banner,
+            topbarControl = Toolbar,
+            TextBox = InputText,
+            Edit = InputText,
+            FIELD_INPUT = InputText,
+            ReportGroupHeader = Header,
+            GridHeader = Header,
+            fixedFontStyle = Header,
+            ListView = ListItem,
+            List = ListItem,
+            ElementLeftItemSize = ListItem,
+            LIST_LABEL = ListItem,
+            SubValue = Note,
+            Message = Dialog,
+            FontStatusLine = Caption,
+            AppCopyright = Footnote,
+            SelBarTextHeight = MapLabel,
+            Bold22 = 27,
+            TWENTY_TWO_POINT_FONT = Bold22,
+            Normal16 = 28,
+            FOURTEEN_POINT_FONT = 29,
         }
     }
 }

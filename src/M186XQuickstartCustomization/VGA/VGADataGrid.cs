@@ -11,7 +11,6 @@ namespace Brimeto.SCS900.UI.VGA
     using Brimeto.Notelib;
     using Brimeto.SCS900.Resources.Strings;
     using Brimeto.SCS900.Testing.API;
-    using Brimeto.SCS900.UI.Helpers;
 
     public class VGADataGrid : VGAMainControl, IGCUIControl, IDisposable, ITestableElement, IGCDataGrid
     {

@@ -13,7 +13,7 @@ namespace Microsoft.Drawing
         public const string Gdi32 = "Gdi32.dll";
 
         [DllImport("Gdi32.dll")]
-        public static extern bool BitBlt(IntPtr hObject, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hObjSource, int nXSrc, int nYSrc, TernaryRasterOperations dwRop);
+        public static extern bool BitBlt(IntPtr hObject, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hObjSource, int nXSrc, int nYSrc, NLWinAPI.TernaryRasterOperations dwRop);
         public static void DrawAlpha(Graphics gx, Bitmap image, byte transp, int x, int y)
         {
             using (Graphics graphics = Graphics.FromImage(image))

@@ -1,14 +1,10 @@
 using System;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Framework.Application;
-using Brimeto.SCS900.Framework.AppConfig;
 using Brimeto.SCS900.Driver.GPS;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.TestHarness;
-using Brimeto.Data;
 using Brimeto.SCS900.Data.DataManagement;
-using Brimeto.SCS900.Framework.TargetSelection;
-using Brimeto.SCS900.Base;
 
 namespace Brimeto.SCS900.UI.VGA
 {

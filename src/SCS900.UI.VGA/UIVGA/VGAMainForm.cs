@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Brimeto.Notelib;
 using Brimeto.SCS900.FeatureSet;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.UI.VGA.Properties;
 
 namespace Brimeto.SCS900.UI.VGA
 {
@@ -271,7 +270,7 @@ namespace Brimeto.SCS900.UI.VGA
 			{
 				MainUIClass.MainFormDisplayedAction.Invoke(this);
 			}
-			Icon = Resources.ejo;
+			Icon = Properties.Resources.ejo;
 		}
 
 		public void AddTopbarControl(IGCToolbar control)

@@ -5,12 +5,8 @@ using System.Windows.Forms;
 
 using Brimeto.SCS900.Testing.API;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Framework;
 using Brimeto.SCS900.Framework.Utilities;
-using Brimeto.SCS900.Framework.Logging;
-using Brimeto.SCS900.Framework.UIDescription;
-using Brimeto.SCS900.Framework.AppInitialization;
 using Brimeto.SCS900.Framework.WorkflowArgs;
 using Brimeto.SCS900.Framework.Sounds;
 using Brimeto.SCS900.Data.DataManagement;

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using Brimeto.Notelib;
-using Brimeto.UIFramework;
 
 namespace Brimeto.SCS900.UI.VGA
 {

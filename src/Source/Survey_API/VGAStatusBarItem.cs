@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Map.GraphicsEngine;
-using Brimeto.SCS900.Base;
 
 namespace Brimeto.SCS900.UI.VGA
 {

@@ -7,7 +7,7 @@ namespace Brimeto.SCS900.UI.VGA
     /// 
     /// Methods and properties to be supported by the level control.
     /// </summary>
-    public interface IGCLevelControl
+    public interface IGCLevelControl : IGCUIControl
     {
         #region Get Controls from the Level Control
         /// <summary>
@@ -27,5 +27,20 @@ namespace Brimeto.SCS900.UI.VGA
         IGCRadioButtonGroupControl GetCompensatorStatusControl();
         IGCComboBoxControl GetLaserPlummetControl();
         #endregion
+
+        /// <summary>
+        /// Sets the instrument's trunnion and sighting tilts (radians) and moves the bubbles.
+        /// </summary>
+        void SetTiltData(double trunnion, double sighting);
+
+        /// <summary>
+        /// The last sighting tilt set (radians).
+        /// </summary>
+        double Sighting { get; }
+
+        /// <summary>
+        /// The last trunnion tilt set (radians).
+        /// </summary>
+        double Trunnion { get; }
     }
 }

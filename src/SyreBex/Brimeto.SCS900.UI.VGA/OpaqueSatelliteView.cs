@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using System.Linq;
 
 using Brimeto.SCS900.Framework.Position;
-using Brimeto.SCS900.Framework.Preferences;
 using Brimeto.SCS900.Framework;
-using Brimeto.SCS900.Framework.UI;
 using Brimeto.Notelib;
-using Brimeto.Notelib.UI;
 
 using Brimeto.SCS900.Resources.Strings;
 using Brimeto.SCS900.Resources;

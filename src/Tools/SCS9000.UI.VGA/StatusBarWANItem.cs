@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using Brimeto.SCS900.Base;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Map.Environment;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Testing.API;
 

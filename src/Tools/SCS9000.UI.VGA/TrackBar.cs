@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Brimeto.SCS900.Map.Environment;
 using Brimeto.SCS900.Testing.API;
 
 namespace Brimeto.SCS900.UI.VGA

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Testing.API;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Map;

@@ -28,9 +28,9 @@ namespace Brimeto.SCS900.UI.VGA
                 _text = value;
                 ResetTextSize();
 
-                if (TextChanged != null)
+                if (OnTextChange != null)
                 {
-                    TextChanged.Invoke(this, new TextChangeEventAgrs(oldValue, value));
+                    OnTextChange.Invoke(this, new TextChangeEventAgrs(oldValue, value));
                 }
             }
         }
@@ -107,14 +107,20 @@ namespace Brimeto.SCS900.UI.VGA
 
         #endregion Events
 
-        internal event TextChangedDelegate TextChanged;
+        internal event TextChangedDelegate OnTextChange;
 
         internal event EventHandler BackColorChanged;
+
+        internal event EventHandler ImageChange;
 
         public void SetImage(NLSmartBitmap image, string buttonEventId)
         {
             Image = image;
             ButtonEventId = buttonEventId;
+            if (ImageChange != null)
+            {
+                ImageChange(this, EventArgs.Empty);
+            }
         }
 
 

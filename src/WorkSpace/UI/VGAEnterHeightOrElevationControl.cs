@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Brimeto.Indoor.Impément.Desktop;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Framework.Converter;
 using Brimeto.Notelib;

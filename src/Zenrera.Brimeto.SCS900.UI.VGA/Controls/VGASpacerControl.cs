@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Brimeto.CSharp.Common;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.Framework.UI;
  
 namespace Brimeto.SCS900.UI.VGA
 {

@@ -65,7 +65,7 @@ protected int topPosition;
         }
     }
 
-    public int TopPosition
+    public int KeyboardTop
     {
         get
         {
@@ -81,7 +81,7 @@ protected int topPosition;
         }
     }
 
-    public bool IsAvailable
+    public bool IsEnabled
     {
         get
         {
@@ -194,23 +194,23 @@ protected int topPosition;
         KeyboardNative.awy((int)type);
     }
 
-    public bool IsNativeReady()
+    public bool IsCapsKeyOn()
     {
         return KeyboardNative.axb();
     }
 
-    public virtual void Close()
+    public virtual void ToggleCapsKey()
     {
             KeyboardNative.axc();
     }
 
-    public void Suspend()
+    public void SetToBackground()
     {
         suspended = true;
         PopForm();
     }
 
-    public void Resume()
+    public void SetToForeground()
     {
         suspended = false;
         Show(keyboardType);

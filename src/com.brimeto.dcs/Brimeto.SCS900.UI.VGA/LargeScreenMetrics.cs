@@ -7,317 +7,317 @@ class LargeScreenMetrics : BitmapCache
 
 	public static int DesignWidth = 800;
 
-	public int ScreenWidth
+	public int ClientWidth
 	{
 		get { return 800; }
 	}
 
-	public int ScreenHeight
+	public int ClientHeight
 	{
 		get { return 1280; }
 	}
 
-	public bool IsCompact
+	public bool IsResizable
 	{
 		get { return false; }
-	}
-
-	public int TitleBarHeight
-	{
-		get { return 23; }
-	}
-
-	public int KeyRowHeight
-	{
-		get { return 75; }
-	}
-
-	public int SecondaryRowHeight
-	{
-		get { return PrimaryRowHeight; }
-	}
-
-	public int PrimaryRowHeight
-	{
-		get { return 81; }
-	}
-
-	public int FunctionRowHeight
-	{
-		get { return 81; }
 	}
 
 	public int BorderWidth
 	{
-		get { return 2; }
+		get { return 23; }
 	}
 
-	public int UnlimitedExtent
+	public int SpacingLarge
 	{
-		get { return int.MaxValue; }
+		get { return 75; }
 	}
 
-	public int ContentBottom
+	public int PanelHeight
 	{
-		get { return 565; }
+		get { return PanelWidth; }
 	}
 
-	public Size ReferenceSize
+	public int PanelWidth
 	{
-		get { return referenceSize; }
-	}
-
-	public int PanelTop
-	{
-		get { return 100; }
-	}
-
-	public int PanelBottom
-	{
-		get { return 519; }
+		get { return 81; }
 	}
 
 	public int OriginX
 	{
-		get { return 0; }
+		get { return 81; }
 	}
 
-	public int SecondaryTop
+	public int ScaleMode
 	{
-		get { return 113; }
-	}
-
-	public int TertiaryTop
-	{
-		get { return 469; }
-	}
-
-	public int QuaternaryTop
-	{
-		get { return 293; }
-	}
-
-	public int ListTop
-	{
-		get { return 437; }
+		get { return 2; }
 	}
 
 	public int FooterTop
 	{
-		get { return 540; }
+		get { return int.MaxValue; }
 	}
 
-	public int KeyRowWidth
+	public int ListTop
 	{
-		get { return 360; }
+		get { return 565; }
 	}
 
-	public int ButtonWidth
+	public Size BaseSize
 	{
-		get { return 44; }
+		get { return referenceSize; }
+	}
+
+	public int MarginSmall
+	{
+		get { return 100; }
+	}
+
+	public int ContentTop
+	{
+		get { return 519; }
+	}
+
+	public int LabelWidth
+	{
+		get { return 0; }
+	}
+
+	public int FieldHeight
+	{
+		get { return 113; }
 	}
 
 	public int ButtonHeight
 	{
+		get { return 469; }
+	}
+
+	public int ColumnTwoLeft
+	{
+		get { return 293; }
+	}
+
+	public int PageWidth
+	{
+		get { return 437; }
+	}
+
+	public int PageHeight
+	{
+		get { return 540; }
+	}
+
+	public int DetailHeight
+	{
+		get { return 360; }
+	}
+
+	public int HeaderHeight
+	{
+		get { return 44; }
+	}
+
+	public int RowHeight
+	{
 		get { return 58; }
-	}
-
-	public int MarginTop
-	{
-		get { return 80; }
-	}
-
-	public int MarginBottom
-	{
-		get { return 115; }
-	}
-
-	public int ContentWidth
-	{
-		get { return ScreenWidth - (ButtonWidth + 20); }
-	}
-
-	public int Padding
-	{
-		get { return 20; }
-	}
-
-	public int MidPanelWidth
-	{
-		get { return 300; }
-	}
-
-	public int PanelWidthLarge
-	{
-		get { return 419; }
-	}
-
-	public int PanelWidthXL
-	{
-		get { return 588; }
-	}
-
-	public int ScreenWidthHd
-	{
-		get { return 700; }
-	}
-
-	public int ScreenWidthFull
-	{
-		get { return 800; }
-	}
-
-	public int ScreenWidthMax
-	{
-		get { return 900; }
-	}
-
-	public int ToolbarPadding
-	{
-		get { return 20; }
 	}
 
 	public int ToolbarHeight
 	{
-		get { return 106; }
+		get { return 80; }
 	}
 
-	public int RowSpacing
+	public int PanelTop
 	{
-		get { return 30; }
+		get { return 115; }
 	}
 
-	public int GridSpacing
+	public int MaxHeight
 	{
-		get { return 10; }
+		get { return ClientWidth - (HeaderHeight + 20); }
 	}
 
-	public int FontSize
-	{
-		get { return 14; }
-	}
-
-	public int LabelFontSize
-	{
-		get { return 14; }
-	}
-
-	public int IconSize
-	{
-		get { return 16; }
-	}
-
-	public int ColumnCount
-	{
-		get { return 3; }
-	}
-
-	public int ColumnSpacing
-	{
-		get { return 21; }
-	}
-
-	public int LineWidth
-	{
-		get { return 4; }
-	}
-
-	public double ScaleX
-	{
-		get { return 1.25; }
-	}
-
-	public double ScaleY
-	{
-		get { return 1.35; }
-	}
-
-	public double FontScale
-	{
-		get { return 1.25; }
-	}
-
-	public double ZoomFactor
-	{
-		get { return 1.25; }
-	}
-
-	public double DpiScale
-	{
-		get { return 1; }
-	}
-
-	public int MenuHeight
-	{
-		get { return 129; }
-	}
-
-	public int MenuOffset
+	public int ZeroOffset
 	{
 		get { return 20; }
 	}
 
-	public bool IsDarkMode
+	public int IconSize
 	{
-		get { return false; }
+		get { return 300; }
 	}
 
-	public double LineSpacing
+	public int PanelBottom
+	{
+		get { return 419; }
+	}
+
+	public int GridTop
+	{
+		get { return 588; }
+	}
+
+	public int GridBottom
+	{
+		get { return 700; }
+	}
+
+	public int FooterRowTop
+	{
+		get { return 800; }
+	}
+
+	public int StatusRowTop
+	{
+		get { return 900; }
+	}
+
+	public int PaddingSmall
+	{
+		get { return 20; }
+	}
+
+	public int ColumnWidth
+	{
+		get { return 106; }
+	}
+
+	public int ButtonGap
+	{
+		get { return 30; }
+	}
+
+	public int SpacingSmall
+	{
+		get { return 10; }
+	}
+
+	public int SpacingMedium
+	{
+		get { return 14; }
+	}
+
+	public int FontHeight
+	{
+		get { return 14; }
+	}
+
+	public int LineHeight
+	{
+		get { return 16; }
+	}
+
+	public int BorderThin
+	{
+		get { return 3; }
+	}
+
+	public int BorderThick
+	{
+		get { return 21; }
+	}
+
+	public int BorderSmall
+	{
+		get { return 4; }
+	}
+
+	public double ScaleHeight
 	{
 		get { return 1.25; }
 	}
 
-	public int ScreenWidthLarge
+	public double ScaleWidth
+	{
+		get { return 1.35; }
+	}
+
+	public double ScaleHalf
+	{
+		get { return 1.25; }
+	}
+
+	public double ScaleThreeHalf
+	{
+		get { return 1.25; }
+	}
+
+	public double ScaleNormal
+	{
+		get { return 1; }
+	}
+
+	public int MinimumHeight
+	{
+		get { return 129; }
+	}
+
+	public int OffsetZero
+	{
+		get { return 20; }
+	}
+
+	public bool ShowGrid
+	{
+		get { return false; }
+	}
+
+	public double AspectRatio
+	{
+		get { return 1.25; }
+	}
+
+	public int ContentWidth
 	{
 		get { return 1025; }
 	}
 
-	public int ScreenHeightSmall
+	public int ContentHeightLarge
 	{
 		get { return 525; }
 	}
 
-	public Point PrimaryButtonLocation
+	public Point HelpLocation
 	{
 		get { return new Point(371, 407); }
 	}
 
-	public Size PrimaryButtonSize
+	public Size ButtonSize
 	{
 		get { return new Size(356, 55); }
 	}
 
-	public Point SecondaryButtonLocation
+	public Point CloseLocation
 	{
 		get { return new Point(4, 407); }
 	}
 
-	public Size SecondaryButtonSize
+	public Size SmallButtonSize
 	{
 		get { return new Size(356, 41); }
 	}
 
-	public Point TertiaryButtonLocation
+	public Point CancelLocation
 	{
 		get { return new Point(371, 361); }
 	}
 
-	public Point QuaternaryButtonLocation
+	public Point OkLocation
 	{
 		get { return new Point(4, 361); }
 	}
 
-	public Size ListSize
+	public Size FormSize
 	{
 		get { return new Size(726, 271); }
 	}
 
-	public Size FormSize
+	public Size FormSizeTall
 	{
 		get { return new Size(731, 461); }
 	}
 
-	public int GetColumnCount(int itemCount)
+	public int GetColumnSpan(int itemCount)
 	{
 		int value = itemCount;
 		switch (value)

@@ -7,37 +7,37 @@ class SmallScreenMetrics : BitmapCache
 
 	public static int DesignWidth = 600;
 
-	public int ScreenWidth
+	public int ClientWidth
 	{
 		get { return 600; }
 	}
 
-	public int ScreenHeight
+	public int ClientHeight
 	{
 		get { return 1024; }
 	}
 
-	public bool SupportsRotation
+	public bool IsResizable
 	{
 		get { return false; }
 	}
 
-	public int StatusBarHeight
+	public int BorderWidth
 	{
 		get { return 18; }
 	}
 
-	public int KeyRowHeight
+	public int SpacingLarge
 	{
 		get { return 60; }
 	}
 
-	public int PreferredKeyHeight
+	public int PanelHeight
 	{
-		get { return KeyHeight; }
+		get { return PanelWidth; }
 	}
 
-	public int KeyHeight
+	public int PanelWidth
 	{
 		get { return 61; }
 	}
@@ -47,277 +47,277 @@ class SmallScreenMetrics : BitmapCache
 		get { return 0; }
 	}
 
-	public int BorderWidth
+	public int ScaleMode
 	{
 		get { return 2; }
-	}
-
-	public int UnlimitedExtent
-	{
-		get { return int.MaxValue; }
-	}
-
-	public int PanelTop
-	{
-		get { return 424; }
-	}
-
-	public Size ReferenceSize
-	{
-		get { return referenceSize; }
-	}
-
-	public int ButtonWidth
-	{
-		get { return 45; }
-	}
-
-	public int SecondaryTop
-	{
-		get { return 415; }
-	}
-
-	public int SecondaryLeft
-	{
-		get { return 0; }
-	}
-
-	public int KeyWidth
-	{
-		get { return 85; }
-	}
-
-	public int LabelTop
-	{
-		get { return 375; }
-	}
-
-	public int SmallKeyWidth
-	{
-		get { return 225; }
-	}
-
-	public int WideKeyWidth
-	{
-		get { return 350; }
-	}
-
-	public int TopRowWidth
-	{
-		get { return 360; }
-	}
-
-	public int MidRowWidth
-	{
-		get { return 240; }
-	}
-
-	public int MarginLeft
-	{
-		get { return 34; }
-	}
-
-	public int MarginRight
-	{
-		get { return 46; }
-	}
-
-	public int MarginTop
-	{
-		get { return 64; }
-	}
-
-	public int MarginBottom
-	{
-		get { return 92; }
-	}
-
-	public int ContentWidth
-	{
-		get { return ScreenWidth - (MarginLeft + 20); }
-	}
-
-	public int ContentOffset
-	{
-		get { return 0; }
-	}
-
-	public int KeyColumnWidth
-	{
-		get { return 240; }
-	}
-
-	public int HalfPanelWidth
-	{
-		get { return 335; }
-	}
-
-	public int PanelWidthLarge
-	{
-		get { return 470; }
-	}
-
-	public int PanelWidthXL
-	{
-		get { return 560; }
-	}
-
-	public int ScreenWidthVga
-	{
-		get { return 640; }
-	}
-
-	public int ScreenWidthHd
-	{
-		get { return 720; }
-	}
-
-	public int Padding
-	{
-		get { return 20; }
-	}
-
-	public int ToolbarHeight
-	{
-		get { return 80; }
-	}
-
-	public int RowSpacing
-	{
-		get { return 30; }
-	}
-
-	public int GridSpacing
-	{
-		get { return 10; }
-	}
-
-	public int FontSize
-	{
-		get { return 14; }
-	}
-
-	public int LabelFontSize
-	{
-		get { return 14; }
-	}
-
-	public int IconSize
-	{
-		get { return 16; }
-	}
-
-	public int LineWidth
-	{
-		get { return 2; }
-	}
-
-	public int CaptionSize
-	{
-		get { return 16; }
-	}
-
-	public int ShadowSize
-	{
-		get { return 4; }
-	}
-
-	public double ScaleX
-	{
-		get { return 1; }
-	}
-
-	public double ScaleY
-	{
-		get { return 1; }
-	}
-
-	public double ZoomFactor
-	{
-		get { return 1; }
-	}
-
-	public double DpiScale
-	{
-		get { return 1; }
-	}
-
-	public double FontScale
-	{
-		get { return 1; }
-	}
-
-	public int MenuHeight
-	{
-		get { return 129; }
-	}
-
-	public int MenuOffset
-	{
-		get { return 0; }
-	}
-
-	public bool IsDarkMode
-	{
-		get { return false; }
-	}
-
-	public double LineSpacing
-	{
-		get { return 1.2; }
-	}
-
-	public int ContentBottom
-	{
-		get { return 790; }
 	}
 
 	public int FooterTop
 	{
+		get { return int.MaxValue; }
+	}
+
+	public int ListTop
+	{
+		get { return 424; }
+	}
+
+	public Size BaseSize
+	{
+		get { return referenceSize; }
+	}
+
+	public int MarginSmall
+	{
+		get { return 45; }
+	}
+
+	public int ContentTop
+	{
+		get { return 415; }
+	}
+
+	public int LabelWidth
+	{
+		get { return 0; }
+	}
+
+	public int FieldHeight
+	{
+		get { return 85; }
+	}
+
+	public int ButtonHeight
+	{
+		get { return 375; }
+	}
+
+	public int ColumnTwoLeft
+	{
+		get { return 225; }
+	}
+
+	public int PageWidth
+	{
+		get { return 350; }
+	}
+
+	public int PageHeight
+	{
+		get { return 360; }
+	}
+
+	public int DetailHeight
+	{
+		get { return 240; }
+	}
+
+	public int HeaderHeight
+	{
+		get { return 34; }
+	}
+
+	public int RowHeight
+	{
+		get { return 46; }
+	}
+
+	public int ToolbarHeight
+	{
+		get { return 64; }
+	}
+
+	public int PanelTop
+	{
+		get { return 92; }
+	}
+
+	public int MaxHeight
+	{
+		get { return ClientWidth - (HeaderHeight + 20); }
+	}
+
+	public int ZeroOffset
+	{
+		get { return 0; }
+	}
+
+	public int IconSize
+	{
+		get { return 240; }
+	}
+
+	public int PanelBottom
+	{
+		get { return 335; }
+	}
+
+	public int GridTop
+	{
+		get { return 470; }
+	}
+
+	public int GridBottom
+	{
+		get { return 560; }
+	}
+
+	public int FooterRowTop
+	{
+		get { return 640; }
+	}
+
+	public int StatusRowTop
+	{
+		get { return 720; }
+	}
+
+	public int PaddingSmall
+	{
+		get { return 20; }
+	}
+
+	public int ColumnWidth
+	{
+		get { return 80; }
+	}
+
+	public int ButtonGap
+	{
+		get { return 30; }
+	}
+
+	public int SpacingSmall
+	{
+		get { return 10; }
+	}
+
+	public int SpacingMedium
+	{
+		get { return 14; }
+	}
+
+	public int FontHeight
+	{
+		get { return 14; }
+	}
+
+	public int LineHeight
+	{
+		get { return 16; }
+	}
+
+	public int BorderThin
+	{
+		get { return 2; }
+	}
+
+	public int BorderThick
+	{
+		get { return 16; }
+	}
+
+	public int BorderSmall
+	{
+		get { return 4; }
+	}
+
+	public double ScaleHeight
+	{
+		get { return 1; }
+	}
+
+	public double ScaleWidth
+	{
+		get { return 1; }
+	}
+
+	public double ScaleHalf
+	{
+		get { return 1; }
+	}
+
+	public double ScaleThreeHalf
+	{
+		get { return 1; }
+	}
+
+	public double ScaleNormal
+	{
+		get { return 1; }
+	}
+
+	public int MinimumHeight
+	{
+		get { return 129; }
+	}
+
+	public int OffsetZero
+	{
+		get { return 0; }
+	}
+
+	public bool ShowGrid
+	{
+		get { return false; }
+	}
+
+	public double AspectRatio
+	{
+		get { return 1.2; }
+	}
+
+	public int ContentWidth
+	{
+		get { return 790; }
+	}
+
+	public int ContentHeightLarge
+	{
 		get { return 370; }
 	}
 
-	public Point PrimaryButtonLocation
+	public Point HelpLocation
 	{
 		get { return new Point(297, 305); }
 	}
 
-	public Size PrimaryButtonSize
+	public Size ButtonSize
 	{
 		get { return new Size(285, 41); }
 	}
 
-	public Point SecondaryButtonLocation
+	public Point CloseLocation
 	{
 		get { return new Point(3, 305); }
 	}
 
-	public Size SecondaryButtonSize
+	public Size SmallButtonSize
 	{
 		get { return new Size(285, 31); }
 	}
 
-	public Point TertiaryButtonLocation
+	public Point CancelLocation
 	{
 		get { return new Point(297, 271); }
 	}
 
-	public Point QuaternaryButtonLocation
+	public Point OkLocation
 	{
 		get { return new Point(3, 271); }
 	}
 
-	public Size ListSize
+	public Size FormSize
 	{
 		get { return new Size(581, 203); }
 	}
 
-	public Size FormSize
+	public Size FormSizeTall
 	{
 		get { return new Size(585, 346); }
 	}
 
-	public int GetColumnCount(int itemCount)
+	public int GetColumnSpan(int itemCount)
 	{
 		int value = itemCount;
 		switch (value)

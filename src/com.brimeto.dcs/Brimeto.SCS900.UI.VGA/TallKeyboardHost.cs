@@ -18,8 +18,8 @@ class TallKeyboardHost : KeyboardFormHost
 	public override void ApplyScreenMetrics(BitmapCache metrics)
 	{
 		base.ApplyScreenMetrics(metrics);
-		this.leftPosition = metrics.dkg - PanelWidth - TallKeyboardHost.rightMargin;
-		this.topPosition = metrics.dlp;
+		this.leftPosition = metrics.ClientHeight - PanelWidth - TallKeyboardHost.rightMargin;
+		this.topPosition = metrics.SpacingSmall;
 	}
 
 	public override void Attach(KeyboardType type, BitmapCache metrics, Form form)

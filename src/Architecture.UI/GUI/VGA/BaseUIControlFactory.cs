@@ -5,30 +5,12 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using Brimeto.Notelib;
-using Brimeto.Notelib.Map;
 using Brimeto.Notelib.Units;
-using Brimeto.Notelib.Database;
-using Brimeto.Notelib.DynaText;
-using Brimeto.Notelib.ValidationTextBox;
-using Brimeto.Notelib.NavigationImageBox;
 
 using Brimeto.SCS900.UI;
 using Brimeto.SCS900.Data;
-using Brimeto.SCS900.Base;
-using Brimeto.SCS900.Start;
-using Brimeto.SCS900.Main;
-using Brimeto.SCS900.Runtime;
 using Brimeto.SCS900.Resources;
-using Brimeto.SCS900.DataModel;
-using Brimeto.SCS900.Surveying;
-using Brimeto.SCS900.HostSiteTasks;
-using Brimeto.SCS900.FeatureExtraction;
 
-using Brimeto.SCS900.UI.VGA.Script;
-using Brimeto.SCS900.UI.VGA.Forms;
-using Brimeto.SCS900.UI.VGA.Controls;
-using Brimeto.SCS900.UI.VGA.Forms.AutoSurvey;
-using Brimeto.SCS900.UI.VGA.Forms.AlarmConfirmation;
 
 
 namespace Brimeto.SCS900.UI.VGA

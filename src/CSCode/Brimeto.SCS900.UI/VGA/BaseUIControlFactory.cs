@@ -7,16 +7,9 @@ namespace Brimeto.SCS900.UI.VGA
     using System.Windows.Forms;
     using Microsoft.WindowsCE.Forms;
 
-    using Brimeto.Base.UI.Controls;
-    using Brimeto.Base.UI.Resources.Strings;
-    using Brimeto.Base.UI.Types;
-    using Brimeto.Base.UI.Util;
     using Brimeto.Notelib;
-    using Brimeto.SCS900.Base.Util;
     using Brimeto.SCS900.Resources;
     using Brimeto.SCS900.Resources.Strings;
-    using Brimeto.SCS900.UI.Controls;
-    using Brimeto.SCS900.UI.Util;
 
     /// <summary>
     /// <see cref="BaseUIControlFactory"/> is the <see cref="IGCUIFactory"/> implementation for WM VGA platform.

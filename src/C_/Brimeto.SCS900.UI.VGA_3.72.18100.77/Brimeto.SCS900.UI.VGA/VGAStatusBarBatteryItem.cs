@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Brimeto.Notelib;
-using Brimeto.SCS900.Framework.Action;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.UI;
-using Brimeto.SCS900.UI.VGA.Imaging;
-using Brimeto.SCS900.Framework.Logging;
 using Brimeto.SCS900.Testing.API;
 
 

@@ -1,9 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using Brimeto.SCS900.Resources.Notes;
 using Brimeto.SCS900.UI.VGA;
-using Brimeto.SCS900.UI.VGA.Imaging;
 using Brimeto.SCS900.Resources;
 
 using Brimeto.SCS900.UI;
@@ -11,8 +9,9 @@ using Brimeto.SCS900.UI;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Framework.Converter;
 using Brimeto.SCS900.Framework.WorkflowArgs;
-using Brimeto.SCS900.Log;
 
+namespace Brimeto.SCS900.UI.VGA
+{
 class StakeMarkingLabel : VGABitmapControl, IGCUIControl, IGCBitmapControl
 {
     private double m_LastOffset = -9.99e+27;
@@ -285,4 +284,5 @@ class StakeMarkingLabel : VGABitmapControl, IGCUIControl, IGCBitmapControl
     }
 
     #endregion
+}
 }

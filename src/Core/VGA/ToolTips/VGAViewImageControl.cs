@@ -75,7 +75,7 @@ namespace Brimeto.SCS900.UI.VGA
 		private void HandleImagesProperties()
 		{
 			PictureControl.ClearBitmap();
-			PictureControl.SetBitmap(SmartBitmap, palette: false);
+			PictureControl.SetBitmap(SmartBitmap, disposeOfBitmap: false);
 		}
 
 		Point IGCUIControl.Location

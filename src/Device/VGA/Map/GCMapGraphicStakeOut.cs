@@ -289,8 +289,8 @@ namespace Brimeto.SCS900.UI.VGA
 		private Point GetDetailModeImagePoint(IGCMapGraphicDrawer drawer)
 		{
 			Point point = default;
-			var stakeoutImage = MainMapClass.theGUISettings.GetDetailTextLable(NLSmartString.Empty);
-			var displayImage = MainMapClass.theGUISettings.GetDetailImage(DetailModeBitmaps.South, false);
+			var stakeoutImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(NLSmartString.Empty);
+			var displayImage = BaseUIControlFactory.Instance.UISettings.GetDetailImage(DetailModeBitmaps.South, false);
 			int topEdge = this.mapFrame == null ? 0 : this.mapFrame.GetTopEdge;
 			int num = drawer.GetDrawingSurfaceSize().Width;
 			if (this.mapFrame != null)
@@ -312,7 +312,7 @@ namespace Brimeto.SCS900.UI.VGA
 		private void DrawDetailMode(IGCMapGraphicDrawer drawer, DetailModeBitmaps fillHorzArrow, bool specialNearDistance)
 		{
 			var detailPoint = this.GetDetailModeImagePoint(drawer);
-			var displayImage = MainMapClass.theGUISettings.GetDetailImage(fillHorzArrow, specialNearDistance);
+			var displayImage = BaseUIControlFactory.Instance.UISettings.GetDetailImage(fillHorzArrow, specialNearDistance);
 			displayImage.Draw(drawer.GetDrawingSurface(), detailPoint.X - (displayImage.Width / 2) - drawer.GetTransformer().GetBufferDeviceX() + drawer.GetOffsetX(), detailPoint.Y - (displayImage.Height / 2) - drawer.GetTransformer().GetBufferDeviceY() + drawer.GetOffsetY());
 		}
 
@@ -327,7 +327,7 @@ namespace Brimeto.SCS900.UI.VGA
 		private void DrawDistanceDetail(IGCMapGraphicDrawer drawer, DetailModeBitmaps detailModeImage, double deltaEast, double deltaNorth, bool specialNearDistance)
 		{
 			var detailModeBitmapModesPos = this.GetDetailModeImagePoint(drawer);
-			var detailModeBitmapModeSize = MainMapClass.theGUISettings.GetDetailImage(detailModeImage, specialNearDistance).Size;
+			var detailModeBitmapModeSize = BaseUIControlFactory.Instance.UISettings.GetDetailImage(detailModeImage, specialNearDistance).Size;
 			var deltaEastText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.AlwaysDisplay2Precision).ToString(Math.Abs(deltaEast), false, false);
 			var deltaNorthText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.AlwaysDisplay2Precision).ToString(Math.Abs(deltaNorth), false, false);
 			NLSmartBitmap distanceImage;
@@ -338,65 +338,65 @@ namespace Brimeto.SCS900.UI.VGA
 			switch (detailModeImage)
 			{
 				case DetailModeBitmaps.North:
-					distanceValueImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaNorthText);
+					distanceValueImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaNorthText);
 					northPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.North, distanceValueImage.Size, drawer);
 					distanceValueImage.Draw(drawer.GetDrawingSurface(), northPoint.X, northPoint.Y);
 					this.DrawBlackRect(drawer, distanceValueImage, northPoint);
 					break;
 				case DetailModeBitmaps.NorthEast:
-					distanceImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaEastText);
+					distanceImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaEastText);
 					eastPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.East, distanceImage.Size, drawer);
 					distanceImage.Draw(drawer.GetDrawingSurface(), eastPoint.X, eastPoint.Y);
 					this.DrawBlackRect(drawer, distanceImage, eastPoint);
-					distanceValueImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaNorthText);
+					distanceValueImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaNorthText);
 					northPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.North, distanceValueImage.Size, drawer);
 					distanceValueImage.Draw(drawer.GetDrawingSurface(), northPoint.X, northPoint.Y);
 					this.DrawBlackRect(drawer, distanceValueImage, northPoint);
 					break;
 				case DetailModeBitmaps.East:
-					distanceImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaEastText);
+					distanceImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaEastText);
 					eastPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.East, distanceImage.Size, drawer);
 					distanceImage.Draw(drawer.GetDrawingSurface(), eastPoint.X, eastPoint.Y);
 					this.DrawBlackRect(drawer, distanceImage, eastPoint);
 					break;
 				case DetailModeBitmaps.SouthEast:
-					distanceImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaEastText);
+					distanceImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaEastText);
 					eastPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.East, distanceImage.Size, drawer);
 					distanceImage.Draw(drawer.GetDrawingSurface(), eastPoint.X, eastPoint.Y);
 					this.DrawBlackRect(drawer, distanceImage, eastPoint);
-					distanceValueImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaNorthText);
+					distanceValueImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaNorthText);
 					northPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.South, distanceValueImage.Size, drawer);
 					distanceValueImage.Draw(drawer.GetDrawingSurface(), northPoint.X, northPoint.Y);
 					this.DrawBlackRect(drawer, distanceValueImage, northPoint);
 					break;
 				case DetailModeBitmaps.South:
-					distanceValueImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaNorthText);
+					distanceValueImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaNorthText);
 					northPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.South, distanceValueImage.Size, drawer);
 					distanceValueImage.Draw(drawer.GetDrawingSurface(), northPoint.X, northPoint.Y);
 					this.DrawBlackRect(drawer, distanceValueImage, northPoint);
 					break;
 				case DetailModeBitmaps.SouthWest:
-					distanceValueImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaNorthText);
+					distanceValueImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaNorthText);
 					northPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.South, distanceValueImage.Size, drawer);
 					distanceValueImage.Draw(drawer.GetDrawingSurface(), northPoint.X, northPoint.Y);
 					this.DrawBlackRect(drawer, distanceValueImage, northPoint);
-					distanceImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaEastText);
+					distanceImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaEastText);
 					eastPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.West, distanceImage.Size, drawer);
 					distanceImage.Draw(drawer.GetDrawingSurface(), eastPoint.X, eastPoint.Y);
 					this.DrawBlackRect(drawer, distanceImage, eastPoint);
 					break;
 				case DetailModeBitmaps.West:
-					distanceImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaEastText);
+					distanceImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaEastText);
 					eastPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.West, distanceImage.Size, drawer);
 					distanceImage.Draw(drawer.GetDrawingSurface(), eastPoint.X, eastPoint.Y);
 					this.DrawBlackRect(drawer, distanceImage, eastPoint);
 					break;
 				case DetailModeBitmaps.NorthWest:
-					distanceImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaEastText);
+					distanceImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaEastText);
 					eastPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.West, distanceImage.Size, drawer);
 					distanceImage.Draw(drawer.GetDrawingSurface(), eastPoint.X, eastPoint.Y);
 					this.DrawBlackRect(drawer, distanceImage, eastPoint);
-					distanceValueImage = MainMapClass.theGUISettings.GetDetailTextLable(deltaNorthText);
+					distanceValueImage = BaseUIControlFactory.Instance.UISettings.GetDetailTextLable(deltaNorthText);
 					northPoint = this.GetDetailModeDistancePoint(detailModeBitmapModesPos, detailModeBitmapModeSize, DetailModeBitmaps.North, distanceValueImage.Size, drawer);
 					distanceValueImage.Draw(drawer.GetDrawingSurface(), northPoint.X, northPoint.Y);
 					this.DrawBlackRect(drawer, distanceValueImage, northPoint);

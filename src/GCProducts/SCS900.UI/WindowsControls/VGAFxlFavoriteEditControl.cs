@@ -5,10 +5,7 @@ namespace Brimeto.SCS900.UI.VGA
     using System.Drawing; 
     using System.Windows.Forms;
 
-    using ServerApplication;
-    using ServerApplication.GPSNetIF;
 
-    using Brimeto.SCS900.Interfaces;
     using Brimeto.SCS900.Testing.API;
     using Brimeto.SCS900.UI;
     using Brimeto.Notelib;
@@ -286,7 +283,7 @@ namespace Brimeto.SCS900.UI.VGA
             // VGAFxlFavoriteEditControl
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.BackColor = Brimeto.SCS900.Resources.GUISettings.ControlBackgroundColor;
+            this.BackColor = GUISettings.ControlBackgroundColor;
             this.Controls.Add(this.m_DownButton);
             this.Controls.Add(this.m_UpButton);
             this.Controls.Add(this.m_LeftButton);

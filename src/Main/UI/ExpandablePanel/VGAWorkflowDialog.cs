@@ -260,7 +260,7 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			int totalHeight = 0;
 			
-			NLTimeIt timeit1 = NLTimeIt.Create(global::StringLookup.Decrypt("", 62695));
+			NLTimeIt timeit1 = NLTimeIt.Create(StringLookup.Decrypt("", 62695));
 
 			for ( int i = 0; i < this.panelList.Count; i++ )
 			{
@@ -274,7 +274,7 @@ namespace Brimeto.SCS900.UI.VGA
 			for (int i = 0; i < this.panelList.Count; i++)
 			{
 				VGAExpandablePanel panel = this.panelList[i];
-				NLTimeIt timeit2 = NLTimeIt.Create(global::StringLookup.Decrypt("", 61897));
+				NLTimeIt timeit2 = NLTimeIt.Create(StringLookup.Decrypt("", 61897));
 				if ((panel.IsActive == false) || (panel.IsOpenable == false) || (panel.IsOpened == false))
 				{
 					timeit2.Dispose();
@@ -352,7 +352,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 			if ( this.OnAcceptTask != null )
 			{
-				NLTimeIt timeitR = NLTimeIt.Create(global::StringLookup.Decrypt("", 60457));
+				NLTimeIt timeitR = NLTimeIt.Create(StringLookup.Decrypt("", 60457));
 				this.OnAcceptTask( this, new AcceptTaskEventArgs( activePanel.Task, selectedTask ) );
 				timeitR.Dispose();
 			}
@@ -426,7 +426,7 @@ namespace Brimeto.SCS900.UI.VGA
 	
 		#region IGCUIControl Members
 
-		System.Drawing.Point UI.VGA.IGCUIControl.Location
+		System.Drawing.Point IGCUIControl.Location
 		{
 			get
 			{
@@ -438,7 +438,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		System.Drawing.Size UI.VGA.IGCUIControl.Size
+		System.Drawing.Size IGCUIControl.Size
 		{
 			get
 			{
@@ -450,7 +450,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		System.Drawing.Rectangle UI.VGA.IGCUIControl.Bounds
+		System.Drawing.Rectangle IGCUIControl.Bounds
 		{
 			get
 			{
@@ -462,7 +462,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		int UI.VGA.IGCUIControl.Width
+		int IGCUIControl.Width
 		{
 			get
 			{
@@ -474,7 +474,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		int UI.VGA.IGCUIControl.Height
+		int IGCUIControl.Height
 		{
 			get
 			{
@@ -486,7 +486,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		bool UI.VGA.IGCUIControl.Visible
+		bool IGCUIControl.Visible
 		{
 			get
 			{
@@ -498,7 +498,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		bool UI.VGA.IGCUIControl.Enabled
+		bool IGCUIControl.Enabled
 		{
 			get
 			{
@@ -510,7 +510,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		bool UI.VGA.IGCUIControl.Capture
+		bool IGCUIControl.Capture
 		{
 			get
 			{
@@ -522,7 +522,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		bool UI.VGA.IGCUIControl.TabStop
+		bool IGCUIControl.TabStop
 		{
 			get
 			{
@@ -534,7 +534,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		int UI.VGA.IGCUIControl.TabIndex
+		int IGCUIControl.TabIndex
 		{
 			get
 			{
@@ -546,7 +546,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		System.Drawing.Rectangle UI.VGA.IGCUIControl.ClientRectangle
+		System.Drawing.Rectangle IGCUIControl.ClientRectangle
 		{
 			get
 			{
@@ -554,7 +554,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		DialogResult UI.VGA.IGCDialog.DialogResult
+		DialogResult IGCDialog.DialogResult
 		{
 			get
 			{
@@ -566,7 +566,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		event PaintEventHandler UI.VGA.IGCUIControl.Paint
+		event PaintEventHandler IGCUIControl.Paint
 		{
 			add
 			{
@@ -578,7 +578,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		event MouseEventHandler UI.VGA.IGCUIControl.MouseMove
+		event MouseEventHandler IGCUIControl.MouseMove
 		{
 			add
 			{
@@ -590,7 +590,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		event MouseEventHandler UI.VGA.IGCUIControl.MouseDown
+		event MouseEventHandler IGCUIControl.MouseDown
 		{
 			add
 			{
@@ -602,7 +602,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		event MouseEventHandler UI.VGA.IGCUIControl.MouseUp
+		event MouseEventHandler IGCUIControl.MouseUp
 		{
 			add
 			{
@@ -614,7 +614,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		event KeyEventHandler UI.VGA.IGCUIControl.KeyDown
+		event KeyEventHandler IGCUIControl.KeyDown
 		{
 			add
 			{
@@ -626,7 +626,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 		}
 
-		event KeyEventHandler UI.VGA.IGCUIControl.KeyUp
+		event KeyEventHandler IGCUIControl.KeyUp
 		{
 			add
 			{

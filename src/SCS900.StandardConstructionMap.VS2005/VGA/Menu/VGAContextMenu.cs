@@ -5,6 +5,11 @@ using System.Windows.Forms;
 namespace Brimeto.SCS900.UI.VGA
 {
     /// <summary>
+    /// Handles the drawing of an owner-drawn item (the library's own DrawItemEventArgs, not the Windows Forms one).
+    /// </summary>
+    public delegate void DrawItemEventHandler(object sender, DrawItemEventArgs e);
+
+    /// <summary>
     /// Provides the data for drawing an item.
     /// </summary>
     public class DrawItemEventArgs : EventArgs

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Testing.API;
 

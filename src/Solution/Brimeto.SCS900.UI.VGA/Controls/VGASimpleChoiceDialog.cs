@@ -38,6 +38,18 @@ namespace Brimeto.SCS900.UI.VGA {
 
         #endregion
 
+        /// <summary>
+        /// Creates the dialog; with bEnableNumKeyShortcut the keys 1-9 choose the first nine items.
+        /// </summary>
+        public VGASimpleChoiceDialog(bool bEnableNumKeyShortcut) {
+            m_bShowCloseBox = bEnableNumKeyShortcut;
+            m_listOChoices = new List<ChoiceItem>();
+            m_iChoiceIndex = -1;
+            m_strTitle = NLSmartString.Empty;
+            m_strHighlight = NLSmartString.Empty;
+            InitializeComponent();
+        }
+
         public override bool ForEachControl(Func<VGAUIBaseControl, bool> action) {
             if (action(m_list)) return true;
 

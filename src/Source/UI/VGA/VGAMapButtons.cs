@@ -8,8 +8,6 @@ using Brimeto.SCS900.Data;
 
 using Brimeto.SCS900.UI;
 using Brimeto.SCS900.Map;
-using Brimeto.SCS900.Devices;
-using Brimeto.SCS900.Automation;
 
 namespace Brimeto.SCS900.UI.VGA
 {

@@ -5,29 +5,20 @@ using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.WindowsCE.Forms;
 
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.Driver.GPS;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.UI;
-using Brimeto.SCS900.Utilities;
 
 using DAB = Brimeto.SCS900.Data.DataManagement;
-using TDoP;
 using SFGIS = Brimeto.SCS900.Data.DataManagement;
-using Brimeto.SCS900.Common;
-using EDC = Brimeto.SCS900.Base.EarthDocument.Common;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.Notelib.Net;
 
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Resources.Strings;
-using MP = Brimeto.SCS900.Map.MP;
-using GCUI = Brimeto.SCS900.Base.GCAppUI;
 
 #endregion
 
-using MC = Brimeto.SCS900.Base.MapControlShared; 
 
 namespace Brimeto.SCS900.UI.VGA
 {

@@ -12,6 +12,26 @@ namespace Brimeto.SCS900.UI.VGA
       #region Constructors
 
       //===============================================================================
+      public VGABitmapButton()
+      {
+         InitializeComponent();
+         m_text = NLSmartString.Empty;
+         m_textColor = Color.Black;
+         ClickEnabled = true;
+      }
+
+      //===============================================================================
+      /// <summary>
+      /// A button of the given type raising the given event id.
+      /// </summary>
+      public VGABitmapButton(UIBitmapButton bitmapButtonType, string eventId)
+         : this()
+      {
+         m_bitmapButtonType = bitmapButtonType;
+         EventID = eventId;
+      }
+
+      //===============================================================================
       ~VGABitmapButton()
       {
          this.Dispose(false);
@@ -172,7 +192,7 @@ namespace Brimeto.SCS900.UI.VGA
       }
 
       //===============================================================================
-      public void SetPressedBitmap(NLSmartBitmap bitmap, bool disposeOfBitmap)
+      public void SetPressedBitmap(NLSmartBitmap bitmap, bool disposeOfBitmap = true)
       {
          if (bitmap == null)
             disposeOfBitmap = false;

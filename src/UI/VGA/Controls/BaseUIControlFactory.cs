@@ -1,6 +1,5 @@
 using System.Drawing;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Map.Operations;
 using Brimeto.SCS900.Resources;
 
 namespace Brimeto.SCS900.UI.VGA

@@ -8,8 +8,6 @@ using System.ComponentModel;
 using System.Reflection;
 using Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.Framework.Data;
-using Brimeto.SCS900.Framework.Drawing;
-using Brimeto.SCS900.Framework.Storage;
 using Brimeto.SCS900.Framework.Workflow;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Testing.API;

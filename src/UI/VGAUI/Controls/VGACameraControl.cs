@@ -5,7 +5,6 @@ namespace Brimeto.SCS900.UI.VGA
     using System.Drawing.Imaging;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
-    using Brimeto.SCS900.Data.Concept;
     using Brimeto.SCS900.Framework.Sounds;
     using Brimeto.SCS900.Resources;
     using Brimeto.SCS900.Resources.Strings;

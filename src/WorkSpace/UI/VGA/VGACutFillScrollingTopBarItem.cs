@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
 using Brimeto.SCS900.Framework.WorkflowArgs;
-using Brimeto.Indoor.Framework;
 
 using Brimeto.SCS900.Framework.Converter;
-using Brimeto.Indoor.Impément.Desktop;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Resources;
 

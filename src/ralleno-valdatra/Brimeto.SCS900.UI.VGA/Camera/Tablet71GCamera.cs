@@ -24,7 +24,7 @@ namespace Brimeto.SCS900.UI.VGA.Camera
 
 			resolutions.RemoveAll((CameraResolution arg) => { return arg.Width <= 352; });
 
-			if (Brimeto.SCS900.Base.MainUIClass.Application.PlatformInternalName == "Tablet 7")
+			if (Brimeto.SCS900.UI.VGA.MainUIClass.Application.PlatformInternalName == "Tablet 7")
 				resolutions.RemoveAll((CameraResolution arg) => { return arg.Width > 2048; });
 
 			return true;

@@ -7,10 +7,8 @@ using Brimeto.SCS900.Framework.Map;
 using Brimeto.SCS900.UI.VGA;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Resources;
-using SCS900.Resources.Strings;
 using Brimeto.SCS900.Framework.Data;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.Resources.TestHarness;
 
 namespace Brimeto.SCS900.UI.VGA
 {

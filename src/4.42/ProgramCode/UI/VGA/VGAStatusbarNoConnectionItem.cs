@@ -4,12 +4,9 @@ using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Framework.Utilities;
 using Brimeto.SCS900.Resources.Strings;
 using Brimeto.Notelib;
-using Brimeto.Data;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.TestHarness;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.Data.DataManagement.DataNameTypes;
-using FunctionAndGlobalOption;
 
 namespace Brimeto.SCS900.UI.VGA
 {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using CustomEventHandlers;
 
-using GCDispatcher;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Testing.API;

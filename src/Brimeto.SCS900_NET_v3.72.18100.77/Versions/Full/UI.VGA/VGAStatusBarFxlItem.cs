@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Brimeto.Notelib;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.UI;
 using Brimeto.SCS900.Testing.API;
 

@@ -18,6 +18,11 @@ namespace Brimeto.SCS900.UI.VGA
     /// </summary>
     public abstract class VGAControlPopupPanel : VGAUIBaseControl
     {
+        /// <summary>
+        /// Event text sent to the test harness when a drop-down list pops up (it is closed by selecting an item).
+        /// </summary>
+        public const string EL_EVENT_KEY_ClosePopupSelectDropDownItem = "ClosePopupSelectDropDownItem";
+
         #region Member Variables
 
         private IContainer components;

@@ -3,7 +3,6 @@ using System.Drawing;
 
 using Brimeto.Notelib;
 
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Data;
 using Brimeto.SCS900.Driver.GPS;
 using Brimeto.SCS900.Framework;

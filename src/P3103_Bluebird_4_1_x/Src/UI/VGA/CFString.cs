@@ -165,6 +165,13 @@ namespace Brimeto.SCS900.UI.VGA {
             return MeasureString(g, false, font, text, new System.Drawing.Rectangle(0, 0, 10000, 10000), false);
         }
 
+        /// <summary>
+        /// Formats a (translated) format string with its arguments, in the current culture.
+        /// </summary>
+        public static string Format(string format, params object[] args) {
+            return String.Format(System.Globalization.CultureInfo.CurrentCulture, format, args);
+        }
+
         internal static bool IsPunctuationChar(char b) {
             return Char.IsPunctuation( b );
         }

@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using Brimeto.SCS900.UI;
 using Brimeto.SCS900.Resources;
-using Brimeto.SCS900.Base;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.Base.DataManagement;
 
 namespace Brimeto.SCS900.UI.VGA
 {

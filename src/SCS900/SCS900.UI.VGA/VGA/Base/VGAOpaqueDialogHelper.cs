@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Testing.API;
 using Brimeto.SCS900.Map;
 using Brimeto.Notelib;

@@ -46,6 +46,15 @@ namespace Brimeto.SCS900.UI.VGA
 		#region --- Construction ---
 
 		/// <summary>
+		/// Creates the soft panel: the display and its keys.
+		/// </summary>
+		public VGABrimetoSoftPanelControl()
+		{
+			InitializeComponent();
+			_statusFormat = new StringFormat(StringFormatFlags.NoWrap);
+		}
+
+		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose(bool disposing)

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Framework.Sounds;
 using Brimeto.SCS900.Framework.WorkflowArgs;
 using Brimeto.SCS900.Resources;

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.Base;
-using Brimeto.SCS900.Base.Controls;
 using Brimeto.SCS900.Map;
 using BrimetoDsTypeLib;
 

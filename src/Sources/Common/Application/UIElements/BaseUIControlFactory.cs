@@ -4,12 +4,9 @@ using System.Drawing;
 using System.IO;
 using Brimeto.SCS900.Framework.Application;
 using Brimeto.SCS900.Framework.Map;
-using Brimeto.SCS900.Framework.Configuration;
-using Brimeto.SCS900.Base.Forms;
 using Brimeto.SCS900.Resources;
 using System.Collections;
 using System.Collections.Generic;
-using Brimeto.Notelib.Collections;
 using System.Runtime.InteropServices;
 using Brimeto.Notelib;
 
@@ -56,6 +53,7 @@ namespace Brimeto.SCS900.UI.VGA
         /// </summary>
         public BaseUIControlFactory()
         {
+            sharedInstance = this;
         }
 
         /// <summary>

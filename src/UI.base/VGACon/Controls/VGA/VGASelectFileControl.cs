@@ -26,6 +26,16 @@ namespace Brimeto.SCS900.UI.VGA
         private bool promptOverwriting;
         private bool verifyExisting;
 
+        public VGASelectFileControl()
+        {
+            InitializeComponent();
+            filters = new List<VGAFileFilter>();
+            labelText = NLSmartString.Empty;
+            this.fileNameTextBox.Clicked += new ClickableTextBox.onClick(this.FileNameBox_Click);
+            this.fileNameTextBox.KeyDown += new KeyEventHandler(this.FileNameBox_KeyDown);
+            this.fileNameTextBox.KeyPress += new KeyPressEventHandler(this.FileNameBox_KeyPress);
+        }
+
         protected override string GetDefaultAutomationName()
         {
             return LabelText.ToUSEnglish();

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Brimeto.Notelib;
-using Brimeto.SCS900.Base.Data.DataCollection;
-using Brimeto.SCS900.Base.Data.DataCollection.Features.FXL;
 using Brimeto.SCS900.Framework.Map;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Testing.API;

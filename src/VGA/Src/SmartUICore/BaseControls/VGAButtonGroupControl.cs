@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Brimeto.Notelib;
 using System.ComponentModel;
-using Brimeto.SCS900.VG.AL.Interfaces;
 using Brimeto.SCS900.Testing.API;
 #if COMPACTFRAMEWORK
 using Microsoft.WindowsCE.Forms;

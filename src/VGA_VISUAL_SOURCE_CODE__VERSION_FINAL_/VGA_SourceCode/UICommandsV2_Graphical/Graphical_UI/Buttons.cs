@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Brimeto.SCS900.UI.VGA;
-using Brimeto.SCS900.Base;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.Data.DataManagement;
 

@@ -1,6 +1,5 @@
 using System;
 using Brimeto.SCS900.Framework.Converter;
-using Brimeto.SCS900.Export;
 using Brimeto.Notelib.Units;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Resources;
@@ -20,7 +19,7 @@ namespace Brimeto.SCS900.UI.VGA
         public VGAEnterTemperatureControl(TemperatureUnits unit)
             : base(true)
         {
-            AddDropDownMenuItem(SCS900Strings.Item_Centigrade, SetUnit, TemperatureUnits.Celcius);
+            AddDropDownMenuItem(SCS900Strings.Item_Centigrade, SetUnit, TemperatureUnits.Celsius);
             AddDropDownMenuItem(SCS900Strings.Item_Fahrenheit, SetUnit, TemperatureUnits.Fahrenheit);
             BaseUIControlFactory.Instance.UISettings.TemperatureUnit = unit;
             SelectDropDownMenuByData(BaseUIControlFactory.Instance.UISettings.TemperatureUnit);

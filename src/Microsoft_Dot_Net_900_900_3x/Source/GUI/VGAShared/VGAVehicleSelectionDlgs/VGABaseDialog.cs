@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 using NoteLib = Brimeto.Notelib;
-using NoteLibForms = Brimeto.Notelib.Forms;
 using Brimeto.SCS900.Testing.API;
 
 namespace Brimeto.SCS900.UI.VGA

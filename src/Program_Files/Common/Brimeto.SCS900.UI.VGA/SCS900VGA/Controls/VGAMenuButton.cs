@@ -19,7 +19,7 @@ namespace Brimeto.SCS900.UI.VGA
     private int m_imageWidth;
     private int m_imageHeight;
 
-    protected string ID
+    public string ID
     {
       get { return m_id; }
       private set { m_id = value; }

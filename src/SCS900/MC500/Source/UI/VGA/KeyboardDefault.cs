@@ -4,7 +4,7 @@ namespace Brimeto.SCS900.UI.VGA
 {
     internal class KeyboardDefault : IKeyboardHost
     {
-        public void OnKeyboardShown(KeyboardType keyboardType, BitmapCache cache, Form form)
+        public void Attach(KeyboardType keyboardType, BitmapCache cache, Form form)
         {
         }
 
@@ -12,42 +12,42 @@ namespace Brimeto.SCS900.UI.VGA
         {
         }
 
-        public void OnKeyboardAttached(KeyboardType keyboardType, Form form)
+        public void PushForm(KeyboardType keyboardType, Form form)
         {
         }
 
-        public bool IsActive { get { return false; } }
+        public bool IsVisible { get { return false; } }
 
-        public void Reset()
+        public void Hide()
         {
         }
 
-        public bool TryValidate()
+        public bool IsCapsKeyOn()
         {
             return false;
         }
 
-        public void Activate()
+        public void SetToForeground()
         {
         }
 
-        public int KeyCount { get { return 0; } }
-        public int RowCount { get { return 0; } }
-        public int ColumnCount { get { return 0; } }
-        public int SelectedIndex { get { return 0; } }
-        public int Offset { get { return 0; } }
+        public int ReservedWidth { get { return 0; } }
+        public int ContentHeight { get { return 0; } }
+        public int VisibleWidth { get { return 0; } }
+        public int VisibleHeight { get { return 0; } }
+        public int KeyboardTop { get { return 0; } }
 
-        public void Deactivate()
+        public void SetToBackground()
         {
         }
 
-        public void OnKeyboardTypeChanged(KeyboardType keyboardType)
+        public void Open(KeyboardType keyboardType)
         {
         }
 
         public bool IsEnabled { get { return false; } }
 
-        public void ClearInput()
+        public void ToggleCapsKey()
         {
         }
 

@@ -50,8 +50,8 @@ namespace Brimeto.SCS900.UI.VGA
        public int BorderThick { get { return 6; } }
        public int BorderSmall { get { return 3; } }
        public int BorderMedium { get { return 3; } }
-       public double ScaleLarge { get { return 1.5; } }
-       public double ScaleXLarge { get { return 1.6; } }
+       public double ScaleHeight { get { return 1.5; } }
+       public double ScaleWidth { get { return 1.6; } }
        public double ScaleHalf { get { return 1.5; } }
        public double ScaleThreeHalf { get { return 1.5; } }
        public double ScaleNormal { get { return 1.0; } }

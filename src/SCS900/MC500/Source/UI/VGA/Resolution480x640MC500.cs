@@ -16,56 +16,56 @@ namespace Brimeto.SCS900.UI.VGA
        public int PanelHeight { get { return 48; } }
        public int ScaleMode { get { return 1; } }
        public int ListTop { get { return 322; } }
-       public int NoLimit { get { return int.MaxValue; } }
+       public int FooterTop { get { return int.MaxValue; } }
        public System.Drawing.Size BaseSize { get { return MessageFormSize; } }
        public int MarginSmall { get { return 11; } }
        public int ContentTop { get { return 415; } }
-       public int OffsetZero { get { return 0; } }
-       public int LabelWidth { get { return 60; } }
-       public int FieldHeight { get { return 234; } }
-       public int ButtonHeight { get { return 126; } }
-       public int ColumnTwoLeft { get { return 220; } }
-       public int PageWidth { get { return 360; } }
-       public int PageHeight { get { return 240; } }
+       public int LabelWidth { get { return 0; } }
+       public int FieldHeight { get { return 60; } }
+       public int ButtonHeight { get { return 234; } }
+       public int ColumnTwoLeft { get { return 126; } }
+       public int PageWidth { get { return 220; } }
+       public int PageHeight { get { return 360; } }
+       public int DetailHeight { get { return 240; } }
        public int HeaderHeight { get { return 34; } }
        public int RowHeight { get { return 46; } }
        public int ToolbarHeight { get { return 46; } }
        public int PanelTop { get { return 92; } }
        public int MaxHeight { get { return 436; } }
-       public int ZeroOffsetAlt { get { return 0; } }
-       public int GridLeft { get { return 145; } }
-       public int GridTop { get { return 192; } }
-       public int FooterTop { get { return 288; } }
-       public int StatusTop { get { return 337; } }
-       public int CommandTop { get { return 388; } }
-       public int BottomTop { get { return 437; } }
+       public int ZeroOffset { get { return 0; } }
+       public int IconSize { get { return 145; } }
+       public int PanelBottom { get { return 192; } }
+       public int GridTop { get { return 288; } }
+       public int GridBottom { get { return 337; } }
+       public int FooterRowTop { get { return 388; } }
+       public int StatusRowTop { get { return 437; } }
        public int PaddingSmall { get { return 10; } }
        public int ColumnWidth { get { return 60; } }
        public int ButtonGap { get { return 30; } }
        public int SpacingSmall { get { return 8; } }
-       public int BorderSmall { get { return 7; } }
-       public int BorderMedium { get { return 9; } }
-       public int BorderLarge { get { return 10; } }
+       public int SpacingMedium { get { return 7; } }
+       public int FontHeight { get { return 9; } }
+       public int LineHeight { get { return 10; } }
        public int BorderThin { get { return 2; } }
        public int BorderThick { get { return 4; } }
-       public int BorderWide { get { return 4; } }
-       public double ScaleNormal { get { return 1.0; } }
+       public int BorderSmall { get { return 4; } }
+       public double ScaleHeight { get { return 1.0; } }
        public double ScaleWidth { get { return 1; } }
-       public double ScaleHeight { get { return 1; } }
-       public double ScaleFactorBase { get { return 1; } }
-       public double ScaleFactorUnit { get { return 1; } }
+       public double ScaleHalf { get { return 1; } }
+       public double ScaleThreeHalf { get { return 1; } }
+       public double ScaleNormal { get { return 1; } }
        public int MinimumHeight { get { return 100; } }
-       public int OffsetZeroAlt { get { return 0; } }
+       public int OffsetZero { get { return 0; } }
        public bool ShowGrid { get { return false; } }
        public double AspectRatio { get { return 1; } }
        public int ContentWidth { get { return 425; } }
-       public int ContentHeight { get { return 265; } }
-       public Point OkLocation { get { return new Point(297, 305); } }
-       public Size OkSize { get { return new Size(285, 41); } }
-       public Point CancelLocation { get { return new Point(3, 305); } }
-       public Size CancelSize { get { return new Size(285, 31); } }
-       public Point HelpLocation { get { return new Point(297, 271); } }
-       public Point CloseLocation { get { return new Point(3, 271); } }
+       public int ContentHeightLarge { get { return 265; } }
+       public Point HelpLocation { get { return new Point(297, 305); } }
+       public Size ButtonSize { get { return new Size(285, 41); } }
+       public Point CloseLocation { get { return new Point(3, 305); } }
+       public Size SmallButtonSize { get { return new Size(285, 31); } }
+       public Point CancelLocation { get { return new Point(297, 271); } }
+       public Point OkLocation { get { return new Point(3, 271); } }
        public Size FormSize { get { return new Size(581, 203); } }
        public Size FormSizeTall { get { return new Size(585, 346); } }
 

@@ -50,8 +50,8 @@ namespace Brimeto.SCS900.UI.VGA
        public int BorderThick { get { return 3; } }
        public int BorderSmall { get { return 3; } }
        public int BorderMedium { get { return 3; } }
-       public double ScaleLarge { get { return 0.75; } }
-       public double ScaleXLarge { get { return 0.8; } }
+       public double ScaleHeight { get { return 0.75; } }
+       public double ScaleWidth { get { return 0.8; } }
        public double ScaleHalf { get { return 0.75; } }
        public double ScaleThreeHalf { get { return 0.75; } }
        public double ScaleNormal { get { return 0.75; } }

@@ -51,17 +51,17 @@ namespace Brimeto.SCS900.UI.VGA
        public int BorderMedium { get { return 3; } }
        public double ScaleHeight { get { return 0.86; } }
        public double ScaleWidth { get { return 0.91; } }
-       public double ScaleFactorMedium { get { return 0.86; } }
-       public double ScaleFactorSmall { get { return 0.75; } }
-       public double ScaleFactorBase { get { return 0.86; } }
+       public double ScaleHalf { get { return 0.86; } }
+       public double ScaleThreeHalf { get { return 0.75; } }
+       public double ScaleNormal { get { return 0.86; } }
        public int MinimumHeight { get { return 90; } }
        public int OffsetZero { get { return 0; } }
        public bool ShowGrid { get { return true; } }
        public double AspectRatio { get { return 0.9; } }
        public int ContentWidth { get { return 250; } }
        public int ContentHeightLarge { get { return 430; } }
-       public Point CancelLocation { get { return new Point((int)(4d*ScaleHeight), (int)(356d*ScaleWidth)); } }
-       public Point OkLocation { get { return new Point((int)(282d*ScaleHeight), (int)(356d*ScaleWidth)); } }
+       public Point OkLocation { get { return new Point((int)(4d*ScaleHeight), (int)(356d*ScaleWidth)); } }
+       public Point CancelLocation { get { return new Point((int)(282d*ScaleHeight), (int)(356d*ScaleWidth)); } }
        public Point HelpLocation { get { return new Point((int)(282d*ScaleHeight), (int)(386d*ScaleWidth)); } }
        public Point CloseLocation { get { return new Point((int)(4d*ScaleHeight), (int)(386d*ScaleWidth)); } }
        public Size ButtonSize { get { return new Size((int)(160d*ScaleHeight), (int)(41d*ScaleWidth)); } }

@@ -33,7 +33,7 @@ namespace Brimeto.SCS900.UI.VGA
        public int PanelTop { get { return 92; } }
        public int MaxHeight { get { return 710; } }
        public int ZeroOffset { get { return 0; } }
-       public int MarginMedium { get { return 20; } }
+       public int IconSize { get { return 20; } }
        public int PanelBottom { get { return 92; } }
        public int GridTop { get { return 220; } }
        public int GridBottom { get { return 290; } }
@@ -50,16 +50,16 @@ namespace Brimeto.SCS900.UI.VGA
        public int BorderThick { get { return 4; } }
        public int BorderSmall { get { return 3; } }
        public int BorderMedium { get { return 3; } }
-       public double ScaleNormal { get { return 1; } }
-       public double ScaleWidth { get { return 1; } }
        public double ScaleHeight { get { return 1; } }
-       public double ScaleFactorBase { get { return 1; } }
-       public double ScaleFactorUnit { get { return 1; } }
+       public double ScaleWidth { get { return 1; } }
+       public double ScaleHalf { get { return 1; } }
+       public double ScaleThreeHalf { get { return 1; } }
+       public double ScaleNormal { get { return 1; } }
        public int MinimumHeight { get { return 100; } }
        public int OffsetZero { get { return 0; } }
        public bool ShowGrid { get { return false; } }
        public double AspectRatio { get { return 1; } }
-       public int ContentHeight { get { return 315; } }
+       public int ContentWidth { get { return 315; } }
        public int ContentHeightLarge { get { return 545; } }
        public Point OkLocation { get { return new Point(4, 346); } }
        public Point CancelLocation { get { return new Point(282, 346); } }

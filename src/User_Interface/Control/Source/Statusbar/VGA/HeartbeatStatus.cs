@@ -2,7 +2,6 @@ using System;
 using Brimeto.SCS900.UI;
 using Brimeto.Notelib;
 using Brimeto.SCS900.UI.VGA;
-using Brimeto.SCS900.Data.Constants;
 using Brimeto.SCS900.Framework.WorkflowArgs;
 using Brimeto.SCS900.Resources;
 

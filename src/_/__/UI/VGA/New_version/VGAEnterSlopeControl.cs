@@ -5,11 +5,8 @@ namespace Brimeto.SCS900.UI.VGA
 	using System.Drawing;
 	using System.Windows.Forms;
 	using Brimeto.Notelib;
-	using Brimeto.SCS900.Base;
 	using Brimeto.SCS900.Framework;
 	using Brimeto.SCS900.Framework.Converter;
-	using Brimeto.SCS900.Framework.State;
-	using Brimeto.SCS900.Framework.UI;
 	using Brimeto.SCS900.Framework.Workflow;
 	using Brimeto.SCS900.Framework.WorkflowArgs;
 	using Brimeto.SCS900.Resources;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Brimeto.SCS900.Base.Logging;
 using Brimeto.Notelib;
-using Brimeto.Text;
 using Brimeto.SCS900.Testing.API;
 
 namespace Brimeto.SCS900.UI.VGA

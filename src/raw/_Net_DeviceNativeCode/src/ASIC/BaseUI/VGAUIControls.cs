@@ -9,7 +9,6 @@ using UseSysImageList;
 using System.Drawing;
 using System.Windows.Forms;
 using Brimeto.SCS900.Resources;
-using Brimeto.SCS900.Base;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.TestHarness;

@@ -2,7 +2,7 @@ using Brimeto.SCS900.UI.VGA;
 using DrawingPoint = System.Drawing.Point;
 using DrawingSize = System.Drawing.Size;
 
-internal class MarqueeProgressControl : VGAUIBaseControl
+internal partial class MarqueeProgressControl : VGAUIBaseControl
 {
     protected override string GetDefaultAutomationName()
     {

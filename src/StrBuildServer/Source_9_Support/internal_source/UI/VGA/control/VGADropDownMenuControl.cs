@@ -2,29 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Brimeto.SCS900.Driver.GPS;
-using Brimeto.SCS900.Location.LocationManagement;
-using Brimeto.SCS900.Base.Geometry;
-using Brimeto.SCS900.Base.General;
-using Brimeto.SCS900.Base.Language;
-using Brimeto.SCS900.Base.Localization;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.Data.DataManagement;
-using Brimeto.SCS900.Module.Utilities;
-using Brimeto.SCS900.Module.OMSAccessStore;
-using Brimeto.SCS900.Module.WorkflowManagement;
-using Brimeto.SCS900.Models.Base;
 using Brimeto.SCS900.Testing.API;
-using Core.UI.Geometry;
-using Core.Coordinates;
-using Core.Diagnostics;
-using Notelib.Base.Geometry;
-using Notelib.Base.Localization;
-using Notelib.Controls;
-using Notelib.Windows.Forms;
-using Notelib.Windows.Graphics;
-using Brimeto.SCS900.Controller.DataManagement;
-using Brimeto.Notelib.Diagnostics;
-using Brimeto.Notelib.Core;
 using Brimeto.Notelib;
 
 namespace Brimeto.SCS900.UI.VGA
@@ -69,7 +49,7 @@ namespace Brimeto.SCS900.UI.VGA
 
             this.textBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
 
-			this.textBox.FontRole = GUISettings.FontRole.Normal;
+			this.textBox.FontSetting = GUISettings.FontRole.Normal;
 			this.textBox.BackColor = this.BackColor;
             this.ShouldShowTextBoxAsLabel = true;
         }

@@ -1,14 +1,10 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Brimeto.SCS900.Map;
-using Brimeto.GPSLib;
-using Brimeto.RecordComment;
 using Brimeto.SCS900.Resources;
-using Brimeto.SCS900.GUI;
 using Brimeto.Notelib;
 using Brimeto.SCS900.TestHarness;
 using Brimeto.SCS900.Testing.API;
-using Brimeto.SCS900.MapInterfaces;
 using Brimeto.SCS900;
 
 namespace Brimeto.SCS900.UI.VGA

@@ -2,9 +2,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using Brimeto.SCS900.Framework;
 using Brimeto.SCS900.Framework.Utilities;
-using Brimeto.SCS900.Map.MapUtilities;
-using Brimeto.SCS900.Map.SymbolRenderer;
-using Brimeto.SCS900.Misc;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.UI;
 

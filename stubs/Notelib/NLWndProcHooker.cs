@@ -1,0 +1,95 @@
+// Stand-in for Brimeto.Notelib.NLWndProcHooker (window-procedure subclassing through coredll on CE).
+// Does the real work, managed: the control's IWindowTarget (through which Windows Forms, and Mono's
+// Windows Forms, pass every window message to Control.WndProc) is wrapped, so the callback sees the
+// hooked message first and can swallow it by setting 'handled'. A WM_GETDLGCODE hook is also asked
+// from PreviewKeyDown (where Mono and desktop forms decide which keys a control takes).
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Brimeto.Notelib
+{
+    public static class NLWndProcHooker
+    {
+        /// <summary>Called for a hooked message; set handled to keep it from the control.</summary>
+        public delegate int WndProcCallback(IntPtr hwnd, uint msg, uint wParam, int lParam, ref bool handled);
+
+        private class HookTarget : IWindowTarget
+        {
+            private readonly IWindowTarget m_inner;
+            public readonly Dictionary<uint, WndProcCallback> Callbacks = new Dictionary<uint, WndProcCallback>();
+
+            public HookTarget(IWindowTarget inner)
+            {
+                m_inner = inner;
+            }
+
+            public void OnHandleChange(IntPtr newHandle)
+            {
+                m_inner.OnHandleChange(newHandle);
+            }
+
+            public void OnMessage(ref Message m)
+            {
+                WndProcCallback callback;
+                if (Callbacks.TryGetValue((uint)m.Msg, out callback))
+                {
+                    bool handled = false;
+                    int result = callback(m.HWnd, (uint)m.Msg, unchecked((uint)m.WParam.ToInt64()),
+                        unchecked((int)m.LParam.ToInt64()), ref handled);
+                    if (handled)
+                    {
+                        m.Result = new IntPtr(result);
+                        return;
+                    }
+                }
+                m_inner.OnMessage(ref m);
+            }
+        }
+
+        /// <summary>Hooks one message of a control; a second hook of the same message replaces the first.</summary>
+        public static void HookWndProc(Control control, WndProcCallback callback, uint msg)
+        {
+            if (control == null || callback == null)
+            {
+                return;
+            }
+            HookTarget target = control.WindowTarget as HookTarget;
+            if (target == null)
+            {
+                target = new HookTarget(control.WindowTarget);
+                control.WindowTarget = target;
+            }
+            if (msg == WM_GETDLGCODE && !target.Callbacks.ContainsKey(WM_GETDLGCODE))
+            {
+                // Windows Forms asks WM_GETDLGCODE only on Windows; elsewhere the same question is
+                // PreviewKeyDown's IsInputKey, so the hooked answer is given there too.
+                control.PreviewKeyDown += delegate(object sender, PreviewKeyDownEventArgs e)
+                {
+                    HookTarget t = ((Control)sender).WindowTarget as HookTarget;
+                    WndProcCallback cb;
+                    if (t == null || !t.Callbacks.TryGetValue(WM_GETDLGCODE, out cb))
+                    {
+                        return;
+                    }
+                    bool handled = false;
+                    int code = cb(((Control)sender).Handle, WM_GETDLGCODE, (uint)e.KeyCode, 0, ref handled);
+                    Keys k = e.KeyCode;
+                    bool arrow = k == Keys.Up || k == Keys.Down || k == Keys.Left || k == Keys.Right;
+                    if ((code & DLGC_WANTALLKEYS) != 0
+                        || (arrow && (code & DLGC_WANTARROWS) != 0)
+                        || (k == Keys.Tab && (code & DLGC_WANTTAB) != 0))
+                    {
+                        e.IsInputKey = true;
+                    }
+                };
+            }
+            target.Callbacks[msg] = callback;
+        }
+
+        private const uint WM_GETDLGCODE = 0x0087;
+        private const int DLGC_WANTARROWS = 0x0001;
+        private const int DLGC_WANTTAB = 0x0002;
+        private const int DLGC_WANTALLKEYS = 0x0004;
+    }
+}
