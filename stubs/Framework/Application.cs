@@ -1,9 +1,9 @@
 // Stands in for the host application's services (Brimeto.SCS900.Framework.Application): the
-// IApplication the library is handed in MainUIClass.Initialize / BaseUIControlFactory.Init, its
-// and its message window.
+// IApplication the library is handed in MainUIClass.Initialize / BaseUIControlFactory.Init, and its
+// message window.
 // StandInApplication is a plain stand-in for the host program: it holds the values a host would
 // give (paths, version, installed options, main form) and a message window that is a real hidden
-// WinForms window routing its messages to the handler it is given.
+// WinForms control routing its messages to the handler it is given.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -54,15 +54,17 @@ namespace Brimeto.SCS900.Framework.Application
         IntPtr Handle { get; }
     }
 
-    /// <summary>A real hidden native window that hands each message to a handler first.</summary>
-    public class MessageWindow : NativeWindow, IMessageWindow
+    /// <summary>A real hidden window (a control that is never shown) that hands each message to a
+    /// handler first. A Control rather than a bare NativeWindow: Mono cannot destroy the latter.</summary>
+    public class MessageWindow : Control, IMessageWindow
     {
         private readonly Func<MessageWindowMessage, bool> m_handler;
 
         public MessageWindow(Func<MessageWindowMessage, bool> handler)
         {
             m_handler = handler;
-            CreateHandle(new CreateParams());
+            Visible = false;
+            CreateHandle();
         }
 
         protected override void WndProc(ref Message m)
@@ -70,12 +72,6 @@ namespace Brimeto.SCS900.Framework.Application
             if (m_handler != null && m_handler(new MessageWindowMessage(m.HWnd, m.Msg, m.WParam, m.LParam)))
                 return;
             base.WndProc(ref m);
-        }
-
-        public void Dispose()
-        {
-            if (Handle != IntPtr.Zero)
-                DestroyHandle();
         }
     }
 

@@ -1,0 +1,140 @@
+// Test helper: one long-lived UI thread with a real message loop. Every test runs its UI work
+// there (Run), so forms and controls live on one thread as they do in the host application,
+// and modal dialogs can be driven from the test thread while their own loop runs (Begin).
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using Brimeto.SCS900.UI.VGA;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Brimeto.SCS900.UI.VGA.Tests
+{
+    public static class Ui
+    {
+        private static readonly Form s_pump;
+        private static VGAMainForm s_mainForm;
+
+        /// <summary>Exceptions thrown on the UI thread by event handlers (paint, clicks, timers …).</summary>
+        public static readonly System.Collections.Generic.List<Exception> Errors = new System.Collections.Generic.List<Exception>();
+
+        static Ui()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Form pump = null;
+            Thread thread = new Thread(() =>
+            {
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+                Application.ThreadException += (sender, e) => { lock (Errors) Errors.Add(e.Exception); };
+                pump = new Form();
+                IntPtr handle = pump.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            s_pump = pump;
+        }
+
+        /// <summary>The main form, started once as the example (the host's part) starts it, and shown.</summary>
+        public static VGAMainForm MainForm
+        {
+            get
+            {
+                if (s_mainForm == null)
+                {
+                    s_mainForm = Run(() =>
+                    {
+                        VGAMainForm form = Example.Program.Start();
+                        form.Show();
+                        return form;
+                    });
+                    Pump(200);
+                }
+                return s_mainForm;
+            }
+        }
+
+        /// <summary>The factory, as the host holds it after the start.</summary>
+        public static BaseUIControlFactory Factory
+        {
+            get { return MainForm != null ? BaseUIControlFactory.Instance : null; }
+        }
+
+        /// <summary>Fails with the first exception the UI thread's handlers threw since the last call.</summary>
+        public static void AssertNoErrors()
+        {
+            lock (Errors)
+            {
+                Exception first = Errors.Count > 0 ? Errors[0] : null;
+                Errors.Clear();
+                Assert.True(first == null, "UI thread threw: " + first);
+            }
+        }
+
+        public static T Run<T>(Func<T> func)
+        {
+            return (T)s_pump.Invoke(func);
+        }
+
+        public static void Run(Action action)
+        {
+            s_pump.Invoke(action);
+        }
+
+        /// <summary>Starts work on the UI thread without waiting (e.g. a modal ShowDialog).</summary>
+        public static IAsyncResult Begin(Action action)
+        {
+            return s_pump.BeginInvoke(action);
+        }
+
+        /// <summary>Lets the UI thread process its messages for the given time.</summary>
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Run(() => Application.DoEvents());
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Waits (pumping) until the condition holds on the UI thread, or fails after the timeout.</summary>
+        public static void WaitFor(Func<bool> condition, int timeoutMilliseconds = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMilliseconds);
+            while (!Run(condition))
+            {
+                Assert.True(DateTime.Now < end, "timed out waiting on the UI");
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>A real mouse click (X server events, as a user gives them) at a point of a control.</summary>
+        public static void Click(Control control, Point point)
+        {
+            Point screen = Run(() => control.PointToScreen(point));
+            XDoTool("mousemove " + screen.X + " " + screen.Y + " click 1");
+        }
+
+        /// <summary>Real key presses to the focused window, in xdotool's names (Return, Escape, Tab, a, 1 …).</summary>
+        public static void Keys(params string[] keys)
+        {
+            XDoTool("key " + string.Join(" ", keys));
+        }
+
+        private static void XDoTool(string arguments)
+        {
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
+                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+            }
+            Pump(150);
+        }
+    }
+}
