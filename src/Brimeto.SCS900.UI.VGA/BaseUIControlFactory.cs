@@ -225,7 +225,7 @@ namespace Brimeto.SCS900.UI.VGA
                 case UIBitmapButton.UIBITMAP_OPENFILEOPTIONS:
                     return StringLookup.Decrypt("", 62454);
                 default:
-                    throw new ArgumentOutOfRangeException(StringLookup.Decrypt("", 58190));
+                    return b.ToString(); // the builder's buttons without a text of their own: their name
             }
         }
     }

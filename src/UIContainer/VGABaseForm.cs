@@ -382,6 +382,16 @@ namespace Brimeto.SCS900.UI.VGA
 			return false;
 		}
 
+		/// <summary>Windows CE hands the arrow keys to KeyDown (KeyPreview); the desktop frameworks take them
+		/// first to move the focus. Leave them to KeyDown, as on the device.</summary>
+		protected override bool ProcessDialogKey(Keys keyData)
+		{
+			Keys keyCode = keyData & Keys.KeyCode;
+			if (keyCode == Keys.Up || keyCode == Keys.Down || keyCode == Keys.Left || keyCode == Keys.Right)
+				return false;
+			return base.ProcessDialogKey(keyData);
+		}
+
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			Keys keyData = e.KeyCode;			

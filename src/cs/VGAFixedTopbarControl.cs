@@ -133,7 +133,7 @@ namespace Brimeto.SCS900.UI.VGA
                 cntrl.Height = base.Height;
                 cntrl.RefreshDisplay();
                 cntrl.MaximumSize = new Size( base.Width, Height );
-                cntrl.Location = new Point( xOffset, cntrl.Location.Y );
+                cntrl.Location = new Point( xOffset - cntrl.Width, cntrl.Location.Y );
                 xOffset -= cntrl.Width + VGAFixedTopbarControl.XInterval;
                 rightWidth += cntrl.Width + VGAFixedTopbarControl.XInterval;
             }

@@ -83,13 +83,13 @@ namespace Brimeto.SCS900.UI.VGA
         {
             this.m_updateAction = updateAction;
 
+            if (this.m_updateTimer != null)
+            {
+                this.m_updateTimer.Enabled = false;
+                this.m_updateTimer = null;
+            }
             if (this.m_updateAction == null)
             {
-                if (this.m_updateTimer != null)
-                {
-                    this.m_updateTimer.Enabled = false;
-                    this.m_updateTimer = null;
-                }
                 return;
             }
             this.m_updateTimer = TimerManager.CreateTimer(Brimeto.SCS900.Framework.Utilities.TimerType.GPS_DISPLAY_INTERVAL);

@@ -1,6 +1,7 @@
 // Stand-in for Brimeto.Notelib's geometry and numeric helpers: NLLocation, NLLineSegment, NLBoundary,
 // NLExtents, NLMath, NLConstants. Does the real work (plane geometry: x = east, y = north, azimuths in
-// radians clockwise from north; the missing-value convention -9.99e27).
+// radians counter-clockwise from east (+x), as the library's callers use them: the tilt bubble and the
+// stakeout guide (north = pi/2); the missing-value convention -9.99e27).
 using System;
 using System.Drawing;
 
@@ -75,14 +76,14 @@ namespace Brimeto.Notelib
         public double Inverse(NLLocation other, out double azimuth)
         {
             double d = Inverse(other);
-            azimuth = NLConstants.IsMissingValue(d) ? NLConstants.NL_MISSING_VALUE : NLMath.Mod2PI(NLMath.RobustAtan2(other.x - x, other.y - y));
+            azimuth = NLConstants.IsMissingValue(d) ? NLConstants.NL_MISSING_VALUE : NLMath.Mod2PI(NLMath.RobustAtan2(other.y - y, other.x - x));
             return d;
         }
 
         /// <summary>The point at that distance along that azimuth.</summary>
         public NLLocation Traverse2D(double azimuth, double distance)
         {
-            return new NLLocation(x + distance * Math.Sin(azimuth), y + distance * Math.Cos(azimuth), z);
+            return new NLLocation(x + distance * Math.Cos(azimuth), y + distance * Math.Sin(azimuth), z);
         }
 
         /// <summary>This vector scaled to length 1 in the plane (z = 0); the zero vector stays zero.</summary>
@@ -236,8 +237,8 @@ namespace Brimeto.Notelib
         /// <summary>The crossing of two lines given by a point and an azimuth; false when parallel.</summary>
         public static bool LineXLine(NLLocation p1, double azimuth1, NLLocation p2, double azimuth2, out NLLocation intersection)
         {
-            double d1x = Math.Sin(azimuth1), d1y = Math.Cos(azimuth1);
-            double d2x = Math.Sin(azimuth2), d2y = Math.Cos(azimuth2);
+            double d1x = Math.Cos(azimuth1), d1y = Math.Sin(azimuth1);
+            double d2x = Math.Cos(azimuth2), d2y = Math.Sin(azimuth2);
             double denom = d1x * d2y - d1y * d2x;
             if (Math.Abs(denom) < 1e-12)
             {

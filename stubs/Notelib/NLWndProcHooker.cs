@@ -18,6 +18,8 @@ namespace Brimeto.Notelib
         {
             private readonly IWindowTarget m_inner;
             public readonly Dictionary<uint, WndProcCallback> Callbacks = new Dictionary<uint, WndProcCallback>();
+            /// <summary>A double click reached the window as a message (so the MouseDown stand-in skips it).</summary>
+            public bool DoubleClickSeen;
 
             public HookTarget(IWindowTarget inner)
             {
@@ -32,6 +34,10 @@ namespace Brimeto.Notelib
             public void OnMessage(ref Message m)
             {
                 WndProcCallback callback;
+                if (m.Msg == WM_LBUTTONDBLCLK)
+                {
+                    DoubleClickSeen = true;
+                }
                 if (Callbacks.TryGetValue((uint)m.Msg, out callback))
                 {
                     bool handled = false;
@@ -84,10 +90,33 @@ namespace Brimeto.Notelib
                     }
                 };
             }
+            if (msg == WM_LBUTTONDBLCLK && !target.Callbacks.ContainsKey(WM_LBUTTONDBLCLK))
+            {
+                // Mono's composite controls (a ListView's item area) take the mouse in a child window, so
+                // the control's own window never sees the double click: its MouseDown with two clicks
+                // (raised on the control itself) stands for it.
+                control.MouseDown += delegate(object sender, MouseEventArgs e)
+                {
+                    HookTarget t = ((Control)sender).WindowTarget as HookTarget;
+                    WndProcCallback cb;
+                    if (e.Clicks != 2 || t == null || !t.Callbacks.TryGetValue(WM_LBUTTONDBLCLK, out cb))
+                    {
+                        return;
+                    }
+                    if (t.DoubleClickSeen)
+                    {
+                        t.DoubleClickSeen = false;
+                        return;
+                    }
+                    bool handled = false;
+                    cb(((Control)sender).Handle, WM_LBUTTONDBLCLK, 1, (e.Y << 16) | (e.X & 0xFFFF), ref handled);
+                };
+            }
             target.Callbacks[msg] = callback;
         }
 
         private const uint WM_GETDLGCODE = 0x0087;
+        private const uint WM_LBUTTONDBLCLK = 0x0203;
         private const int DLGC_WANTARROWS = 0x0001;
         private const int DLGC_WANTTAB = 0x0002;
         private const int DLGC_WANTALLKEYS = 0x0004;

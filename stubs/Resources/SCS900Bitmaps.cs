@@ -2503,6 +2503,12 @@ namespace Brimeto.SCS900.Resources
         {
             get { return Get("workflow_divider", 640, 2); }
         }
+
+        /// <summary>The sky plot's north marker (top left of the plot).</summary>
+        public static NLSmartBitmap SkyPlotNorth
+        {
+            get { return Get("SkyPlotNorth", 12, 16); }
+        }
         #endregion
     }
 }

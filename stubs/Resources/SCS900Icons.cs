@@ -203,5 +203,97 @@ namespace Brimeto.SCS900.Resources
         {
             get { return Get("staking", 32); }
         }
+
+        #region Sky plot satellites (10x10, drawn centred on the satellite's position)
+        public static Icon SatelliteIcon
+        {
+            get { return Get("SatelliteIcon", 10); }
+        }
+
+        public static Icon Satellite2Icon
+        {
+            get { return Get("Satellite2Icon", 10); }
+        }
+
+        public static Icon Satellite3Icon
+        {
+            get { return Get("Satellite3Icon", 10); }
+        }
+
+        public static Icon GlonassIcon
+        {
+            get { return Get("GlonassIcon", 10); }
+        }
+
+        public static Icon Glonass2Icon
+        {
+            get { return Get("Glonass2Icon", 10); }
+        }
+
+        public static Icon Glonass3Icon
+        {
+            get { return Get("Glonass3Icon", 10); }
+        }
+
+        public static Icon WaasSatIcon
+        {
+            get { return Get("WaasSatIcon", 10); }
+        }
+
+        public static Icon Waas2SatIcon
+        {
+            get { return Get("Waas2SatIcon", 10); }
+        }
+
+        public static Icon Waas3SatIcon
+        {
+            get { return Get("Waas3SatIcon", 10); }
+        }
+
+        public static Icon CompassIcon
+        {
+            get { return Get("CompassIcon", 10); }
+        }
+
+        public static Icon Compass2Icon
+        {
+            get { return Get("Compass2Icon", 10); }
+        }
+
+        public static Icon Compass3Icon
+        {
+            get { return Get("Compass3Icon", 10); }
+        }
+
+        public static Icon GalileoIcon
+        {
+            get { return Get("GalileoIcon", 10); }
+        }
+
+        public static Icon Galileo2Icon
+        {
+            get { return Get("Galileo2Icon", 10); }
+        }
+
+        public static Icon Galileo3Icon
+        {
+            get { return Get("Galileo3Icon", 10); }
+        }
+
+        public static Icon QzssIcon
+        {
+            get { return Get("QzssIcon", 10); }
+        }
+
+        public static Icon Qzss2Icon
+        {
+            get { return Get("Qzss2Icon", 10); }
+        }
+
+        public static Icon Qzss3Icon
+        {
+            get { return Get("Qzss3Icon", 10); }
+        }
+        #endregion
     }
 }

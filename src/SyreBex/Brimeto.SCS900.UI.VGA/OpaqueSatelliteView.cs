@@ -47,6 +47,40 @@ namespace Brimeto.SCS900.UI.VGA
         protected Icon Satellite2Icon;
         protected Icon Satellite3Icon;
 
+        /// <summary>
+        /// Creates the sky plot: no data yet, its icons, and the timer that blinks the used satellites.
+        /// </summary>
+        public OpaqueSatelliteView()
+        {
+            m_SvOutputData = new gpsSvOutputData();
+            m_SatPositions = new List<Point>();
+
+            SkyPlotNorthBitmap = SCS900Bitmaps.SkyPlotNorth;
+            CompassIcon = SCS900Icons.CompassIcon;
+            Compass2Icon = SCS900Icons.Compass2Icon;
+            Compass3Icon = SCS900Icons.Compass3Icon;
+            GalileoIcon = SCS900Icons.GalileoIcon;
+            Galileo2Icon = SCS900Icons.Galileo2Icon;
+            Galileo3Icon = SCS900Icons.Galileo3Icon;
+            QzssIcon = SCS900Icons.QzssIcon;
+            Qzss2Icon = SCS900Icons.Qzss2Icon;
+            Qzss3Icon = SCS900Icons.Qzss3Icon;
+            WaasSatIcon = SCS900Icons.WaasSatIcon;
+            Waas2SatIcon = SCS900Icons.Waas2SatIcon;
+            Waas3SatIcon = SCS900Icons.Waas3SatIcon;
+            GlonassIcon = SCS900Icons.GlonassIcon;
+            Glonass2Icon = SCS900Icons.Glonass2Icon;
+            Glonass3Icon = SCS900Icons.Glonass3Icon;
+            SatelliteIcon = SCS900Icons.SatelliteIcon;
+            Satellite2Icon = SCS900Icons.Satellite2Icon;
+            Satellite3Icon = SCS900Icons.Satellite3Icon;
+
+            m_Timer = new Timer();
+            m_Timer.Interval = 500;
+            m_Timer.Tick += new EventHandler(m_Timer_Tick);
+            m_Timer.Enabled = true;
+        }
+
         public void SetElevationMask(int iMask)
         {
             m_iElevationMask = iMask;
@@ -110,7 +144,7 @@ namespace Brimeto.SCS900.UI.VGA
                 }
                 else
                 {
-                    x = sv.m_dElev * radius / (Math.PI / 2);
+                    x = (Math.PI / 2 - sv.m_dElev) * radius / (Math.PI / 2);
                     y = sv.m_dAzi;
 
                     m_SatPositions.Add(new Point(center.X + (int)(x * Math.Cos((y))),

@@ -8,7 +8,7 @@ namespace Brimeto.SCS900.UI.VGA
     {
         #region Properties
 
-        private NLSmartString _text;
+        private NLSmartString _text = NLSmartString.Empty;
 
         public NLSmartString Text
         {

@@ -89,7 +89,8 @@ namespace Brimeto.SCS900.UI.VGA
         {
             get
             {
-                return DataItem.BackColor;
+                // Mono reads BackColor while the base constructor creates the handle (before DataItem is set).
+                return DataItem != null ? DataItem.BackColor : base.BackColor;
             }
         }
 

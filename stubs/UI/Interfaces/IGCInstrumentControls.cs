@@ -43,21 +43,34 @@ namespace Brimeto.SCS900.UI
     /// <summary>A panel control that shows a map.</summary>
     public interface IGCPanelMapControl : IGCUIControl
     {
+        IGCMap Map { get; set; }
+        void AddDrawingOperations(IGCMapGraphicDrawOperations drawOperations);
+        void RemoveDrawingOperations(IGCMapGraphicDrawOperations drawOperations);
     }
 
     /// <summary>A panel control that shows a 3-D view.</summary>
     public interface IGCPanel3DMapControl : IGCUIControl
     {
+        void SetMeasuredSurfaceTTMFileName(string tempTTMFileName);
+        void SetInitMapObjects(List<View3D_MapObject> mapObjects);
+        void SetCurrentMapLocation(NLLocation loc);
     }
 
     /// <summary>A map drawing operation of the stakeout detail mode.</summary>
-    public interface IGCDetailModeDrawOperation
+    public interface IGCDetailModeDrawOperation : IGCMapGraphicDrawOperations
     {
+        NLLocation TargetLocation { set; }
+        NLLocation UserLocation { get; set; }
+        NLLocation InstLocation { set; }
+        bool Enable { get; set; }
+        void UpdateUserAngle();
     }
 
     /// <summary>The sky plot of satellites.</summary>
     public interface IGCSatelliteViewControl : IGCUIControl
     {
+        void SetElevationMask(int iElevationMask);
+        void SetSvOutputData(Brimeto.SCS900.Framework.Position.gpsSvOutputData svOutputData);
     }
 
     /// <summary>The joystick control.</summary>
@@ -68,6 +81,8 @@ namespace Brimeto.SCS900.UI
     /// <summary>The soft panel of a GPS receiver.</summary>
     public interface IGCGpsBrimetoSoftPanelControl : IGCUIControl
     {
+        event SoftPanelKeyPressedEvent SoftPanelKeyPressed;
+        void SetSoftPanelImage(char[] image, uint cursorPos);
     }
 
     /// <summary>The tilt bubble control.</summary>
@@ -79,6 +94,9 @@ namespace Brimeto.SCS900.UI
     /// <summary>Draws the tilt bubble.</summary>
     public interface IGCTiltBubbleDrawer
     {
+        void SetTilt(double? tiltX, double? tiltY);
+        void SetAntennaHeight(double? antennaHeight);
+        event EventHandler<BubbleClickedEventArgs> Clicked;
     }
 
     /// <summary>A map drawing operation that shows the tilt bubble.</summary>

@@ -50,6 +50,10 @@ namespace Brimeto.SCS900.UI
     /// <summary>The heartbeat item.</summary>
     public interface IGCStatusBarHeartbeatStatusItem : IGCStatusBarItem
     {
+        /// <summary>The host's heartbeat state (the icon blinks on Error).</summary>
+        void SetStatus(HeartbeatUIStatuses status);
+        int BlinkInterval { get; set; }
+        int BlinkDuration { get; set; }
     }
 
     /// <summary>A measure-point / stake-type item.</summary>

@@ -115,7 +115,7 @@ namespace Brimeto.SCS900.UI
         UIBITMAP_OPENFILEOPTIONS = 104,
 
         ElevationOptions = 105,
-        Help = 106,
+        Help = UIBITMAP_MOREINFORMATION,
         Cogo_More = 107,
         Cogo_CreateArc = 108,
         Cogo_CreateCircle = 109,

@@ -64,14 +64,13 @@ namespace Brimeto.SCS900.UI
         /// <summary>Charging item.</summary>
         Charging = 4,
         chargingStatus = Charging,
-        /// <summary>Solar charging item.</summary>
+        /// <summary>Solar charging item (VGAMainForm places it as WAN, beside Battery and Charging at the battery's place).</summary>
         solarStatus = 5,
-        /// <summary>Wireless WAN item.</summary>
-        WAN = 6,
-        wanStatus = WAN,
-        Wan = WAN,
-        /// <summary>Auto-zoom item.</summary>
-        AutoZoom = 7,
+        WAN = solarStatus,
+        /// <summary>Wireless WAN item (VGAMainForm places it as AutoZoom, at StatusbarWanLeft, as VGAFlowLayoutDialog places wanStatus).</summary>
+        wanStatus = 7,
+        Wan = wanStatus,
+        AutoZoom = wanStatus,
         /// <summary>The first feature/measure item.</summary>
         ActiveFeature = 8,
         featureStatus = ActiveFeature,

@@ -51,6 +51,7 @@ namespace Brimeto.SCS900.UI.VGA
 			NLSmartBitmap smartBitmap = SmartBitmap;
 			if (smartBitmap != null)
 			{
+				PictureControl.ClearBitmap(); // the picture box must not keep showing the disposed picture
 				SmartBitmap.Dispose();
 				SmartBitmap = null;
 			}

@@ -592,14 +592,14 @@ namespace Brimeto.SCS900.UI.VGA
 
 				target = this.UserLocation.Traverse2D(this.angle, 1000d);
 
-				if (deltaEast != -9.99E+27 && NLMath.GetSideOfLine(this.bTargetLocation, target, this.UserLocation) == NLMath.SideType.Straight)
+				if (deltaEast != -9.99E+27 && NLMath.GetSideOfLine(this.bTargetLocation, target, this.UserLocation) == NLMath.SideType.Left)
 				{
 					deltaEast = -deltaEast;
 				}
 
 				target = this.UserLocation.Traverse2D(NLMath.Mod2PI(this.angle + (Math.PI / 2)), 1000d);
 
-				if (deltaNorth != -9.99E+27 && NLMath.GetSideOfLine(this.bTargetLocation, this.UserLocation, target) == NLMath.SideType.Straight)
+				if (deltaNorth != -9.99E+27 && NLMath.GetSideOfLine(this.bTargetLocation, this.UserLocation, target) == NLMath.SideType.Left)
 				{
 					deltaNorth = -deltaNorth;
 				}

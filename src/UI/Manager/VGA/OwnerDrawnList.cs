@@ -657,6 +657,7 @@ namespace Brimeto.SCS900.UI.VGA
         /// <param name="e">Paint event information.</param>
         protected override void OnPaint(PaintEventArgs e)
         {
+            if (bmpOffscreen == null) return; // Mono paints a window before its first size (no offscreen bitmap yet)
             Graphics g = Graphics.FromImage(bmpOffscreen);
 
             // first clear the buffer

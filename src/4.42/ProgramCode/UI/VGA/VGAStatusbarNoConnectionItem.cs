@@ -55,7 +55,10 @@ namespace Brimeto.SCS900.UI.VGA
 
         public override void UpdatePicture()
         {
-            ClearPicture();
+            if (m_bShowPicture)
+                SetPicture(GetStatusBarBitmap(StatusBarNoConnectionBitmapTypes.NoConnection), false);
+            else
+                ClearPicture();
         }
 
         #region Parameters & Class Data Members

@@ -382,10 +382,10 @@ namespace Brimeto.SCS900.UI.VGA
 
       if (TiltX.HasValue && TiltY.HasValue)
       {
-        double? tiltXNegated = -TiltX;
+        double? tiltXNegated = -tiltX;
 
         double? x = tiltXNegated * dPixelPerAngle;
-        double? y = TiltY * dPixelPerAngle;
+        double? y = tiltY * dPixelPerAngle;
 
         xPos = (int)x.Value + (TargetRect.Left + TargetRect.Right) / 2;
         yPos = (int)y.Value + (TargetRect.Top + TargetRect.Bottom) / 2;

@@ -335,33 +335,10 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 control.Update();
 
-                using (Graphics controlGraphics = control.CreateGraphics())
-                {
-                    newDC = new SCS900MapUnmanaged.NativeDeviceContext();
-                    newDC.m_hDC = controlGraphics.GetHdc();
-                    gBitmap = resultBitmap.CreateGraphics();
-                    bitmapGraphicsHDC = gBitmap.GetHdc();
-
-                    using (SCS900MapUnmanaged.NativeDeviceContext bitmapDC = new SCS900MapUnmanaged.NativeDeviceContext())
-                    {
-                        bitmapDC.Attach(bitmapGraphicsHDC);
-
-                        bitmapDC.BitBlt(0, 0, newWidth, newHeight,
-                            newDC, 0, 0, SRCCOPY);
-
-                        bitmapDC.Detach();
-                    }
-
-                    controlGraphics.ReleaseHdc(newDC.m_hDC);
-
-                    gBitmap.ReleaseHdc(bitmapGraphicsHDC);
-
-                    gBitmap.Dispose();
-
-                    newDC.m_hDC = IntPtr.Zero;
-
-                    newDC.Dispose();
-                }
+                // Mono: a window's device context cannot be read back (BitBlt); copy the control's pixels from the screen.
+                gBitmap = resultBitmap.CreateGraphics();
+                gBitmap.CopyFromScreen(control.PointToScreen(cr.Location), Point.Empty, new Size(newWidth, newHeight));
+                gBitmap.Dispose();
             }
             else
             {

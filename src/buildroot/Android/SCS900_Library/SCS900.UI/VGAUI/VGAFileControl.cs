@@ -275,11 +275,11 @@ namespace Brimeto.SCS900.UI.VGA
       while (true)
       {
         int end = 0;
-        int pos = s.IndexOf('\\', end);
+        int pos = s.IndexOf(Path.DirectorySeparatorChar, end);
         while ((pos != -1) && (pos < s.Length - 1))
         {
           end = pos + 1;
-          pos = s.IndexOf('\\', end);
+          pos = s.IndexOf(Path.DirectorySeparatorChar, end);
         }
         s = s.Substring(0, end);
         if (OnlyDriveSelected(s))
@@ -327,7 +327,6 @@ namespace Brimeto.SCS900.UI.VGA
       this.HandleCreated += new System.EventHandler(VGAFileControl_HandleCreated);
       this.HandleDestroyed += new EventHandler(VGAFileControl_HandleDestroyed);
 
-      mFileList.SelectedIndexChanged += new System.EventHandler(lstFiles_SelectedIndexChanged);
       mFullFilename.TextChanged += new System.EventHandler(mFullFilename_TextChanged);
 
       m_OriginalSize = Size;
@@ -584,7 +583,7 @@ namespace Brimeto.SCS900.UI.VGA
         f.FullName = Dirs[n].ToString();
         f.Type = SysImageList.SHGetFileType(Dirs[n]);
         f.Modified = Directory.GetLastWriteTime(Dirs[n].ToString()).ToString();
-        f.Name = Dirs[n].Substring(Dirs[n].LastIndexOf("\\") + 1, Dirs[n].Length - 1 - Dirs[n].LastIndexOf("\\"));
+        f.Name = Dirs[n].Substring(Dirs[n].LastIndexOf(Path.DirectorySeparatorChar) + 1, Dirs[n].Length - 1 - Dirs[n].LastIndexOf(Path.DirectorySeparatorChar));
         lw.Add(f);
 
       }
@@ -626,7 +625,7 @@ namespace Brimeto.SCS900.UI.VGA
 
           flt.Size = fileInfo.Length.ToString();
           flt.Modified = File.GetLastWriteTime(file).ToString();
-          flt.Name = file.Substring(file.LastIndexOf("\\") + 1, file.Length - 1 - file.LastIndexOf("\\"));
+          flt.Name = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1, file.Length - 1 - file.LastIndexOf(Path.DirectorySeparatorChar));
           flt.Type = SysImageList.SHGetFileType(file);
           lw.Add(flt);
 
@@ -643,8 +642,8 @@ namespace Brimeto.SCS900.UI.VGA
       lw.Columns.Clear();
       lw.Columns.Add(SCS900Strings.Col_Filename.ToString(), lw.Width / 3,
                      HorizontalAlignment.Left);
-      lw.Columns.Add(SCS900Strings.Col_FileType.ToString(), lw.Width/5, HorizontalAlignment.Left);
       lw.Columns.Add(SCS900Strings.Col_FileSize.ToString(), lw.Width / 5, HorizontalAlignment.Left);
+      lw.Columns.Add(SCS900Strings.Col_FileType.ToString(), lw.Width/5, HorizontalAlignment.Left);
       lw.Columns.Add(SCS900Strings.Col_ModifiedDate.ToString(), 4 * lw.Width / 15, HorizontalAlignment.Left);
     }
     private void DisplayFiles(SmartListView lw, ArrayList al)
@@ -665,7 +664,7 @@ namespace Brimeto.SCS900.UI.VGA
         lvItemIndex.SubItems.Add(it.Modified);
 
         FileIcon = "";
-        if (it.FullName.IndexOf("\\") != -1)
+        if (it.FullName.IndexOf(Path.DirectorySeparatorChar) != -1)
           FileIcon = it.FullName;
         else if (it.FullName.EndsWith("\\"))
           FileIcon = it.FullName;
@@ -924,11 +923,11 @@ namespace Brimeto.SCS900.UI.VGA
         return;
 
       int endPos = 0;
-      int pos = path.IndexOf('\\', endPos);
+      int pos = path.IndexOf(Path.DirectorySeparatorChar, endPos);
       while ((pos != -1) && (pos < path.Length - 1))
       {
         endPos = pos + 1;
-        pos = path.IndexOf('\\', endPos);
+        pos = path.IndexOf(Path.DirectorySeparatorChar, endPos);
       }
       path = path.Substring(0, endPos);
       mFilename.SmartText = NLSmartString.FromFixedText( path );
@@ -1036,7 +1035,7 @@ namespace Brimeto.SCS900.UI.VGA
         temp.SubItems.Add(t.Type);
         temp.SubItems.Add(t.Modified);
         string FileIcon = "";
-        if (t.FullName.IndexOf("\\") != -1)
+        if (t.FullName.IndexOf(Path.DirectorySeparatorChar) != -1)
           FileIcon = t.FullName;
         else
         {

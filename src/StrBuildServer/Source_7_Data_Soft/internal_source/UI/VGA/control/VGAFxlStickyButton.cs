@@ -55,7 +55,7 @@ namespace Brimeto.SCS900.UI.VGA
 			this.IsStickyButton = true;
 			m_bitmapButtonType = UIBitmapButton.TEXT_ONLY_CENTERED;
 			this.Size = new Size(BaseUIControlFactory.FXLButtonWidth, BaseUIControlFactory.MapToolbarButtonHeight);
-			m_HasBorder = true;
+			m_hasBorder = true;
         }
 
 		public override Brimeto.Notelib.NLSmartString Text

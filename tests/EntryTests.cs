@@ -1,0 +1,539 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Brimeto.Notelib;
+using Brimeto.Notelib.Units;
+using Brimeto.SCS900.Framework.Converter;
+using Brimeto.SCS900.Framework.WorkflowArgs;
+using Brimeto.SCS900;
+using Brimeto.SCS900.UI;
+using Xunit;
+
+namespace Brimeto.SCS900.UI.VGA.Tests
+{
+    /// <summary>Text and value-entry controls (issue 6), each made by the factory and shown in a flow-layout dialog.</summary>
+    public class EntryTests
+    {
+        /// <summary>Shows a flow-layout dialog from the factory holding the controls, modally over the main form, as the host does.</summary>
+        private static VGAFlowLayoutDialog ShowDialog(params IGCUIControl[] controls)
+        {
+            VGAFlowLayoutDialog dialog = null;
+            Ui.Run(() =>
+            {
+                dialog = (VGAFlowLayoutDialog)Ui.Factory.CreateFlowLayoutDialog();
+                foreach (IGCUIControl control in controls)
+                    dialog.AddControl(control);
+            });
+            Ui.Begin(() => dialog.ShowDialog(Ui.MainForm));
+            Ui.WaitFor(() => dialog.Visible);
+            Ui.Pump(200);
+            return dialog;
+        }
+
+        private static void Close(VGAFlowLayoutDialog dialog)
+        {
+            Ui.Run(() => dialog.Close());
+            Ui.WaitFor(() => !dialog.Visible);
+            Ui.AssertNoErrors();
+        }
+
+        private static GUISettings Settings
+        {
+            get { return (GUISettings)((IGCUIFactory)Ui.Factory).GetGUISettings(); }
+        }
+
+        private static T Child<T>(Control control, int index = 0) where T : Control
+        {
+            return Ui.Run(() => control.Controls.OfType<T>().ElementAt(index));
+        }
+
+        /// <summary>Real mouse button press (no release) at a point of a control.</summary>
+        private static void MouseDown(Control control, Point point)
+        {
+            Point screen = Ui.Run(() => control.PointToScreen(point));
+            XDoTool("mousemove " + screen.X + " " + screen.Y + " mousedown 1");
+        }
+
+        private static void MouseUp()
+        {
+            XDoTool("mouseup 1");
+        }
+
+        private static void XDoTool(string arguments)
+        {
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
+                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+            }
+            Ui.Pump(150);
+        }
+
+        /// <summary>Types into a box as a user does: a tap to focus it, select all, then the keys.</summary>
+        private static void TypeInto(Control box, params string[] keys)
+        {
+            Ui.Click(box, new Point(5, 5));
+            Ui.WaitFor(() => box.Focused);
+            Ui.Keys("ctrl+a");
+            Ui.Keys(keys);
+        }
+
+        /// <summary>Picks an item of a drop-down as a user does: a tap opens its list, Down moves, Enter chooses.</summary>
+        private static void PickDropDown(VGADropDownMenuControl dropDown, int steps)
+        {
+            Ui.Click(Child<ClickableTextBox>(dropDown), new Point(5, 5));
+            Ui.Pump(200);
+            for (int i = 0; i < Math.Abs(steps); i++)
+                Ui.Keys(steps > 0 ? "Down" : "Up");
+            Ui.Keys("Return");
+            Ui.Pump(200);
+        }
+
+        private static string Text(Control box)
+        {
+            return Ui.Run(() => box.Text);
+        }
+
+        // ---- job 1: static and title text ----
+
+        [Fact]
+        public void StaticAndTitleText_WrapToTheMaximumWidthAndClickAtMouseDown()
+        {
+            VGAUIStaticTextControl shortText = null, longText = null;
+            VGAUITitleTextControl title = null;
+            int clicks = 0, mouseUps = 0;
+            Ui.Run(() =>
+            {
+                shortText = (VGAUIStaticTextControl)Ui.Factory.CreateStaticTextControl();
+                shortText.StaticText = NLSmartString.FromFixedText("Short");
+                longText = (VGAUIStaticTextControl)Ui.Factory.CreateDialogStaticTextControl();
+                longText.StaticText = NLSmartString.FromFixedText(string.Join(" ", Enumerable.Repeat("a long line of words", 12)));
+                longText.Click += (s, e) => clicks++;
+                longText.MouseUp += (s, e) => mouseUps++;
+                title = (VGAUITitleTextControl)Ui.Factory.CreateTitleTextControl();
+                title.StaticText = NLSmartString.FromFixedText("Shown text");
+                title.Title = NLSmartString.FromFixedText("TitleName");
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(shortText, longText, title);
+
+            int lineHeight = Ui.Run(() => shortText.Height);
+            Assert.True(Ui.Run(() => shortText.Width < shortText.MaximumSize.Width), "a short line shrinks to its text");
+            Assert.Equal(Ui.Run(() => longText.MaximumSize.Width), Ui.Run(() => longText.Width));
+            Assert.True(Ui.Run(() => longText.Height) > 2 * lineHeight, "a long text wraps over several lines");
+            // The title only names the control; the text shown is its static text.
+            Assert.Equal("TitleName", Ui.Run(() => title.Name));
+            Assert.Equal("Shown text", Ui.Run(() => title.label.Text));
+
+            MouseDown(longText.label, new Point(10, 5));
+            Assert.Equal(1, clicks);
+            Assert.Equal(0, mouseUps);
+            MouseUp();
+            Assert.Equal(1, mouseUps);
+            Close(dialog);
+        }
+
+        // ---- job 2: editable text ----
+
+        [Fact]
+        public void EditableText_EnterAndTabVerifyTabGoesOnEscRestoresTheProgramsValue()
+        {
+            VGAUIEditableTextControl box = null;
+            List<string> events = new List<string>();
+            Ui.Run(() =>
+            {
+                box = (VGAUIEditableTextControl)Ui.Factory.CreateEditableTextControl(true);
+                box.LabelText = NLSmartString.FromFixedText("Height");
+                box.ValueText = NLSmartString.FromFixedText("1.000");
+                box.OnVerifyData += (s, e) => events.Add("verify " + ((SmartTextBox)s).Text);
+                box.OnGoToNextControl += (s, e) => events.Add("next " + e.IsForward);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(box);
+            SmartTextBox text = Child<SmartTextBox>(box);
+
+            TypeInto(text, "1", "2", "period", "5", "Return");
+            Assert.Equal("12.5", Ui.Run(() => box.ValueText.ToString()));
+            Ui.Keys("Tab");
+            Ui.Keys("Escape");
+            Assert.Equal(new[] { "verify 12.5", "verify 12.5", "next True" }, events);
+            Assert.Equal("1.000", Ui.Run(() => box.ValueText.ToString()));
+            Close(dialog);
+        }
+
+        [Theory]
+        [InlineData(true, "ab")]
+        [InlineData(false, "ab  ")]
+        public void EditableText_TrailingSpacesAreTrimmedUnlessToldNot(bool trimEnd, string expected)
+        {
+            VGAUIEditableTextControl box = (VGAUIEditableTextControl)Ui.Run(() => Ui.Factory.CreateEditableTextControl(false, trimEnd));
+            VGAFlowLayoutDialog dialog = ShowDialog(box);
+            TypeInto(Child<SmartTextBox>(box), "a", "b", "space", "space");
+            Assert.Equal(expected, Ui.Run(() => box.ValueText.ToString()));
+            Close(dialog);
+        }
+
+        // ---- job 3: log, EULA and task-log boxes ----
+
+        [Fact]
+        public void TextBoxes_LogIsReadOnlyMultiLineTaskLogTakesLinesUnderItsLabel()
+        {
+            VGAUITextBoxControl log = null, task = null;
+            Ui.Run(() =>
+            {
+                log = (VGAUITextBoxControl)Ui.Factory.CreateLogTextBox();
+                log.ValueText = NLSmartString.FromFixedText("line 1\r\nline 2");
+                task = (VGAUITextBoxControl)Ui.Factory.CreateTaskLogTextBox(NLSmartString.FromFixedText("Notes"), false);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(log, task);
+            SmartTextBox logBox = Child<SmartTextBox>(log);
+            SmartTextBox taskBox = Child<SmartTextBox>(task);
+
+            Ui.Click(logBox, new Point(5, 5));
+            Ui.Keys("x");
+            Assert.Equal("line 1\r\nline 2", Ui.Run(() => log.ValueText.ToString()));
+            Assert.True(Ui.Run(() => logBox.Multiline && logBox.Height > 200));
+
+            Ui.Click(taskBox, new Point(5, 5));
+            Ui.Keys("a", "Return", "b");
+            Assert.Equal(new[] { "a", "b" }, Ui.Run(() => taskBox.Lines));
+            // the label takes the full line, so the box goes under it
+            Assert.True(Ui.Run(() => taskBox.Top > 0 && taskBox.Width == task.Width - 5));
+            Close(dialog);
+        }
+
+        // ---- job 4: slope ----
+
+        private static VGADropDownMenuControl MethodDropDown(VGAEnterSlopeControl slope)
+        {
+            return Child<VGADropDownMenuControl>(slope);
+        }
+
+        [Fact]
+        public void Slope_TypedPercentIsStoredAsRiseOverRunAndSwitchingMethodKeepsIt()
+        {
+            VGAEnterSlopeControl slope = null;
+            List<SlopeMethod> changes = new List<SlopeMethod>();
+            Ui.Run(() =>
+            {
+                slope = (VGAEnterSlopeControl)Ui.Factory.CreateEnterSlopeControl(false);
+                slope.LabelText = NLSmartString.FromFixedText("Slope");
+                slope.SlopeMethodValue = SlopeMethod.Percent;
+                slope.OnSlopeMethodChanged += m => changes.Add(m);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(slope);
+            SmartTextBox value = Ui.Run(() => slope.Controls.OfType<SmartTextBox>().First(b => b.Visible));
+
+            TypeInto(value, "2", "5", "Return");
+            Assert.True(Ui.Run(() => slope.RecalculateSlope()));
+            Assert.Equal(0.25, Ui.Run(() => slope.Slope), 9);
+
+            PickDropDown(MethodDropDown(slope), 1); // Percent -> rise:run
+            Assert.Equal(new[] { SlopeMethod.RiseToRun }, changes);
+            Assert.Equal("1:4", Ui.Run(() => ((Brimeto.SCS900.Testing.API.ITestableControl)slope).AutomationGetItemValue(null)));
+            Assert.Equal((int)SlopeDisplayMethodType.Ratio,
+                Brimeto.SCS900.Framework.WorkflowArgs.DisplaySlopeValueSettingsArgs.DisplaySlopeFormatType.IntValue);
+            Close(dialog);
+        }
+
+        [Theory]
+        [InlineData(SlopeMethod.Percent, "-5", true, false, -0.05)]
+        [InlineData(SlopeMethod.Percent, "-5", false, false, double.NaN)]   // negative refused
+        [InlineData(SlopeMethod.Percent, "", true, false, -9.99e27)]        // empty = missing, allowed
+        [InlineData(SlopeMethod.Percent, "", false, false, double.NaN)]     // missing counts as negative
+        [InlineData(SlopeMethod.Percent, "abc", true, false, double.NaN)]
+        [InlineData(SlopeMethod.RiseToRun, "2:8", false, false, 0.25)]
+        [InlineData(SlopeMethod.RunToRise, "1:0", true, false, -9.99e27)]   // run 0 gives missing
+        [InlineData(SlopeMethod.Degree, "45", false, false, 1.0)]
+        [InlineData(SlopeMethod.Degree, "90", true, false, -9.99e27)]
+        [InlineData(SlopeMethod.Degree, "270", true, false, -9.99e27)]
+        [InlineData(SlopeMethod.Degree, "89.95", true, false, 1145.9155)]
+        [InlineData(SlopeMethod.Degree, "89.95", true, true, -9.99e27)]     // ties: over 89.9 refused
+        [InlineData(SlopeMethod.Degree, "0", true, true, -9.99e27)]         // ties: 0 refused
+        public void Slope_ParsingRules(SlopeMethod method, string entry, bool allowNegative, bool forTies, double expected)
+        {
+            VGAEnterSlopeControl slope = null;
+            Ui.Run(() =>
+            {
+                slope = (VGAEnterSlopeControl)Ui.Factory.CreateEnterSlopeControl(allowNegative);
+                slope.SlopeMethodValue = method;
+                slope.Slope = 7;
+            });
+            Ui.Run(() => Ui.Factory.PushActiveForm(Ui.MainForm));
+            try
+            {
+                bool ok = Ui.Run(() =>
+                {
+                    ((Brimeto.SCS900.Testing.API.ITestableControl)slope).AutomationSetItemValue(null, entry);
+                    return forTies ? slope.RecalculateSlopeForTies() : slope.RecalculateSlope();
+                });
+                Assert.Equal(!double.IsNaN(expected), ok);
+                if (ok)
+                    Assert.Equal(expected, Ui.Run(() => slope.Slope), 4);
+                else
+                    Assert.Equal(7, Ui.Run(() => slope.Slope));
+            }
+            finally
+            {
+                Ui.Run(() => Ui.Factory.PopActiveForm());
+            }
+        }
+
+        [Theory]
+        [InlineData(SlopeMethod.Percent, 0.25, "25.00%")]
+        [InlineData(SlopeMethod.RiseToRun, 0.25, "1:4")]
+        [InlineData(SlopeMethod.RunToRise, 0.25, "1:4")]
+        [InlineData(SlopeMethod.RiseToRun, 0, "0:1")]
+        [InlineData(SlopeMethod.Degree, 1.0, "45.0000°")]
+        [InlineData(SlopeMethod.Percent, -9.99e27, "?")]
+        public void Slope_DisplayRules(SlopeMethod method, double value, string shown)
+        {
+            string text = Ui.Run(() =>
+            {
+                VGAEnterSlopeControl slope = (VGAEnterSlopeControl)Ui.Factory.CreateEnterSlopeControl(true);
+                slope.SlopeMethodValue = method;
+                slope.Slope = value;
+                Ui.Factory.PushActiveForm(Ui.MainForm);
+                try { return ((Brimeto.SCS900.Testing.API.ITestableControl)slope).AutomationGetItemValue(null); }
+                finally { Ui.Factory.PopActiveForm(); }
+            });
+            Assert.Equal(shown, text);
+        }
+
+        // ---- job 5: station ----
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void Station_PlusAndMinusVerifyFirstAndRaiseOnlyWhenTheEntryIsGood(bool entryIsGood)
+        {
+            VGAEnterStationControl station = null;
+            List<string> events = new List<string>();
+            Ui.Run(() =>
+            {
+                station = (VGAEnterStationControl)Ui.Factory.CreateEnterStationControl();
+                station.LabelText = NLSmartString.FromFixedText("Station");
+                station.OnVerifyData += (s, e) => { events.Add("verify " + ((SmartTextBox)s).Text); e.IsSucceeded = entryIsGood; };
+                station.OnPlusButton += (s, e) => events.Add("plus");
+                station.OnMinusButton += (s, e) => events.Add("minus");
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(station);
+            SmartTextBox box = Child<SmartTextBox>(station);
+            VGABitmapButton[] buttons = Ui.Run(() => station.Controls.OfType<VGABitmapButton>().OrderBy(b => b.Left).ToArray());
+
+            // [-][box][+], the box a quarter of the width (Third)
+            Assert.True(Ui.Run(() => buttons[0].Right < box.Left && box.Right < buttons[1].Left));
+            Assert.Equal(Ui.Run(() => (int)(station.MaximumSize.Width * 0.25)), Ui.Run(() => box.Width));
+
+            TypeInto(box, "1", "0", "0", "Return");
+            Ui.Click(buttons[1], new Point(3, 3));
+            Ui.Click(buttons[0], new Point(3, 3));
+            Ui.Pump(200);
+            string good = entryIsGood ? "|" : "";
+            Assert.Equal(entryIsGood
+                    ? new[] { "verify 100", "verify 100", "plus", "verify 100", "minus" }
+                    : new[] { "verify 100", "verify 100", "verify 100" },
+                events);
+            Close(dialog);
+        }
+
+        // ---- job 6: temperature and pressure ----
+
+        [Fact]
+        public void Temperature_PickingAUnitConvertsTheTypedValueAndAnUnparsableEntryKeepsTheLastGoodValue()
+        {
+            VGAEnterTemperatureControl temperature = null;
+            Ui.Run(() =>
+            {
+                temperature = (VGAEnterTemperatureControl)Ui.Factory.CreateEnterTemperatureControl(TemperatureUnits.Celsius);
+                temperature.LabelText = NLSmartString.FromFixedText("Temperature");
+                temperature.SetValue(20);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(temperature);
+            SmartTextBox box = Child<SmartTextBox>(temperature);
+            VGADropDownMenuControl unit = Child<VGADropDownMenuControl>(temperature);
+            Assert.Equal("20.0 °C", Text(box));
+
+            TypeInto(box, "2", "5");
+            PickDropDown(unit, 1);
+            Assert.Equal(TemperatureUnits.Fahrenheit, Ui.Run(() => temperature.GetCurrentUnit()));
+            Assert.Equal("77.0 °F", Text(box));
+
+            TypeInto(box, "x", "y");
+            PickDropDown(unit, -1);
+            Assert.Equal("25.0 °C", Text(box));
+            Close(dialog);
+        }
+
+        [Fact]
+        public void Temperature_AnUnparsableEntryAfterTheProgramsValueKeepsThatValue()
+        {
+            VGAEnterTemperatureControl temperature = null;
+            Ui.Run(() =>
+            {
+                temperature = (VGAEnterTemperatureControl)Ui.Factory.CreateEnterTemperatureControl(TemperatureUnits.Celsius);
+                temperature.SetValue(20);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(temperature);
+            SmartTextBox box = Child<SmartTextBox>(temperature);
+            TypeInto(box, "x");
+            PickDropDown(Child<VGADropDownMenuControl>(temperature), 1);
+            Assert.Equal("68.0 °F", Text(box));
+            double value = 0;
+            Assert.True(Ui.Run(() => temperature.Parse(out value)));
+            Assert.Equal(20, value, 6);
+            Close(dialog);
+        }
+
+        [Fact]
+        public void Pressure_PickingAUnitConvertsTheTypedValue()
+        {
+            VGAEnterPressureControl pressure = null;
+            Ui.Run(() =>
+            {
+                pressure = (VGAEnterPressureControl)Ui.Factory.CreateEnterPressureControl(PressureUnits.Millibar);
+                pressure.LabelText = NLSmartString.FromFixedText("Pressure");
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(pressure);
+            SmartTextBox box = Child<SmartTextBox>(pressure);
+            TypeInto(box, "1", "0", "1", "3", "period", "2", "5");
+            PickDropDown(Child<VGADropDownMenuControl>(pressure), 2); // mbar -> mmHg
+            Assert.Equal(PressureUnits.MmHg, Ui.Run(() => pressure.GetCurrentUnit()));
+            Assert.Equal("760.0 mmHg", Text(box));
+            Close(dialog);
+        }
+
+        // ---- job 7: height or elevation, bearing or azimuth ----
+
+        [Fact]
+        public void HeightOrElevation_TheDropDownSwitchesBetweenTheTwoStoredValues()
+        {
+            VGAEnterHeightOrElevationControl entry = null;
+            Ui.Run(() =>
+            {
+                entry = (VGAEnterHeightOrElevationControl)Ui.Factory.CreateEnterHeightOrElevationControl(DoubleValueType.BottomCap);
+                entry.SetHeightElevation(1.8, 102.5);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(entry);
+            SmartTextBox box = Child<SmartTextBox>(entry);
+            Assert.Equal("1.800 m", Text(box));
+            Assert.Equal(SCS900.Resources.SCS900Strings.Lbl_AntennaTargetHeight.ToString(), Ui.Run(() => entry.LabelText.ToString()));
+
+            PickDropDown(Child<VGADropDownMenuControl>(entry), -1);
+            Assert.Equal(DoubleValueType.LeftNode, Ui.Run(() => entry.GetCurrentType()));
+            Assert.Equal(SCS900.Resources.SCS900Strings.Lbl_Elevation.ToString(), Ui.Run(() => entry.LabelText.ToString()));
+            Assert.Equal("102.500 m", Text(box));
+            PickDropDown(Child<VGADropDownMenuControl>(entry), 1);
+            Assert.Equal("1.800 m", Text(box));
+            Close(dialog);
+        }
+
+        [Fact]
+        public void BearingOrAzimuth_PickingBearingShowsTheDirectionAsAQuadrantBearing()
+        {
+            VGAEnterBearingOrAzimuthControl entry = null;
+            Ui.Run(() =>
+            {
+                Settings.AngleDirectionUnit = DirectionsUnits.DegreesMinutesSeconds;
+                entry = (VGAEnterBearingOrAzimuthControl)Ui.Factory.CreateEnterBearingOrAzimuthControl();
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(entry);
+            SmartTextBox box = Child<SmartTextBox>(entry);
+            TypeInto(box, "1", "3", "5");
+            PickDropDown(Child<VGADropDownMenuControl>(entry), 1);
+            Assert.True(Ui.Run(() => entry.IsBearing));
+            Assert.Equal("S45°00'00\"E", Text(box));
+            double value = 0;
+            Assert.True(Ui.Run(() => entry.Parse(out value)));
+            Assert.Equal(135 * Math.PI / 180, value, 9);
+            Ui.Run(() => Settings.AngleDirectionUnit = DirectionsUnits.DegreesMinutesSeconds);
+            Close(dialog);
+        }
+
+        // ---- job 8: labelled value and compound control ----
+
+        [Fact]
+        public void LabeledValue_TheCheckboxEnablesTheValueControl()
+        {
+            VGALabelValueControl labeled = null;
+            VGAUIEditableTextControl value = null;
+            Ui.Run(() =>
+            {
+                value = (VGAUIEditableTextControl)Ui.Factory.CreateEditableTextControl(true);
+                labeled = (VGALabelValueControl)Ui.Factory.CreateLabeledValueControl(NLSmartString.FromFixedText("Offset"), value);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(labeled);
+            Assert.Same(value, Ui.Run(() => labeled.ValueControl));
+            Assert.True(Ui.Run(() => value.Enabled));
+            CheckBox box = Ui.Run(() => labeled.Controls.OfType<CheckBox>().First());
+            Ui.Click(box, new Point(5, 5));
+            Assert.False(Ui.Run(() => value.Enabled));
+            Ui.Click(box, new Point(5, 5));
+            Assert.True(Ui.Run(() => value.Enabled));
+            Close(dialog);
+        }
+
+        [Fact]
+        public void Compound_PlacesItsControlsInEqualColumns()
+        {
+            VGACompoundControl compound = null;
+            VGAUIStaticTextControl a = null, b = null;
+            Ui.Run(() =>
+            {
+                compound = (VGACompoundControl)Ui.Factory.CreateCompoundControl();
+                a = (VGAUIStaticTextControl)Ui.Factory.CreateStaticTextControl();
+                a.StaticText = NLSmartString.FromFixedText("North");
+                b = (VGAUIStaticTextControl)Ui.Factory.CreateStaticTextControl();
+                compound.AddControl(a);
+                compound.AddControl(b);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(compound);
+            int width = Ui.Run(() => compound.Width);
+            Assert.Equal(0, Ui.Run(() => a.Left));
+            Assert.Equal((width - 5) / 2 + 5, Ui.Run(() => b.Left));
+            Assert.Equal((width - 5) / 2, Ui.Run(() => b.Width)); // an empty text keeps its column
+            Close(dialog);
+        }
+
+        // ---- job 9: spacers and new lines ----
+
+        [Fact]
+        public void SpacersAndNewLine_LayOutAttachedControlsAsTheFlowLayoutUsesThem()
+        {
+            VGARadioButtonGroupControl group = null;
+            VGAUIStaticTextControl left = null, right = null, below = null, last = null;
+            IGCStaticVerticalSpacerControl spacer = null;
+            IGCStaticSpacerControl hidden = null;
+            Ui.Run(() =>
+            {
+                group = (VGARadioButtonGroupControl)Ui.Factory.CreateRadioButtonGroupControl();
+                group.AddRadioButton(NLSmartString.FromFixedText("Choice"));
+                Func<string, VGAUIStaticTextControl> text = t =>
+                {
+                    VGAUIStaticTextControl c = (VGAUIStaticTextControl)Ui.Factory.CreateStaticTextControl();
+                    c.StaticText = NLSmartString.FromFixedText(t);
+                    c.AutoWidth = 40;
+                    return c;
+                };
+                left = text("L");
+                right = text("R");
+                below = text("B");
+                last = text("Z");
+                last.AutoWidth = -1;
+                spacer = Ui.Factory.CreateStaticVerticalSpacerControl(30);
+                hidden = Ui.Factory.CreateStaticSpacerControl();
+                group.AttachControls(0, new IGCUIControl[] { left, right, Ui.Factory.CreateStaticNewLineControl(), below, hidden, spacer, last });
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog(group);
+
+            Assert.Equal(Ui.Run(() => left.Top), Ui.Run(() => right.Top));      // two 40 % columns side by side
+            Assert.True(Ui.Run(() => right.Left > left.Right));
+            Assert.True(Ui.Run(() => below.Top >= left.Bottom));                 // the new line starts a new row
+            Assert.Equal(Ui.Run(() => left.Left), Ui.Run(() => below.Left));
+            Assert.False(Ui.Run(() => ((Control)hidden).Visible));
+            Assert.Equal(30, Ui.Run(() => ((Control)spacer).Height));
+            Assert.True(Ui.Run(() => last.Top >= ((Control)spacer).Bottom && ((Control)spacer).Top >= below.Bottom));
+            Close(dialog);
+        }
+    }
+}
