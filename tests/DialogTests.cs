@@ -5,12 +5,26 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Brimeto.Notelib;
+using Brimeto.SCS900.Framework.Workflow;
 using Xunit;
 
 namespace Brimeto.SCS900.UI.VGA.Tests
 {
-    public class DialogTests
+    public class DialogTests : IDisposable
     {
+        /// <summary>A dialog a failed test left open is closed, so the next test starts on the main form.</summary>
+        public void Dispose()
+        {
+            Ui.Run(() =>
+            {
+                foreach (VGABaseDialog dialog in Application.OpenForms.OfType<VGABaseDialog>().Where(f => f.Visible).ToList())
+                {
+                    dialog.Close();
+                }
+            });
+            Ui.Pump(100);
+        }
+
         private static BaseUIControlFactory Factory { get { return Ui.Factory; } }
 
         /// <summary>The shown main form; what its start threw is the start's business (StartTests), not the dialogs'.</summary>
@@ -52,6 +66,35 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return null;
         }
 
+        /// <summary>Keys pressed while the dialog has the keyboard (Xvfb has no window manager to give a new
+        /// window the X input focus, so it is given here as the device gives it to the modal dialog).</summary>
+        private static void Keys(Form dialog, params string[] keys)
+        {
+            string handle = Ui.Run(() => dialog.Handle).ToInt64().ToString();
+            for (int i = 0; i < 40 && XDoTool("windowfocus " + handle + " getwindowfocus") != handle; i++)
+            {
+                Ui.Pump(50);
+            }
+            Ui.Pump(200);
+            Ui.Keys(keys);
+        }
+
+        private static string XDoTool(string arguments)
+        {
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
+                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+            {
+                string output = process.StandardOutput.ReadToEnd().Trim();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
+        private static NLSmartString T(string text)
+        {
+            return NLSmartString.FromFixedText(text);
+        }
+
         private static void ClickCentre(Control control)
         {
             Ui.Click(control, Ui.Run(() => new Point(control.Width / 2, control.Height / 2)));
@@ -63,11 +106,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         }
 
         [Fact]
-        public void MessageBox_YesNoClickedAndKeyed_ReturnsTheButtonsResult()
+        public void MessageBox_ClickOnNo_ReturnsNo()
         {
             VGAMainForm main = Main();
             MessageBoxResultType result = MessageBoxResultType.OK;
-            Ui.Begin(() => result = Factory.ShowMessageBox(NLSmartString.FromFixedText("Delete the point?"), MessageBoxType.YesNo));
+            Ui.Begin(() => result = Factory.ShowMessageBox(T("Delete the point?"), MessageBoxType.YesNo));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
             Assert.Equal(MessageBoxType.YesNo, Factory.GetCurrentMessageBoxType());
             ClickCentre(Find<VGABitmapButton>(MessageBox, "noButton"));
@@ -76,15 +119,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        private static NLSmartString T(string text)
-        {
-            return NLSmartString.FromFixedText(text);
-        }
-
         [Theory]
+        [InlineData(MessageBoxType.CancelOnlyWithError, "Return", MessageBoxResultType.Cancel)]
         [InlineData(MessageBoxType.YesNo, "Return", MessageBoxResultType.Yes)]
         [InlineData(MessageBoxType.YesNo, "Escape", MessageBoxResultType.No)]
-        [InlineData(MessageBoxType.CancelOnlyWithError, "Return", MessageBoxResultType.Cancel)]
         [InlineData(MessageBoxType.OkCancel, "F1", MessageBoxResultType.Cancel)]
         public void MessageBox_Keys_PressTheButtonTheirRuleNames(MessageBoxType type, string key, MessageBoxResultType expected)
         {
@@ -92,7 +130,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             MessageBoxResultType result = MessageBoxResultType.OK;
             Ui.Begin(() => result = Factory.ShowMessageBox(T("Text"), type));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
-            Ui.Keys(key);
+            Keys(MessageBox, key);
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.Equal(expected, result);
             Ui.AssertNoErrors();
@@ -108,14 +146,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal("Error", Ui.Run(() => MessageBox.TitleText.ToString()));
             second = Ui.Run(() => Factory.ShowMessageBox(T("Another"), MessageBoxType.YesNo));
             Assert.Equal(MessageBoxResultType.Cancel, second);
-            Ui.Keys("Escape");
+            Keys(MessageBox, "Escape");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
 
             // From a worker thread, as the host calls it: the given title is kept.
             System.Threading.Tasks.Task.Run(() => Factory.ShowMessageBox(T("Stake here"), T("Point 12"), MessageBoxType.Ok));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
             Assert.Equal("Stake here", Ui.Run(() => MessageBox.TitleText.ToString()));
-            Ui.Keys("Return");
+            Keys(MessageBox, "Return");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Ui.AssertNoErrors();
         }
@@ -134,6 +172,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.WaitFor(() => Factory.IsShowingWaitMessageBox() && dialog.StatusText.ToString() == "Loading points");
             Assert.Equal("Import", Ui.Run(() => dialog.TitleText.ToString()));
             Assert.False(wait.IsCancelled);
+            Assert.Equal("Stop", Ui.Run(() => dialog.CancelText.ToString()));
             ClickCentre(Find<VGABitmapButton>(dialog, "cancelButton"));
             Ui.WaitFor(() => !Factory.IsShowingWaitMessageBox());
             Assert.True(wait.IsCancelled);
@@ -156,35 +195,48 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        [Fact]
-        public void FloatingMessage_ClickableTapOnText_DismissesAndRaisesTheAction()
+        /// <summary>A shown flow-layout dialog: the full-size active form the floating box goes over.</summary>
+        private static VGAFlowLayoutDialog ShowFullSizeDialog()
         {
             VGAMainForm main = Main();
+            VGAFlowLayoutDialog dlg = Ui.Run(() => (VGAFlowLayoutDialog)Factory.CreateFlowLayoutDialog());
+            Ui.Begin(() => dlg.ShowDialog(main));
+            Ui.WaitFor(() => dlg.Visible);
+            return dlg;
+        }
+
+        [Fact]
+        public void FloatingMessage_ClickableFromAWorker_TapOnTextDismissesAndRaisesTheAction()
+        {
+            VGAFlowLayoutDialog dlg = ShowFullSizeDialog();
             int clicked = 0;
-            IFloatingMessageBox box = Ui.Run(() => Factory.ShowFloatingMessageBox(T("Searching for satellites"), true));
+            IFloatingMessageBox box = System.Threading.Tasks.Task.Run(() => Factory.ShowFloatingMessageBox(T("Searching for satellites"), true)).Result;
             box.messageBoxClickedAction += () => clicked++;
             VGAFloatingMessageBox control = (VGAFloatingMessageBox)box;
-            Assert.Same(main, Ui.Run(() => control.Parent));
-            double width, height;
-            Ui.Run(() => box.GetBoxSize(out width, out height));
+            Assert.Same(dlg, Ui.Run(() => control.Parent));
             Assert.Equal(640 * 4 / 5, Ui.Run(() => control.Width));
             Assert.Equal(Ui.Run(() => new Point((640 - control.Width) / 2, (480 - control.Height) / 2)), Ui.Run(() => box.MessageBoxLocation()));
-            Ui.Run(() => box.UpdateText(T("Searching")));
             ClickCentre(Find<VGAUIStaticTextControl>(control, "statusLabel"));
             Ui.WaitFor(() => box.IsMessageBoxRemoved());
             Assert.Equal(1, clicked);
+            Ui.Run(() => dlg.Close());
             Ui.AssertNoErrors();
         }
 
         [Fact]
-        public void FloatingMessage_NotClickable_StaysAfterATapUntilEnded()
+        public void FloatingMessage_NotClickable_StaysAfterATapAndGrowsWithItsText()
         {
-            Main();
-            IFloatingMessageBox box = System.Threading.Tasks.Task.Run(() => Factory.ShowFloatingMessageBox(T("Busy"), false)).Result;
+            VGAFlowLayoutDialog dlg = ShowFullSizeDialog();
+            IFloatingMessageBox box = Ui.Run(() => Factory.ShowFloatingMessageBox(T("Busy")));
+            double height = Ui.Run(() => { double w, h; box.GetBoxSize(out w, out h); return h; });
+            Ui.Run(() => box.UpdateText(T(string.Join(" ", Enumerable.Repeat("Waiting for the receiver to answer.", 8)))));
+            double tallHeight = Ui.Run(() => { double w, h; box.GetBoxSize(out w, out h); return h; });
+            Assert.True(tallHeight > height);
             ClickCentre((Control)box);
             Assert.False(Ui.Run(() => box.IsMessageBoxRemoved()));
             Ui.Run(() => box.EndAndDispose());
             Assert.True(Ui.Run(() => box.IsMessageBoxRemoved()));
+            Ui.Run(() => dlg.Close());
             Ui.AssertNoErrors();
         }
 
@@ -246,11 +298,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             DialogResult result = DialogResult.None;
             Ui.Begin(() => result = menu.ShowDialog(main));
             Ui.WaitFor(() => menu.Visible);
-            Ui.Keys(keys);
+            Keys(menu, keys);
             if (expected == DialogResult.None)
             {
                 Assert.True(Ui.Run(() => menu.Visible));
-                Ui.Keys("Escape");
+                Keys(menu, "Escape");
                 expected = DialogResult.Cancel;
             }
             Ui.WaitFor(() => !menu.Visible);
@@ -318,13 +370,133 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             DialogResult result = DialogResult.None;
             Ui.Begin(() => result = dlg.ShowDialog(main));
             Ui.WaitFor(() => dlg.Visible);
-            Ui.Keys(keys);
+            Keys(dlg, keys);
             Ui.WaitFor(() => !dlg.Visible);
             Assert.Equal(expected, result);
             if (expected == DialogResult.OK)
             {
                 Assert.Equal(index, dlg.ChoiceIndex);
             }
+            Ui.AssertNoErrors();
+        }
+
+
+        [Fact]
+        public void FlowLayoutDialog_TallContentScrolls_OkRaisesOnOkAndTheHostCloses()
+        {
+            VGAMainForm main = Main();
+            VGAFlowLayoutDialog dlg = Ui.Run(() => (VGAFlowLayoutDialog)Factory.CreateFlowLayoutDialog());
+            VGAUIStaticTextControl last = null;
+            int ok = 0;
+            Ui.Run(() =>
+            {
+                dlg.TitleText = T("Receiver setup");
+                for (int i = 0; i < 20; i++)
+                {
+                    IGCStaticTextControl text = Factory.CreateDialogStaticTextControl();
+                    ((VGAUIStaticTextControl)text).StaticText = T("Line " + i);
+                    dlg.AddControl(text);
+                    last = (VGAUIStaticTextControl)text;
+                }
+                dlg.OnOK += (sender, e) => { ok++; dlg.Close(); };
+            });
+            DialogResult result = DialogResult.None;
+            Ui.Begin(() => result = dlg.ShowDialog(main));
+            Ui.WaitFor(() => dlg.Visible);
+            Ui.Run(() => dlg.RefreshDisplay());
+            VScrollBar bar = Find<VScrollBar>(dlg);
+            Assert.True(Ui.Run(() => bar.Visible));
+            Assert.True(Ui.Run(() => last.Top > dlg.ClientSize.Height));
+            Ui.Run(() => dlg.ScrollToControl(last));
+            Assert.True(Ui.Run(() => bar.Value > 0));
+            ClickCentre(Find<VGABitmapButton>(dlg, "okButton"));
+            Ui.WaitFor(() => !dlg.Visible);
+            Assert.Equal(1, ok);
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void WorkflowDialog_TapOnAClosedPanelsRow_RaisesOnOpenTaskWithItsTask()
+        {
+            VGAMainForm main = Main();
+            PanelBasedWorkflow workflow = new PanelBasedWorkflow(T("Stakeout"));
+            WorkflowPanelTask first = workflow.AddTask(new WorkflowPanelTask(T("Point: 12")));
+            WorkflowPanelTask second = workflow.AddTask(new WorkflowPanelTask(T("Offset: 1.500 m")));
+            WorkflowPanelTask opened = null;
+            VGAWorkflowDialog dlg = Ui.Run(() =>
+            {
+                VGAWorkflowDialog d = (VGAWorkflowDialog)Factory.CreateWorkflowDialog(workflow, true);
+                foreach (WorkflowPanelTask task in workflow.Tasks)
+                {
+                    IGCExpandablePanel panel = d.AddExpandablePanel(task);
+                    ((VGAExpandablePanel)panel).AddControl(Factory.CreateDialogStaticTextControl());
+                    ((VGAExpandablePanel)panel).AddControl(Factory.CreateDialogEditableTextControl());
+                }
+                d.OnOpenTask += (sender, e) => { opened = e.Task; d.Close(); };
+                return d;
+            });
+            Ui.Begin(() => dlg.ShowDialog(main));
+            Ui.WaitFor(() => dlg.Visible);
+            Ui.Run(() => dlg.RefreshDisplay());
+            VGAWorkflowButton row = Ui.Run(() => FindAll<VGAWorkflowButton>(dlg).First(b => b.ValueText.ToString().Contains("1.500")));
+            Assert.Equal("Offset", Ui.Run(() => row.LabelText.ToString()));
+            ClickCentre(Find<Panel>(row, "m_BlackBorder"));
+            Ui.WaitFor(() => !dlg.Visible);
+            Assert.Same(second, opened);
+            Ui.Run(() => Factory.DestroyWorkflowDialog(dlg));
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void ClickableText_TapRaisesButtonClicked()
+        {
+            VGAMainForm main = Main();
+            VGAFlowLayoutDialog dlg = Ui.Run(() => (VGAFlowLayoutDialog)Factory.CreateFlowLayoutDialog());
+            int clicked = 0;
+            VGAWorkflowButton button = Ui.Run(() =>
+            {
+                VGAWorkflowButton b = (VGAWorkflowButton)Factory.CreateClickableTextControl();
+                b.LabelText = T("Antenna");
+                b.ValueText = T("2.000 m");
+                b.ButtonClicked += (sender, e) => clicked++;
+                dlg.AddControl(b);
+                return b;
+            });
+            Ui.Begin(() => dlg.ShowDialog(main));
+            Ui.WaitFor(() => dlg.Visible);
+            Ui.Run(() => dlg.RefreshDisplay());
+            ClickCentre(Find<Panel>(button, "m_BlackBorder"));
+            Ui.WaitFor(() => clicked == 1);
+            Ui.Run(() => dlg.Close());
+            Ui.AssertNoErrors();
+        }
+
+
+
+        [Theory]
+        [InlineData("Return", "OK")]
+        [InlineData("Escape", "Cancel")]
+        [InlineData("F1", "Cancel")]
+        public void WorkflowDialog_EnterAndEscapeKeys_PressOkAndCancel(string key, string expected)
+        {
+            VGAMainForm main = Main();
+            PanelBasedWorkflow workflow = new PanelBasedWorkflow(T("Measure"));
+            workflow.AddTask(new WorkflowPanelTask(T("Code: CL")));
+            string pressed = null;
+            VGAWorkflowDialog dlg = Ui.Run(() =>
+            {
+                VGAWorkflowDialog d = (VGAWorkflowDialog)Factory.CreateWorkflowDialog(workflow, true);
+                ((VGAExpandablePanel)d.AddExpandablePanel(workflow.Tasks[0])).AddControl(Factory.CreateDialogStaticTextControl());
+                d.OnOK += (sender, e) => { pressed = "OK"; d.Close(); };
+                d.OnCancel += (sender, e) => { pressed = "Cancel"; d.Close(); };
+                return d;
+            });
+            Ui.Begin(() => dlg.ShowDialog(main));
+            Ui.WaitFor(() => dlg.Visible);
+            Keys(dlg, key);
+            Ui.WaitFor(() => !dlg.Visible);
+            Assert.Equal(expected, pressed);
+            Ui.Run(() => Factory.DestroyWorkflowDialog(dlg));
             Ui.AssertNoErrors();
         }
     }

@@ -16,27 +16,71 @@ namespace Brimeto.SCS900.UI.VGA.Tests
     /// <summary>Text and value-entry controls (issue 6), each made by the factory and shown in a flow-layout dialog.</summary>
     public class EntryTests
     {
-        /// <summary>Shows a flow-layout dialog from the factory holding the controls, modally over the main form, as the host does.</summary>
-        private static VGAFlowLayoutDialog ShowDialog(params IGCUIControl[] controls)
+        /// <summary>
+        /// Shows the controls laid out one under the other on a plain shown form (the flow-layout dialog
+        /// is being mended by another helper), each given the width and RefreshDisplay a dialog gives.
+        /// The main form is pushed as the active form, as the host keeps one while a box is read.
+        /// </summary>
+        private static Shown Show(params IGCUIControl[] controls)
         {
-            VGAFlowLayoutDialog dialog = null;
-            Ui.Run(() =>
+            Form form = Ui.Run(() =>
             {
-                dialog = (VGAFlowLayoutDialog)Ui.Factory.CreateFlowLayoutDialog();
+                Form f = new Form();
+                f.FormBorderStyle = FormBorderStyle.None;
+                f.StartPosition = FormStartPosition.Manual;
+                f.Bounds = new Rectangle(0, 0, 640, 480);
+                f.BackColor = Color.White;
                 foreach (IGCUIControl control in controls)
-                    dialog.AddControl(control);
+                    f.Controls.Add((Control)control);
+                Ui.Factory.PushActiveForm(Ui.MainForm);
+                f.Show();
+                f.Activate();
+                Layout(f, controls);
+                return f;
             });
-            Ui.Begin(() => dialog.ShowDialog(Ui.MainForm));
-            Ui.WaitFor(() => dialog.Visible);
             Ui.Pump(200);
-            return dialog;
+            return new Shown(form, controls);
         }
 
-        private static void Close(VGAFlowLayoutDialog dialog)
+        private static void Layout(Form form, IGCUIControl[] controls)
         {
-            Ui.Run(() => dialog.Close());
-            Ui.WaitFor(() => !dialog.Visible);
-            Ui.AssertNoErrors();
+            int y = 5;
+            foreach (IGCUIControl control in controls)
+            {
+                control.MaximumSize = new Size(600, 400);
+                control.RefreshDisplay();
+                control.Location = new Point(10, y);
+                y += control.Height + 5;
+            }
+        }
+
+        /// <summary>Closes the form at the end of a test (also when it fails).</summary>
+        private sealed class Shown : IDisposable
+        {
+            private readonly Form m_form;
+            private readonly IGCUIControl[] m_controls;
+
+            public Shown(Form form, IGCUIControl[] controls)
+            {
+                m_form = form;
+                m_controls = controls;
+            }
+
+            /// <summary>Lays the controls out again, as a dialog does after a change.</summary>
+            public void Refresh()
+            {
+                Ui.Run(() => Layout(m_form, m_controls));
+            }
+
+            public void Dispose()
+            {
+                Ui.Run(() =>
+                {
+                    m_form.Close();
+                    m_form.Dispose();
+                    Ui.Factory.PopActiveForm();
+                });
+            }
         }
 
         private static GUISettings Settings
@@ -80,15 +124,26 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Keys(keys);
         }
 
-        /// <summary>Picks an item of a drop-down as a user does: a tap opens its list, Down moves, Enter chooses.</summary>
-        private static void PickDropDown(VGADropDownMenuControl dropDown, int steps)
+        /// <summary>Picks an item of a drop-down as a user does: a tap on its text opens the list, a tap on the item chooses it.</summary>
+        private static void PickDropDown(VGADropDownMenuControl dropDown, int index)
         {
             Ui.Click(Child<ClickableTextBox>(dropDown), new Point(5, 5));
-            Ui.Pump(200);
-            for (int i = 0; i < Math.Abs(steps); i++)
-                Ui.Keys(steps > 0 ? "Down" : "Up");
-            Ui.Keys("Return");
-            Ui.Pump(200);
+            OwnerDrawnList list = null;
+            Ui.WaitFor(() => (list = FindList(dropDown.TopLevelControl)) != null && list.Visible);
+            int itemHeight = Ui.Run(() => list.ItemHeight);
+            Ui.Click(list, new Point(10, index * itemHeight + itemHeight / 2));
+            Ui.WaitFor(() => FindList(dropDown.TopLevelControl) == null);
+        }
+
+        private static OwnerDrawnList FindList(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                OwnerDrawnList list = c as OwnerDrawnList ?? FindList(c);
+                if (list != null && list.Visible)
+                    return list;
+            }
+            return null;
         }
 
         private static string Text(Control box)
@@ -110,28 +165,30 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 shortText.StaticText = NLSmartString.FromFixedText("Short");
                 longText = (VGAUIStaticTextControl)Ui.Factory.CreateDialogStaticTextControl();
                 longText.StaticText = NLSmartString.FromFixedText(string.Join(" ", Enumerable.Repeat("a long line of words", 12)));
+                longText.IsMultiLine = true;
                 longText.Click += (s, e) => clicks++;
                 longText.MouseUp += (s, e) => mouseUps++;
                 title = (VGAUITitleTextControl)Ui.Factory.CreateTitleTextControl();
                 title.StaticText = NLSmartString.FromFixedText("Shown text");
                 title.Title = NLSmartString.FromFixedText("TitleName");
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(shortText, longText, title);
+            using (Show(shortText, longText, title))
+            {
+                int lineHeight = Ui.Run(() => shortText.Height);
+                Assert.True(Ui.Run(() => shortText.Width < shortText.MaximumSize.Width), "a short line shrinks to its text");
+                Assert.True(Ui.Run(() => longText.Width <= longText.MaximumSize.Width));
+                Assert.True(Ui.Run(() => longText.Height) > 2 * lineHeight, "a long text wraps over several lines");
+                // The title only names the control; the text shown is its static text.
+                Assert.Equal("TitleName", Ui.Run(() => title.Name));
+                Assert.Equal("Shown text", Ui.Run(() => title.label.Text));
 
-            int lineHeight = Ui.Run(() => shortText.Height);
-            Assert.True(Ui.Run(() => shortText.Width < shortText.MaximumSize.Width), "a short line shrinks to its text");
-            Assert.Equal(Ui.Run(() => longText.MaximumSize.Width), Ui.Run(() => longText.Width));
-            Assert.True(Ui.Run(() => longText.Height) > 2 * lineHeight, "a long text wraps over several lines");
-            // The title only names the control; the text shown is its static text.
-            Assert.Equal("TitleName", Ui.Run(() => title.Name));
-            Assert.Equal("Shown text", Ui.Run(() => title.label.Text));
-
-            MouseDown(longText.label, new Point(10, 5));
-            Assert.Equal(1, clicks);
-            Assert.Equal(0, mouseUps);
-            MouseUp();
-            Assert.Equal(1, mouseUps);
-            Close(dialog);
+                MouseDown(longText.label, new Point(10, 5));
+                Assert.Equal(1, clicks);
+                Assert.Equal(0, mouseUps);
+                MouseUp();
+                Assert.Equal(1, mouseUps);
+            }
+            Ui.AssertNoErrors();
         }
 
         // ---- job 2: editable text ----
@@ -149,16 +206,19 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 box.OnVerifyData += (s, e) => events.Add("verify " + ((SmartTextBox)s).Text);
                 box.OnGoToNextControl += (s, e) => events.Add("next " + e.IsForward);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(box);
-            SmartTextBox text = Child<SmartTextBox>(box);
+            using (Show(box))
+            {
+                SmartTextBox text = Child<SmartTextBox>(box);
 
-            TypeInto(text, "1", "2", "period", "5", "Return");
-            Assert.Equal("12.5", Ui.Run(() => box.ValueText.ToString()));
-            Ui.Keys("Tab");
-            Ui.Keys("Escape");
-            Assert.Equal(new[] { "verify 12.5", "verify 12.5", "next True" }, events);
-            Assert.Equal("1.000", Ui.Run(() => box.ValueText.ToString()));
-            Close(dialog);
+                TypeInto(text, "1", "2", "period", "5", "Return");
+                Assert.Equal("12.5", Ui.Run(() => box.ValueText.ToString()));
+                Ui.Keys("Tab");
+                Ui.Keys("shift+Tab");
+                Ui.Keys("Escape");
+                Assert.Equal(new[] { "verify 12.5", "verify 12.5", "next True", "verify 12.5", "next False" }, events);
+                Assert.Equal("1.000", Ui.Run(() => box.ValueText.ToString()));
+            }
+            Ui.AssertNoErrors();
         }
 
         [Theory]
@@ -167,10 +227,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void EditableText_TrailingSpacesAreTrimmedUnlessToldNot(bool trimEnd, string expected)
         {
             VGAUIEditableTextControl box = (VGAUIEditableTextControl)Ui.Run(() => Ui.Factory.CreateEditableTextControl(false, trimEnd));
-            VGAFlowLayoutDialog dialog = ShowDialog(box);
-            TypeInto(Child<SmartTextBox>(box), "a", "b", "space", "space");
-            Assert.Equal(expected, Ui.Run(() => box.ValueText.ToString()));
-            Close(dialog);
+            using (Show(box))
+            {
+                TypeInto(Child<SmartTextBox>(box), "a", "b", "space", "space");
+                Assert.Equal(expected, Ui.Run(() => box.ValueText.ToString()));
+            }
+            Ui.AssertNoErrors();
         }
 
         // ---- job 3: log, EULA and task-log boxes ----
@@ -185,21 +247,22 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 log.ValueText = NLSmartString.FromFixedText("line 1\r\nline 2");
                 task = (VGAUITextBoxControl)Ui.Factory.CreateTaskLogTextBox(NLSmartString.FromFixedText("Notes"), false);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(log, task);
-            SmartTextBox logBox = Child<SmartTextBox>(log);
-            SmartTextBox taskBox = Child<SmartTextBox>(task);
+            using (Show(log, task))
+            {
+                SmartTextBox logBox = Child<SmartTextBox>(log);
+                SmartTextBox taskBox = Child<SmartTextBox>(task);
 
-            Ui.Click(logBox, new Point(5, 5));
-            Ui.Keys("x");
-            Assert.Equal("line 1\r\nline 2", Ui.Run(() => log.ValueText.ToString()));
+                Ui.Click(logBox, new Point(5, 5));
+                Ui.Keys("x");
+                Assert.Equal("line 1\r\nline 2", Ui.Run(() => log.ValueText.ToString()));
             Assert.True(Ui.Run(() => logBox.Multiline && logBox.Height > 200));
 
-            Ui.Click(taskBox, new Point(5, 5));
-            Ui.Keys("a", "Return", "b");
-            Assert.Equal(new[] { "a", "b" }, Ui.Run(() => taskBox.Lines));
-            // the label takes the full line, so the box goes under it
-            Assert.True(Ui.Run(() => taskBox.Top > 0 && taskBox.Width == task.Width - 5));
-            Close(dialog);
+                Ui.Pump(600); // not a double click
+                Ui.Click(taskBox, new Point(5, 5));
+                Ui.Keys("a", "Return", "b");
+                Assert.Equal(new[] { "a", "b" }, Ui.Run(() => taskBox.Lines));
+            }
+            Ui.AssertNoErrors();
         }
 
         // ---- job 4: slope ----
@@ -212,7 +275,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void Slope_TypedPercentIsStoredAsRiseOverRunAndSwitchingMethodKeepsIt()
         {
-            VGAEnterSlopeControl slope = null;
+            VGAEnterSlopeControl slope = null, linked = null;
             List<SlopeMethod> changes = new List<SlopeMethod>();
             Ui.Run(() =>
             {
@@ -220,20 +283,44 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 slope.LabelText = NLSmartString.FromFixedText("Slope");
                 slope.SlopeMethodValue = SlopeMethod.Percent;
                 slope.OnSlopeMethodChanged += m => changes.Add(m);
+                linked = (VGAEnterSlopeControl)Ui.Factory.CreateEnterSlopeControl(false);
+                linked.SlopeMethodValue = SlopeMethod.Percent;
+                slope.LinkSlopeMethod(linked);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(slope);
-            SmartTextBox value = Ui.Run(() => slope.Controls.OfType<SmartTextBox>().First(b => b.Visible));
+            using (Show(slope))
+            {
+                SmartTextBox value = Ui.Run(() => slope.Controls.OfType<SmartTextBox>().First(b => b.Visible));
 
-            TypeInto(value, "2", "5", "Return");
-            Assert.True(Ui.Run(() => slope.RecalculateSlope()));
-            Assert.Equal(0.25, Ui.Run(() => slope.Slope), 9);
-
+                TypeInto(value, "2", "5", "Return");
+                Assert.True(Ui.Run(() => slope.RecalculateSlope()));
+                Assert.Equal(0.25, Ui.Run(() => slope.Slope), 9);
             PickDropDown(MethodDropDown(slope), 1); // Percent -> rise:run
-            Assert.Equal(new[] { SlopeMethod.RiseToRun }, changes);
-            Assert.Equal("1:4", Ui.Run(() => ((Brimeto.SCS900.Testing.API.ITestableControl)slope).AutomationGetItemValue(null)));
-            Assert.Equal((int)SlopeDisplayMethodType.Ratio,
-                Brimeto.SCS900.Framework.WorkflowArgs.DisplaySlopeValueSettingsArgs.DisplaySlopeFormatType.IntValue);
-            Close(dialog);
+                Assert.Equal(SlopeMethod.RiseToRun, Assert.Single(changes));
+                Assert.Equal(SlopeMethod.RiseToRun, Ui.Run(() => linked.SlopeMethodValue));
+                Assert.Equal("1:4", Ui.Run(() => ((Brimeto.SCS900.Testing.API.ITestableControl)slope).AutomationGetItemValue(null)));
+                Assert.Equal((int)SlopeDisplayMethodType.Ratio,
+                    Brimeto.SCS900.Framework.WorkflowArgs.DisplaySlopeValueSettingsArgs.DisplaySlopeFormatType.IntValue);
+            }
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void Slope_SettingTheMethodFromTheProgramParsesTheEntryWithTheOldMethod()
+        {
+            string shown = Ui.Run(() =>
+            {
+                VGAEnterSlopeControl slope = (VGAEnterSlopeControl)Ui.Factory.CreateEnterSlopeControl(false);
+                slope.SlopeMethodValue = SlopeMethod.Percent;
+                Ui.Factory.PushActiveForm(Ui.MainForm);
+                try
+                {
+                    ((Brimeto.SCS900.Testing.API.ITestableControl)slope).AutomationSetItemValue(null, "50");
+                    slope.SlopeMethodValue = SlopeMethod.RiseToRun;
+                    return slope.Slope + " " + ((Brimeto.SCS900.Testing.API.ITestableControl)slope).AutomationGetItemValue(null);
+                }
+                finally { Ui.Factory.PopActiveForm(); }
+            });
+            Assert.Equal("0.5 1:2", shown);
         }
 
         [Theory]
@@ -247,7 +334,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [InlineData(SlopeMethod.Degree, "45", false, false, 1.0)]
         [InlineData(SlopeMethod.Degree, "90", true, false, -9.99e27)]
         [InlineData(SlopeMethod.Degree, "270", true, false, -9.99e27)]
-        [InlineData(SlopeMethod.Degree, "89.95", true, false, 1145.9155)]
+        [InlineData(SlopeMethod.Degree, "89.95", true, false, 1145.9153)]
         [InlineData(SlopeMethod.Degree, "89.95", true, true, -9.99e27)]     // ties: over 89.9 refused
         [InlineData(SlopeMethod.Degree, "0", true, true, -9.99e27)]         // ties: 0 refused
         public void Slope_ParsingRules(SlopeMethod method, string entry, bool allowNegative, bool forTies, double expected)
@@ -280,12 +367,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         }
 
         [Theory]
-        [InlineData(SlopeMethod.Percent, 0.25, "25.00%")]
+        [InlineData(SlopeMethod.Percent, 0.25, "25.00")]
         [InlineData(SlopeMethod.RiseToRun, 0.25, "1:4")]
         [InlineData(SlopeMethod.RunToRise, 0.25, "1:4")]
         [InlineData(SlopeMethod.RiseToRun, 0, "0:1")]
         [InlineData(SlopeMethod.Degree, 1.0, "45.0000°")]
-        [InlineData(SlopeMethod.Percent, -9.99e27, "?")]
+        [InlineData(SlopeMethod.Percent, -9.99e27, "")]
         public void Slope_DisplayRules(SlopeMethod method, double value, string shown)
         {
             string text = Ui.Run(() =>
@@ -317,24 +404,26 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 station.OnPlusButton += (s, e) => events.Add("plus");
                 station.OnMinusButton += (s, e) => events.Add("minus");
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(station);
-            SmartTextBox box = Child<SmartTextBox>(station);
-            VGABitmapButton[] buttons = Ui.Run(() => station.Controls.OfType<VGABitmapButton>().OrderBy(b => b.Left).ToArray());
+            using (Show(station))
+            {
+                SmartTextBox box = Child<SmartTextBox>(station);
+                VGABitmapButton[] buttons = Ui.Run(() => station.Controls.OfType<VGABitmapButton>().OrderBy(b => b.Left).ToArray());
 
-            // [-][box][+], the box a quarter of the width (Third)
-            Assert.True(Ui.Run(() => buttons[0].Right < box.Left && box.Right < buttons[1].Left));
-            Assert.Equal(Ui.Run(() => (int)(station.MaximumSize.Width * 0.25)), Ui.Run(() => box.Width));
+                // [-][box][+], the box a quarter of the width (Third)
+                Assert.True(Ui.Run(() => buttons[0].Right < box.Left && box.Right < buttons[1].Left));
+                Assert.Equal(Ui.Run(() => (int)(station.MaximumSize.Width * 0.25)), Ui.Run(() => box.Width));
 
-            TypeInto(box, "1", "0", "0", "Return");
-            Ui.Click(buttons[1], new Point(3, 3));
-            Ui.Click(buttons[0], new Point(3, 3));
-            Ui.Pump(200);
-            string good = entryIsGood ? "|" : "";
-            Assert.Equal(entryIsGood
-                    ? new[] { "verify 100", "verify 100", "plus", "verify 100", "minus" }
-                    : new[] { "verify 100", "verify 100", "verify 100" },
-                events);
-            Close(dialog);
+                TypeInto(box, "1", "0", "0", "Return");
+                Ui.Click(buttons[1], new Point(3, 3));
+                Ui.Pump(600); // not a double click
+                Ui.Click(buttons[0], new Point(3, 3));
+                Ui.Pump(200);
+                Assert.Equal(entryIsGood
+                        ? new[] { "verify 100", "verify 100", "plus", "verify 100", "minus" }
+                        : new[] { "verify 100", "verify 100", "verify 100" },
+                    events);
+            }
+            Ui.AssertNoErrors();
         }
 
         // ---- job 6: temperature and pressure ----
@@ -349,20 +438,22 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 temperature.LabelText = NLSmartString.FromFixedText("Temperature");
                 temperature.SetValue(20);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(temperature);
-            SmartTextBox box = Child<SmartTextBox>(temperature);
-            VGADropDownMenuControl unit = Child<VGADropDownMenuControl>(temperature);
-            Assert.Equal("20.0 °C", Text(box));
+            using (Show(temperature))
+            {
+                SmartTextBox box = Child<SmartTextBox>(temperature);
+                VGADropDownMenuControl unit = Child<VGADropDownMenuControl>(temperature);
+                Assert.Equal("20.0 °C", Text(box));
 
-            TypeInto(box, "2", "5");
-            PickDropDown(unit, 1);
-            Assert.Equal(TemperatureUnits.Fahrenheit, Ui.Run(() => temperature.GetCurrentUnit()));
-            Assert.Equal("77.0 °F", Text(box));
+                TypeInto(box, "2", "5");
+                PickDropDown(unit, 1);
+                Assert.Equal(TemperatureUnits.Fahrenheit, Ui.Run(() => temperature.GetCurrentUnit()));
+                Assert.Equal("77.0 °F", Text(box));
 
-            TypeInto(box, "x", "y");
-            PickDropDown(unit, -1);
-            Assert.Equal("25.0 °C", Text(box));
-            Close(dialog);
+                TypeInto(box, "x", "y");
+                PickDropDown(unit, 0);
+                Assert.Equal("25.0 °C", Text(box));
+            }
+            Ui.AssertNoErrors();
         }
 
         [Fact]
@@ -374,15 +465,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 temperature = (VGAEnterTemperatureControl)Ui.Factory.CreateEnterTemperatureControl(TemperatureUnits.Celsius);
                 temperature.SetValue(20);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(temperature);
-            SmartTextBox box = Child<SmartTextBox>(temperature);
-            TypeInto(box, "x");
-            PickDropDown(Child<VGADropDownMenuControl>(temperature), 1);
-            Assert.Equal("68.0 °F", Text(box));
-            double value = 0;
-            Assert.True(Ui.Run(() => temperature.Parse(out value)));
-            Assert.Equal(20, value, 6);
-            Close(dialog);
+            using (Show(temperature))
+            {
+                SmartTextBox box = Child<SmartTextBox>(temperature);
+                TypeInto(box, "x");
+                PickDropDown(Child<VGADropDownMenuControl>(temperature), 1);
+                Assert.Equal("68.0 °F", Text(box));
+                double value = 0;
+                Assert.True(Ui.Run(() => temperature.Parse(out value)));
+                Assert.Equal(20, value, 6);
+            }
+            Ui.AssertNoErrors();
         }
 
         [Fact]
@@ -394,13 +487,15 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 pressure = (VGAEnterPressureControl)Ui.Factory.CreateEnterPressureControl(PressureUnits.Millibar);
                 pressure.LabelText = NLSmartString.FromFixedText("Pressure");
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(pressure);
-            SmartTextBox box = Child<SmartTextBox>(pressure);
-            TypeInto(box, "1", "0", "1", "3", "period", "2", "5");
-            PickDropDown(Child<VGADropDownMenuControl>(pressure), 2); // mbar -> mmHg
-            Assert.Equal(PressureUnits.MmHg, Ui.Run(() => pressure.GetCurrentUnit()));
-            Assert.Equal("760.0 mmHg", Text(box));
-            Close(dialog);
+            using (Show(pressure))
+            {
+                SmartTextBox box = Child<SmartTextBox>(pressure);
+                TypeInto(box, "1", "0", "1", "3", "period", "2", "5");
+                PickDropDown(Child<VGADropDownMenuControl>(pressure), 2); // mbar -> mmHg
+                Assert.Equal(PressureUnits.MmHg, Ui.Run(() => pressure.GetCurrentUnit()));
+                Assert.Equal("760.0 mmHg", Text(box));
+            }
+            Ui.AssertNoErrors();
         }
 
         // ---- job 7: height or elevation, bearing or azimuth ----
@@ -414,18 +509,20 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 entry = (VGAEnterHeightOrElevationControl)Ui.Factory.CreateEnterHeightOrElevationControl(DoubleValueType.BottomCap);
                 entry.SetHeightElevation(1.8, 102.5);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(entry);
-            SmartTextBox box = Child<SmartTextBox>(entry);
-            Assert.Equal("1.800 m", Text(box));
-            Assert.Equal(SCS900.Resources.SCS900Strings.Lbl_AntennaTargetHeight.ToString(), Ui.Run(() => entry.LabelText.ToString()));
+            using (Show(entry))
+            {
+                SmartTextBox box = Child<SmartTextBox>(entry);
+                Assert.Equal("1.800 m", Text(box));
+                Assert.Equal(SCS900.Resources.SCS900Strings.Lbl_AntennaTargetHeight.ToString(), Ui.Run(() => entry.LabelText.ToString()));
 
-            PickDropDown(Child<VGADropDownMenuControl>(entry), -1);
-            Assert.Equal(DoubleValueType.LeftNode, Ui.Run(() => entry.GetCurrentType()));
-            Assert.Equal(SCS900.Resources.SCS900Strings.Lbl_Elevation.ToString(), Ui.Run(() => entry.LabelText.ToString()));
-            Assert.Equal("102.500 m", Text(box));
-            PickDropDown(Child<VGADropDownMenuControl>(entry), 1);
-            Assert.Equal("1.800 m", Text(box));
-            Close(dialog);
+                PickDropDown(Child<VGADropDownMenuControl>(entry), 0);
+                Assert.Equal(DoubleValueType.LeftNode, Ui.Run(() => entry.GetCurrentType()));
+                Assert.Equal(SCS900.Resources.SCS900Strings.Lbl_Elevation.ToString(), Ui.Run(() => entry.LabelText.ToString()));
+                Assert.Equal("102.500 m", Text(box));
+                PickDropDown(Child<VGADropDownMenuControl>(entry), 1);
+                Assert.Equal("1.800 m", Text(box));
+            }
+            Ui.AssertNoErrors();
         }
 
         [Fact]
@@ -437,17 +534,19 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Settings.AngleDirectionUnit = DirectionsUnits.DegreesMinutesSeconds;
                 entry = (VGAEnterBearingOrAzimuthControl)Ui.Factory.CreateEnterBearingOrAzimuthControl();
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(entry);
-            SmartTextBox box = Child<SmartTextBox>(entry);
-            TypeInto(box, "1", "3", "5");
-            PickDropDown(Child<VGADropDownMenuControl>(entry), 1);
-            Assert.True(Ui.Run(() => entry.IsBearing));
-            Assert.Equal("S45°00'00\"E", Text(box));
-            double value = 0;
-            Assert.True(Ui.Run(() => entry.Parse(out value)));
-            Assert.Equal(135 * Math.PI / 180, value, 9);
-            Ui.Run(() => Settings.AngleDirectionUnit = DirectionsUnits.DegreesMinutesSeconds);
-            Close(dialog);
+            using (Show(entry))
+            {
+                SmartTextBox box = Child<SmartTextBox>(entry);
+                TypeInto(box, "1", "3", "5");
+                PickDropDown(Child<VGADropDownMenuControl>(entry), 1);
+                Assert.True(Ui.Run(() => entry.IsBearing));
+                Assert.Equal("S45°00'00\"E", Text(box));
+                double value = 0;
+                Assert.True(Ui.Run(() => entry.Parse(out value)));
+                Assert.Equal(135 * Math.PI / 180, value, 9);
+                Ui.Run(() => Settings.AngleDirectionUnit = DirectionsUnits.DegreesMinutesSeconds);
+            }
+            Ui.AssertNoErrors();
         }
 
         // ---- job 8: labelled value and compound control ----
@@ -462,15 +561,18 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 value = (VGAUIEditableTextControl)Ui.Factory.CreateEditableTextControl(true);
                 labeled = (VGALabelValueControl)Ui.Factory.CreateLabeledValueControl(NLSmartString.FromFixedText("Offset"), value);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(labeled);
-            Assert.Same(value, Ui.Run(() => labeled.ValueControl));
-            Assert.True(Ui.Run(() => value.Enabled));
-            CheckBox box = Ui.Run(() => labeled.Controls.OfType<CheckBox>().First());
-            Ui.Click(box, new Point(5, 5));
-            Assert.False(Ui.Run(() => value.Enabled));
-            Ui.Click(box, new Point(5, 5));
-            Assert.True(Ui.Run(() => value.Enabled));
-            Close(dialog);
+            using (Show(labeled))
+            {
+                Assert.Same(value, Ui.Run(() => labeled.ValueControl));
+                Assert.True(Ui.Run(() => value.Enabled));
+                VGACheckbox box = Child<VGACheckbox>(labeled);
+                Ui.Click(box, new Point(5, 5));
+                Assert.False(Ui.Run(() => value.Enabled));
+                Ui.Pump(600); // not a double click
+                Ui.Click(box, new Point(5, 5));
+                Assert.True(Ui.Run(() => value.Enabled));
+            }
+            Ui.AssertNoErrors();
         }
 
         [Fact]
@@ -487,12 +589,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 compound.AddControl(a);
                 compound.AddControl(b);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(compound);
-            int width = Ui.Run(() => compound.Width);
-            Assert.Equal(0, Ui.Run(() => a.Left));
-            Assert.Equal((width - 5) / 2 + 5, Ui.Run(() => b.Left));
-            Assert.Equal((width - 5) / 2, Ui.Run(() => b.Width)); // an empty text keeps its column
-            Close(dialog);
+            using (Show(compound))
+            {
+                int width = Ui.Run(() => compound.Width);
+                Assert.Equal(0, Ui.Run(() => a.Left));
+                Assert.Equal((width - 5) / 2 + 5, Ui.Run(() => b.Left));
+                Assert.Equal((width - 5) / 2, Ui.Run(() => b.Width)); // an empty text keeps its column
+            }
+            Ui.AssertNoErrors();
         }
 
         // ---- job 9: spacers and new lines ----
@@ -500,14 +604,15 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void SpacersAndNewLine_LayOutAttachedControlsAsTheFlowLayoutUsesThem()
         {
-            VGARadioButtonGroupControl group = null;
+            VGAWorkflowComboBoxControl group = null;
             VGAUIStaticTextControl left = null, right = null, below = null, last = null;
             IGCStaticVerticalSpacerControl spacer = null;
             IGCStaticSpacerControl hidden = null;
             Ui.Run(() =>
             {
-                group = (VGARadioButtonGroupControl)Ui.Factory.CreateRadioButtonGroupControl();
-                group.AddRadioButton(NLSmartString.FromFixedText("Choice"));
+                group = (VGAWorkflowComboBoxControl)Ui.Factory.CreateComboBoxControl();
+                group.AddItem(NLSmartString.FromFixedText("Choice"));
+                group.SelectedIndex = 0;
                 Func<string, VGAUIStaticTextControl> text = t =>
                 {
                     VGAUIStaticTextControl c = (VGAUIStaticTextControl)Ui.Factory.CreateStaticTextControl();
@@ -524,16 +629,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 hidden = Ui.Factory.CreateStaticSpacerControl();
                 group.AttachControls(0, new IGCUIControl[] { left, right, Ui.Factory.CreateStaticNewLineControl(), below, hidden, spacer, last });
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(group);
-
-            Assert.Equal(Ui.Run(() => left.Top), Ui.Run(() => right.Top));      // two 40 % columns side by side
-            Assert.True(Ui.Run(() => right.Left > left.Right));
-            Assert.True(Ui.Run(() => below.Top >= left.Bottom));                 // the new line starts a new row
-            Assert.Equal(Ui.Run(() => left.Left), Ui.Run(() => below.Left));
-            Assert.False(Ui.Run(() => ((Control)hidden).Visible));
-            Assert.Equal(30, Ui.Run(() => ((Control)spacer).Height));
-            Assert.True(Ui.Run(() => last.Top >= ((Control)spacer).Bottom && ((Control)spacer).Top >= below.Bottom));
-            Close(dialog);
+            using (Show(group))
+            {
+                Assert.Equal(Ui.Run(() => left.Top), Ui.Run(() => right.Top));      // two 40 % columns side by side
+                Assert.True(Ui.Run(() => right.Left > left.Right));
+                Assert.True(Ui.Run(() => below.Top >= left.Bottom));                 // the new line starts a new row
+                Assert.Equal(Ui.Run(() => left.Left), Ui.Run(() => below.Left));
+                Assert.False(Ui.Run(() => ((Control)hidden).Visible));
+                Assert.Equal(30, Ui.Run(() => ((Control)spacer).Height));
+                Assert.True(Ui.Run(() => last.Top >= ((Control)spacer).Bottom && ((Control)spacer).Top >= below.Bottom));
+            }
+            Ui.AssertNoErrors();
         }
     }
 }

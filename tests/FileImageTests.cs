@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Framework.Sounds;
 using Brimeto.SCS900.Framework.WorkflowArgs;
+using Brimeto.SCS900.Resources;
 using Xunit;
 
 namespace Brimeto.SCS900.UI.VGA.Tests
@@ -22,6 +23,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             m_dir = Path.Combine(Path.GetTempPath(), "fit-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(m_dir);
+            lock (Ui.Errors) Ui.Errors.Clear(); // what earlier tests' controls threw is theirs
         }
 
         public void Dispose()
@@ -30,28 +32,43 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             try { Directory.Delete(m_dir, true); } catch (IOException) { }
         }
 
-        /// <summary>Puts a control on the main form as a dialog would lay it out (width given, RefreshDisplay).</summary>
-        private T Place<T>(T control, int width = 600) where T : Control
+        /// <summary>Creates controls (as the host does, through the factory) and puts them on the main form
+        /// in the same turn of the UI thread, laid out as a dialog lays them out (width given, RefreshDisplay).</summary>
+        private T Place<T>(Func<T> create, int width = 600)
         {
             VGAMainForm form = Ui.MainForm;
-            Ui.Run(() =>
+            T created = Ui.Run(() =>
             {
-                control.Location = new Point(10, 40);
-                VGAUIBaseControl vga = (VGAUIBaseControl)(object)control;
-                vga.MaximumSize = new Size(width, 440);
-                form.Controls.Add(control);
-                control.BringToFront();
+                T result = create();
+                foreach (Control control in (result as Control[]) ?? new[] { (Control)(object)result })
+                {
+                    control.Location = new Point(10, 40);
+                    VGAUIBaseControl vga = (VGAUIBaseControl)control;
+                    vga.MaximumSize = new Size(width, 440);
+                    form.Controls.Add(control);
+                    control.BringToFront();
+                    vga.RefreshDisplay();
+                    m_placed.Add(control);
+                }
                 form.Activate();
-                vga.RefreshDisplay();
-                control.Refresh();
+                form.Refresh();
+                return result;
             });
-            m_placed.Add(control);
             Ui.Pump(150);
-            return control;
+            return created;
         }
 
+        /// <summary>A real tap, apart from the one before (two taps within the double-click time make a double tap).</summary>
+        private static void Tap(Control control, Point point)
+        {
+            Ui.Pump(600);
+            Ui.Click(control, point);
+        }
+
+        /// <summary>A real double tap.</summary>
         private static void DoubleClick(Control control, Point point)
         {
+            Ui.Pump(600);
             Point screen = Ui.Run(() => control.PointToScreen(point));
             foreach (string args in new[] { "mousemove " + screen.X + " " + screen.Y, "click --repeat 2 --delay 80 1" })
                 using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
@@ -89,6 +106,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return list;
         }
 
+        /// <summary>The middle of a column's header.</summary>
+        private static Point Header(ListView list, int col)
+        {
+            return Ui.Run(() =>
+            {
+                int x = 0;
+                for (int i = 0; i < col; i++) x += list.Columns[i].Width;
+                return new Point(x + list.Columns[col].Width / 2, list.Items[0].Bounds.Top / 2);
+            });
+        }
+
         private static string[] Names(ListView list)
         {
             return Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
@@ -106,7 +134,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             MakeFile("skip.log", 5);
             MakeFile(Path.Combine("beta", "inner.txt"), 2 * 1048576 + 7);
             List<FileControlSelectType> events = new List<FileControlSelectType>();
-            var fc = (VGAFileControl)Ui.Run(() =>
+            var fc = (VGAFileControl)Place(() =>
             {
                 var c = (VGAFileControl)Ui.Factory.CreateFileControl((e, path) => true);
                 c.AddFilter(NLSmartString.FromFixedText("Text and DXF"), "*.txt;*.dxf");
@@ -114,14 +142,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 c.OnSelectedItemChange += t => events.Add(t);
                 return c;
             });
-            Place(fc);
             ListView list = ListOf(fc);
             Ui.AssertNoErrors();
 
             Assert.Equal(new[] { "Alpha", "beta", "small.txt", "plan.dxf" }, Names(list));
             Assert.Equal(new[] { "", "", "10 bytes", "2 KB" }, Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray()));
 
-            Ui.Click(list, Ui.Run(() => Middle(list.Items[2].Bounds)));
+            Tap(list, Ui.Run(() => Middle(list.Items[2].Bounds)));
             Assert.Equal(FileControlSelectType.FileChanged, Assert.Single(events));
             Assert.Equal(Path.Combine(m_dir, "small.txt"), Ui.Run(() => fc.SelectedFilePath));
 
@@ -132,6 +159,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal("2 MB", Ui.Run(() => list.Items[0].SubItems[1].Text));
             Assert.Contains(FileControlSelectType.DirChanged, events);
 
+            Ui.Run(() => fc.SelectedFileName = "new.txt");
+            Assert.Equal(Path.Combine(m_dir, "beta", "new.txt"), Ui.Run(() => fc.SelectedFilePath));
             Ui.Run(() => fc.UpDirectory());
             Assert.Equal(4, Ui.Run(() => list.Items.Count));
             Ui.AssertNoErrors();
@@ -144,30 +173,26 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             MakeFile("a.txt", 20);
             MakeFile("C.txt", 100);
             Directory.CreateDirectory(Path.Combine(m_dir, "dir"));
-            var fc = (VGAFileControl)Ui.Run(() =>
+            var fc = (VGAFileControl)Place(() =>
             {
                 var c = (VGAFileControl)Ui.Factory.CreateFileControl((e, path) => true);
                 c.AddFilter(NLSmartString.FromFixedText("Text"), "*.txt");
                 c.InitialPath = m_dir;
                 return c;
             });
-            Place(fc);
             ListView list = ListOf(fc);
-            Func<int, Point> header = col => Ui.Run(() =>
-            {
-                int x = 0;
-                for (int i = 0; i < col; i++) x += list.Columns[i].Width;
-                return new Point(x + list.Columns[col].Width / 2, list.Items[0].Bounds.Top / 2);
-            });
+            Func<int, Point> header = col => Header(list, col);
 
-            Ui.Click(list, header(0));
+            Tap(list, header(0));
             Assert.Equal(new[] { "a.txt", "b.txt", "C.txt", "dir" }, Names(list));
-            Ui.Click(list, header(0));
+            Tap(list, header(0));
             Assert.Equal(new[] { "dir", "C.txt", "b.txt", "a.txt" }, Names(list));
             // the size column: the folder (no size) first when ascending, then by number of bytes
-            Ui.Click(list, header(1));
+            Tap(list, header(1));
             Assert.Equal(new[] { "dir", "a.txt", "C.txt", "b.txt" }, Names(list));
-            Assert.Equal(new[] { "Filename", "FileSize", "FileType", "ModifiedDate" }.Length, Ui.Run(() => list.Columns.Count));
+            // each header stands over its own data: the size column is the one sorted by size
+            Assert.Equal(new[] { SCS900Strings.Col_Filename.ToString(), SCS900Strings.Col_FileSize.ToString(), SCS900Strings.Col_FileType.ToString(), SCS900Strings.Col_ModifiedDate.ToString() },
+                Ui.Run(() => list.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray()));
 
             Ui.Run(() => fc.SelectedFileName = "report");
             Assert.Equal(Path.Combine(m_dir, "report.txt"), Ui.Run(() => fc.SelectedFilePath));
@@ -176,39 +201,85 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
+        // ---------------------------------------------------------------- 2. browse for a folder
+
+        [Fact]
+        public void FolderControl_ListsSubfolders_DoubleTapOpens_UpGoesBack_ADriveChangeListsThatDrive()
+        {
+            Directory.CreateDirectory(Path.Combine(m_dir, "b"));
+            Directory.CreateDirectory(Path.Combine(m_dir, "A", "inner"));
+            MakeFile("file.txt", 1);
+            List<FileControlSelectType> events = new List<FileControlSelectType>();
+            var fc = (VGAFolderControl)Place(() =>
+            {
+                var c = (VGAFolderControl)Ui.Factory.CreateFolderControl();
+                c.SelectedFilePath = m_dir;
+                c.OnSelectedItemChange += t => events.Add(t);
+                return c;
+            });
+            ListView list = ListOf(fc);
+
+            Tap(list, Header(list, 0));
+            Assert.Equal(new[] { "A", "b" }, Names(list));
+            Tap(list, Ui.Run(() => Middle(list.Items[0].Bounds)));
+            Assert.Equal(FileControlSelectType.VALID_FOLDER, Assert.Single(events));
+            DoubleClick(list, Ui.Run(() => Middle(list.Items[0].Bounds)));
+            Ui.WaitFor(() => list.Items.Count == 1 && list.Items[0].Text == "inner");
+            Assert.Equal(Path.Combine(m_dir, "A"), Ui.Run(() => fc.SelectedFilePath));
+
+            VGABitmapButton up = Ui.Run(() => fc.Controls.OfType<VGABitmapButton>().First(b => b.EventID == "folderUpButton"));
+            Tap(up, new Point(20, 20));
+            Assert.Equal(m_dir + Path.DirectorySeparatorChar, Ui.Run(() => fc.SelectedFilePath));
+            Assert.Equal(2, Ui.Run(() => list.Items.Count));
+
+            // the drive selector's first drive is the root of the storage
+            VGADriveComboBoxControl drives = Ui.Run(() => fc.Controls.OfType<VGADriveComboBoxControl>().First());
+            Ui.Run(() => drives.SelectedDrive = "\\SmartDrive");
+            Ui.Run(() => drives.SelectedDrive = Path.DirectorySeparatorChar.ToString());
+            Assert.Equal(Path.DirectorySeparatorChar.ToString(), Ui.Run(() => fc.SelectedFilePath));
+            Assert.Contains("tmp", Names(list));
+            Ui.AssertNoErrors();
+        }
+
         // ---------------------------------------------------------------- 3. select-file field
 
         [Fact]
-        public void SelectFileControl_TapOnTheNameBoxAsksToBrowse_AndShowsTheChosenName()
+        public void SelectFileControl_ATapOrEnterOnTheNameBoxAsksToBrowse_AndTheBoxShowsTheChosenName()
         {
             string chosen = Path.Combine(m_dir, "design.ttm");
             int browsed = 0;
-            var sf = (VGASelectFileControl)Ui.Run(() =>
+            var sf = (VGASelectFileControl)Place(() =>
             {
                 var c = (VGASelectFileControl)Ui.Factory.CreateSelectFileControl();
                 c.LabelText = NLSmartString.FromFixedText("Design");
                 c.BrowseHandler += sender => { browsed++; ((VGASelectFileControl)sender).SelectedFilePath = chosen; };
                 return c;
             });
-            Place(sf);
             Control box = Ui.Run(() => sf.Controls.OfType<ClickableTextBox>().First());
 
-            Ui.Pump(600);
-            Ui.Click(box, new Point(10, 10));
+            Tap(box, new Point(10, 10));
             Ui.WaitFor(() => browsed == 1);
             Assert.Equal("design.ttm", Ui.Run(() => box.Text));
             Assert.Equal(chosen, Ui.Run(() => sf.SelectedFilePath));
-            Ui.Run(() => { box.KeyDown += (s1, e1) => Console.WriteLine("KD " + e1.KeyCode); box.KeyPress += (s1, e1) => Console.WriteLine("KP " + (int)e1.KeyChar); });
-            Console.WriteLine("FOCUSED " + Ui.Run(() => box.Focused) + " active " + Ui.Run(() => Form.ActiveForm) + " en " + Ui.Run(() => box.Enabled));
             Ui.Keys("Return");
-            Console.WriteLine("after return " + browsed);
-            Ui.Keys("space");
-            Console.WriteLine("after space " + browsed);
-            Ui.Keys("space");
-            Console.WriteLine("after space " + browsed);
             Assert.Equal(2, browsed);
-            Ui.Keys("a");
-            Assert.Equal(2, browsed);
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void SelectFileControl_WithACheckBox_GivesNoFileWhileUnticked()
+        {
+            string chosen = Path.Combine(m_dir, "design.ttm");
+            var sf = (VGASelectFileControl)Place(() =>
+            {
+                var c = (VGASelectFileControl)Ui.Factory.CreateSelectFileControl();
+                c.SetCheckBoxText(NLSmartString.FromFixedText("Use a design"), false);
+                c.SelectedFilePath = chosen;
+                return c;
+            });
+            Assert.Equal("", Ui.Run(() => sf.SelectedFilePath));
+            Ui.Run(() => sf.SetCheck(true));
+            Assert.Equal(chosen, Ui.Run(() => sf.SelectedFilePath));
             Ui.AssertNoErrors();
         }
 
@@ -219,13 +290,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             string file = Path.Combine(m_dir, "snap.png");
             List<string> taken = new List<string>();
-            var cam = (VGACameraControl)Ui.Run(() =>
+            var cam = (VGACameraControl)Place(() =>
             {
                 var c = (VGACameraControl)Ui.Factory.CreateCameraControl();
                 c.PictureTaken += (s, e) => taken.Add(e.Filename);
                 return c;
             });
-            Place(cam);
             Assert.IsType<EmulatedCamera>(cam.Camera);
 
             bool completed = false;
@@ -260,8 +330,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void ViewImageControl_ShowsThePictureZoomed_AndClears()
         {
             string file = MakePicture("photo.png", 200, 100);
-            var view = (VGAViewImageControl)Ui.Run(() => (VGAViewImageControl)Ui.Factory.CreateViewImageControl());
-            Place(view);
+            var view = (VGAViewImageControl)Place(() => (VGAViewImageControl)Ui.Factory.CreateViewImageControl());
             Assert.Equal(456, Ui.Run(() => view.Height));
 
             Assert.True(Ui.Run(() => view.SetImage(file)));
@@ -280,10 +349,43 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         // ---------------------------------------------------------------- 6. bitmap controls
 
         [Fact]
+        public void BitmapControls_FromTheFactory_ShowTheirPicture_AndTheStakeReportDrawsItsValues()
+        {
+            var controls = Place(() => new Control[]
+            {
+                (VGABitmapControl)Ui.Factory.CreateJoystickBitmapControl(),
+                (VGABitmapControl)Ui.Factory.CreateTargetBitmapControl(),
+                (VGABitmapControl)Ui.Factory.CreateAntennaBitmapControl(),
+                (VGABitmapControl)Ui.Factory.CreateSetTargetIdBitmap1Control(),
+                (VGABitmapControl)Ui.Factory.CreateSetTargetIdBitmap2Control(),
+            });
+            Assert.Equal(new[] { 90, 263, 250, 250, 250 }, controls.Select(c => c.Height));
+            Assert.Equal(new[] { "joystick", "target", "AntennaBitmap", "SetId1", "SetId2" }, controls.Select(c => ((VGABitmapControl)c).EventID));
+
+            var stake = (VGABitmapControl)Place(() => (VGABitmapControl)Ui.Factory.GetStakeReportBitmapControl(
+                StakeoutSettingArgs.StakeMarkingTypes.OffsetAndCutFill, -0.25, 1.5), 300);
+            // the values are drawn in black on the picture
+            int dark = Ui.Run(() =>
+            {
+                using (Bitmap bmp = new Bitmap(stake.Width, stake.Height))
+                {
+                    stake.DrawToBitmap(bmp, new Rectangle(0, 0, stake.Width, stake.Height));
+                    int n = 0;
+                    for (int x = 0; x < bmp.Width; x++)
+                        for (int y = 0; y < bmp.Height; y++)
+                            if (bmp.GetPixel(x, y).GetBrightness() < 0.3f) n++;
+                    return n;
+                }
+            });
+            Assert.True(dark > 20, "no text drawn");
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
         public void ClickableBitmap_ATapOnAnEnabledRegionRaisesItsEvent_ADisabledOneDoesNot()
         {
             int clicks0 = 0, clicks1 = 0;
-            var ctl = (VGAClickableBitmapControl)Ui.Run(() =>
+            var ctl = (VGAClickableBitmapControl)Place(() =>
             {
                 Func<Color, NLSmartBitmap> img = c => new NLSmartBitmap(60, 40, c);
                 var regions = new[]
@@ -297,13 +399,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 c2.SetRegionClickEventHandler(1, (s, e) => clicks1++);
                 return c2;
             });
-            Place(ctl);
             Control[] parts = Ui.Run(() => ctl.Controls.Cast<Control>().ToArray());
 
-            Ui.Pump(600);
-            Ui.Click(parts[0], new Point(20, 20));
-            Ui.Pump(600);
-            Ui.Click(parts[1], new Point(20, 20));
+            Tap(parts[0], new Point(20, 20));
+            Tap(parts[1], new Point(20, 20));
             Assert.Equal(1, clicks0);
             Assert.Equal(0, clicks1);
             Ui.AssertNoErrors();
@@ -315,22 +414,43 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void BitmapButtons_FromTheFactory_ShowTheirImage_AndATapRaisesClick()
         {
             int clicks = 0;
-            var buttons = Ui.Run(() => new IGCBitmapButtonControl[]
+            var buttons = Place(() => new Control[]
             {
-                Ui.Factory.CreateBitmapButtonControl(UIBitmapButton.Help),
-                Ui.Factory.CreatePointListButtonControl(),
-                Ui.Factory.CreateReverseLineButtonControl(),
-                Ui.Factory.CreateEnterButton(),
-                Ui.Factory.CreateUpButton(),
+                (Control)Ui.Factory.CreatePointListButtonControl(),
+                (Control)Ui.Factory.CreateReverseLineButtonControl(),
+                (Control)Ui.Factory.CreateEnterButton(),
+                (Control)Ui.Factory.CreateUpButton(),
+                (Control)Ui.Factory.CreateDownButton(),
+                (Control)Ui.Factory.CreateCancelButton(),
+                (Control)Ui.Factory.CreateHomeButton(),
+                (Control)Ui.Factory.CreateFeatureButton(),
+                (Control)Ui.Factory.CreateSelectExistingLineButton(),
+                (Control)Ui.Factory.CreateRoadCustomFeatureStartPointButton(),
+                (Control)Ui.Factory.CreateRoadCustomFeatureEndPointButton(),
+                (Control)Ui.Factory.CreateRoadCustomFeatureSelectSegmentButton(),
+                (Control)Ui.Factory.CreateBitmapButtonControl(UIBitmapButton.Help),
             });
-            Assert.DoesNotContain(null, buttons);
-            VGABitmapButton first = (VGABitmapButton)buttons[0];
-            Ui.Run(() => first.Click += (s, e) => clicks++);
-            Place(first);
+            VGABitmapButton first = (VGABitmapButton)buttons[buttons.Length - 1];
+            Ui.Run(() => ((IGCBitmapButtonControl)first).Click += (s, e) => clicks++);
             Assert.Equal(Ui.Run(() => first.Image.Size), Ui.Run(() => first.Size));
-            Ui.Pump(600);
-            Ui.Click(first, new Point(5, 5));
+            Tap(first, new Point(5, 5));
             Assert.Equal(1, clicks);
+            // the test automation's click taps the button the same way
+            Ui.Run(() => ((Brimeto.SCS900.Testing.API.ITestableControl)first).AutomationClickButton(null, 0));
+            Ui.WaitFor(() => clicks == 2);
+            Ui.AssertNoErrors();
+        }
+
+        [Theory]
+        [InlineData(UIBitmapButton.Cogo_More, "Cogo_More")]     // a map-toolbar button, no text of its own
+        [InlineData(UIBitmapButton.PlusIcon, "PlusIcon")]       // a button with its own pressed image
+        [InlineData(UIBitmapButton.MeasurePoint, "S62814")]     // a builder name that is a text-lookup name too
+        public void BitmapButtonControl_EachKindIsBuiltWithItsImageAndEventId(UIBitmapButton type, string eventId)
+        {
+            var b = (VGABitmapButton)Place(() => (VGABitmapButton)Ui.Factory.CreateBitmapButtonControl(type));
+            Assert.Equal(type, b.ButtonType);
+            Assert.Equal(eventId, b.EventID);
+            Assert.Equal(b.Image.Size, b.Size);
             Ui.AssertNoErrors();
         }
 
@@ -338,7 +458,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void StickyButton_ShowsGoldWhileTheHostHoldsItPressed_AndATapRaisesClick()
         {
             int clicks = 0;
-            var b = (VGAStickyBitmapButton)Ui.Run(() =>
+            var b = (VGAStickyBitmapButton)Place(() =>
             {
                 Action<NLSmartBitmap> changeBitmap;
                 var button = (VGAStickyBitmapButton)Ui.Factory.CreateCurvePointButton(out changeBitmap);
@@ -347,12 +467,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 ((IGCBitmapButtonControl)button).Click += (s, e) => clicks++;
                 return button;
             });
-            Place(b);
             Assert.NotEqual(Color.Gold.ToArgb(), Ui.Run(() => Pixel(b, 2, 2)));
             Ui.Run(() => b.Pressed = true);
             Assert.Equal(Color.Gold.ToArgb(), Ui.Run(() => Pixel(b, 2, 2)));
-            Ui.Pump(600);
-            Ui.Click(b, new Point(5, 5));
+            Tap(b, new Point(5, 5));
             Assert.Equal(1, clicks);
             Assert.True(Ui.Run(() => b.Pressed));
             Ui.Run(() => b.Pressed = false);

@@ -24,26 +24,42 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return NLSmartString.FromFixedText(text);
         }
 
-        /// <summary>Shows a flow-layout dialog from the factory holding the controls, modally, as the host does.</summary>
-        private static VGAFlowLayoutDialog ShowDialog(params IGCUIControl[] controls)
+        /// <summary>Shows a plain form holding the controls one under another, each laid out as a host
+        /// container lays it out (MaximumSize of the free space, then RefreshDisplay).</summary>
+        private static Form ShowForm(params IGCUIControl[] controls)
         {
-            VGAFlowLayoutDialog dialog = null;
-            Ui.Run(() =>
+            Form form = Ui.Run(() =>
             {
-                dialog = (VGAFlowLayoutDialog)Ui.Factory.CreateFlowLayoutDialog();
-                foreach (IGCUIControl control in controls)
-                    dialog.AddControl(control);
+                Form f = new Form();
+                f.StartPosition = FormStartPosition.Manual;
+                f.Location = new Point(0, 0);
+                f.ClientSize = new Size(620, 440);
+                f.Load += delegate
+                {
+                    int top = 0;
+                    foreach (IGCUIControl control in controls)
+                    {
+                        VGAUIBaseControl c = (VGAUIBaseControl)control;
+                        c.MaximumSize = new Size(600, 440 - top);
+                        c.AddToParentControl(null, f.Controls);
+                        c.Location = new Point(0, top);
+                        c.RefreshDisplay();
+                        top += c.Height;
+                    }
+                };
+                return f;
             });
-            Ui.Begin(() => dialog.ShowDialog(Ui.MainForm));
-            Ui.WaitFor(() => dialog.Visible);
+            // Modal, as the host shows its dialogs: the form then has the keyboard.
+            Ui.Begin(() => form.ShowDialog(Ui.MainForm));
+            Wait(() => form.Visible);
             Ui.Pump(200);
-            return dialog;
+            return form;
         }
 
-        private static void Close(VGAFlowLayoutDialog dialog)
+        private static void Close(Form form)
         {
-            Ui.Run(() => dialog.Close());
-            Ui.WaitFor(() => !dialog.Visible);
+            Ui.Run(() => form.Close());
+            Wait(() => !form.Visible);
         }
 
         /// <summary>The first child control of the given type (the part a user taps).</summary>
@@ -68,6 +84,37 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(100);
         }
 
+        /// <summary>A real click, after the double-click time has passed since the last one (X clicks closer
+        /// together, anywhere, reach Mono as a double click, which raises no Click).</summary>
+        private static void Tap(Control control, Point point)
+        {
+            Ui.Pump(600);
+            Ui.Click(control, point);
+        }
+
+        /// <summary>Ui.WaitFor, telling on a timeout what the UI thread threw meanwhile.</summary>
+        private static void Wait(Func<bool> condition)
+        {
+            try
+            {
+                Ui.WaitFor(condition);
+            }
+            catch (Exception)
+            {
+                Ui.AssertNoErrors();
+                throw;
+            }
+        }
+
+        private static void Shot(string file)
+        {
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
+                new System.Diagnostics.ProcessStartInfo("import", "-window root " + file) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+            }
+        }
+
         private static Point Centre(Rectangle r)
         {
             return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
@@ -86,18 +133,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 box.AddRow(new INLFormattableSmartString[] { S("Beta"), S("B") }, "b");
                 box.AddRow(new INLFormattableSmartString[] { S("Gamma"), S("G") }, "c");
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(box);
-            SmartListView lv0 = Part<SmartListView>(box);
-            m_out.WriteLine(Ui.Run(() => box.Bounds + " max=" + box.MaximumSize + " sel=" + box.SelectedIndex + " lvsel=" + lv0.SelectedIndices.Count + " item0sel=" + lv0.Items[0].Selected+ " h=" + lv0.IsHandleCreated));
-            Ui.Run(() => box.RefreshDisplay());
-            m_out.WriteLine(Ui.Run(() => box.Bounds + " max=" + box.MaximumSize + " sel=" + box.SelectedIndex + " lvsel=" + lv0.SelectedIndices.Count + " item0sel=" + lv0.Items[0].Selected));
+            Form dialog = ShowForm(box);
             Assert.Equal(0, Ui.Run(() => box.SelectedIndex));
 
             SmartListView list = Part<SmartListView>(box);
-            Ui.Click(list, Ui.Run(() => Centre(list.Items[2].Bounds)));
-            Ui.WaitFor(() => box.SelectedIndex == 2);
-            Assert.Equal("c", Ui.Run(() => box.SelectedItemTag));
-            Assert.Equal("Gamma", Ui.Run(() => box.SelectedItem.ToString()));
+            m_out.WriteLine(Ui.Run(() => box.Bounds + " lv=" + list.Bounds + " it2=" + list.Items[2].Bounds + " scr=" + list.PointToScreen(Centre(list.Items[1].Bounds)) + " form=" + dialog.Bounds + " vis=" + list.Visible));
+            Shot("/tmp/p7-listbox.png");
+            Tap(list, Ui.Run(() => Centre(list.Items[1].Bounds)));
+            m_out.WriteLine(Ui.Run(() => "after sel=" + box.SelectedIndex + " focused=" + (list.FocusedItem == null ? -1 : list.FocusedItem.Index)));
+            Wait(() => box.SelectedIndex == 1);
+            Assert.Equal("b", Ui.Run(() => box.SelectedItemTag));
+            Assert.Equal("Beta", Ui.Run(() => box.SelectedItem.ToString()));
 
             Close(dialog);
             Ui.AssertNoErrors();
@@ -118,13 +164,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 list.SetItemTag(2, "third");
                 list.SetActivationHandler(ItemActivation.OneClick, (s, e) => activated.Add(list.GetItemTag(list.SelectedIndices[0])));
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(list);
+            Form dialog = ShowForm(list);
             Assert.Equal(new[] { 0 }, Ui.Run(() => list.SelectedIndices.ToArray()));
 
             SmartListView view = Part<SmartListView>(list);
             Assert.Equal(2, Ui.Run(() => view.Columns.Count));
-            Ui.Click(view, Ui.Run(() => Centre(view.Items[2].Bounds)));
-            Ui.WaitFor(() => activated.Count > 0);
+            Tap(view, Ui.Run(() => Centre(view.Items[2].Bounds)));
+            Wait(() => activated.Count > 0);
             Assert.Equal(new[] { 2 }, Ui.Run(() => list.SelectedIndices.ToArray()));
             Assert.Equal("third", activated[0]);
             Assert.Equal(3, Ui.Run(() => list.GetItem(1).ImageIndex));
@@ -143,64 +189,149 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 list.AddItem(S("P1"), S("PC"), S("1"), S("2"), S("3"));
                 list.AddItem(S("P2"), S("PC"), S("4"), S("5"), S("6"));
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(list);
+            Form dialog = ShowForm(list);
             SmartListView view = Part<SmartListView>(list);
             Assert.Equal(5, Ui.Run(() => view.Columns.Count));
             Assert.Equal(Brimeto.SCS900.Resources.SCS900Strings.Column_Northing.ToString(), Ui.Run(() => view.Columns[2].Text));
             // A Ctrl-click adds to the selection in the list; a single-select control keeps the highest.
             Ui.Run(() => view.Focus());
             XDo("keydown ctrl");
-            Ui.Click(view, Ui.Run(() => Centre(view.Items[1].Bounds)));
+            Tap(view, Ui.Run(() => Centre(view.Items[1].Bounds)));
             XDo("keyup ctrl");
-            Ui.WaitFor(() => list.SelectedIndices.Count == 1 && list.SelectedIndices[0] == 1);
+            Wait(() => list.SelectedIndices.Count == 1 && list.SelectedIndices[0] == 1);
 
             Close(dialog);
             Ui.AssertNoErrors();
         }
 
+        /// <summary>All visible controls of the given type under the root, in depth-first order.</summary>
+        private static List<T> All<T>(Control root) where T : Control
+        {
+            return Ui.Run(() =>
+            {
+                List<T> found = new List<T>();
+                Stack<Control> todo = new Stack<Control>();
+                todo.Push(root);
+                while (todo.Count > 0)
+                {
+                    Control c = todo.Pop();
+                    if (c is T && c.Visible) found.Add((T)c);
+                    for (int i = c.Controls.Count - 1; i >= 0; i--) todo.Push(c.Controls[i]);
+                }
+                return found;
+            });
+        }
+
         [Fact]
-        public void Smoke_Combo()
+        public void Combo_ArrowOpensTheListAndATapChoosesRaisingSelectedItemChanged()
         {
             VGAWorkflowComboBoxControl combo = (VGAWorkflowComboBoxControl)Ui.Run(() => Ui.Factory.CreateComboBoxControl());
+            List<int> changes = new List<int>();
             Ui.Run(() =>
             {
                 combo.LabelText = S("Pick");
                 combo.DataSource = new List<INLFormattableSmartString> { S("Apple"), S("Banana"), S("Cherry") };
+                combo.OnSelectedItemChanged += (s, e) => changes.Add(combo.SelectedIndex);
             });
-            VGAFlowLayoutDialog dialog = ShowDialog(combo);
-            m_out.WriteLine(Ui.Run(() => combo.Bounds + " sel=" + combo.SelectedIndex));
-            Close(dialog);
+            Form form = ShowForm(combo);
+            Assert.Equal(0, Ui.Run(() => combo.SelectedIndex));
+
+            Control arrow = All<SmartPictureBox>(combo)[0];
+            Tap(arrow, new Point(5, 5));
+            Wait(() => All<OwnerDrawnList>(form).Count == 1);
+            OwnerDrawnList list = All<OwnerDrawnList>(form)[0];
+            int rowHeight = Ui.Run(() => list.ItemHeight);
+            Tap(list, new Point(20, rowHeight * 2 + rowHeight / 2));
+            Wait(() => changes.Count == 1);
+            Assert.Equal(2, changes[0]);
+            Assert.Equal("Cherry", Ui.Run(() => combo.SelectedItem.ToString()));
+            Wait(() => All<OwnerDrawnList>(form).Count == 0);
+
+            Close(form);
             Ui.AssertNoErrors();
         }
 
         [Fact]
-        public void Smoke_Radio()
+        public void RadioGroup_ClickSelectsAndRaisesItemClick()
         {
             VGARadioButtonGroupControl radio = (VGARadioButtonGroupControl)Ui.Run(() => Ui.Factory.CreateRadioButtonGroupControl());
-            Ui.Run(() => { radio.AddRadioButton(S("One")); radio.AddRadioButton(S("Two")); });
-            VGAFlowLayoutDialog dialog = ShowDialog(radio);
-            Close(dialog);
+            List<int> clicks = new List<int>();
+            Ui.Run(() =>
+            {
+                radio.AddRadioButton(S("One"));
+                radio.AddRadioButton(S("Two"));
+                radio.ItemClick += i => clicks.Add(i);
+            });
+            Form form = ShowForm(radio);
+            Assert.Equal(0, Ui.Run(() => radio.SelectedIndex));
+
+            List<RadioButton> buttons = All<RadioButton>(radio);
+            Assert.Equal(2, buttons.Count);
+            Tap(buttons[1], new Point(8, Ui.Run(() => buttons[1].Height / 2)));
+            Wait(() => clicks.Count == 1);
+            Assert.Equal(1, clicks[0]);
+            Assert.Equal(1, Ui.Run(() => radio.SelectedIndex));
+            Assert.Equal("Two", Ui.Run(() => radio.SelectedItem.ToString()));
+
+            Close(form);
             Ui.AssertNoErrors();
         }
 
         [Fact]
-        public void Smoke_CheckGroup()
+        public void CheckBoxGroup_ClickTogglesAndRaisesItemClick()
         {
             VGACheckBoxGroupControl group = (VGACheckBoxGroupControl)Ui.Run(() => Ui.Factory.CreateCheckBoxGroupControl());
-            Ui.Run(() => { group.AddCheckBox(S("One")); group.AddCheckBox(S("Two")); });
-            VGAFlowLayoutDialog dialog = ShowDialog(group);
-            Close(dialog);
+            List<int> clicks = new List<int>();
+            Ui.Run(() =>
+            {
+                group.AddCheckBox(S("One"));
+                group.AddCheckBox(S("Two"));
+                group.ItemClick += i => clicks.Add(i);
+            });
+            Form form = ShowForm(group);
+            List<VGACheckbox> boxes = All<VGACheckbox>(group);
+            Assert.Equal(2, boxes.Count);
+            Assert.False(Ui.Run(() => group.IsChecked(1)));
+
+            Tap(boxes[1], new Point(10, Ui.Run(() => boxes[1].Height / 2)));
+            Wait(() => clicks.Count == 1);
+            Assert.Equal(1, clicks[0]);
+            Assert.True(Ui.Run(() => group.IsChecked(1)));
+            Assert.False(Ui.Run(() => group.IsChecked(0)));
+            Tap(boxes[1], new Point(10, Ui.Run(() => boxes[1].Height / 2)));
+            Wait(() => clicks.Count == 2);
+            Assert.False(Ui.Run(() => group.IsChecked(1)));
+
+            Close(form);
             Ui.AssertNoErrors();
         }
 
         [Fact]
-        public void Smoke_Buttons()
+        public void ButtonGroup_ClickRunsTheHandlerAndScrollButtonRaisesClick()
         {
             VGAButtonGroupControl group = (VGAButtonGroupControl)Ui.Run(() => Ui.Factory.CreateButtonGroupControl());
-            VGAScrollButton scroll = (VGAScrollButton)Ui.Run(() => Ui.Factory.CreateScrollButton());
-            Ui.Run(() => { group.AddButton(S("One"), DialogResult.OK); group.AddButton(S("Two"), (s, e) => { }); });
-            VGAFlowLayoutDialog dialog = ShowDialog(group, scroll);
-            Close(dialog);
+            IGCScrollButton scroll = Ui.Run(() => Ui.Factory.CreateScrollButton());
+            List<string> clicks = new List<string>();
+            Ui.Run(() =>
+            {
+                group.AddButton(S("One"), (s, e) => clicks.Add("one"));
+                group.AddButton(S("Two"), (s, e) => clicks.Add("two"));
+                scroll.Click += (s, e) => clicks.Add("scroll");
+            });
+            Form form = ShowForm(group, scroll);
+            List<SmartButton> buttons = All<SmartButton>(group);
+            Assert.Equal(2, buttons.Count);
+            Assert.True(Ui.Run(() => buttons[0].Width >= 120));
+
+            Control sc = (Control)scroll;
+            Tap(sc, new Point(10, 10));
+            Wait(() => clicks.Count == 1);
+            Assert.Equal("scroll", clicks[0]);
+            Tap(buttons[1], new Point(10, 10));
+            Wait(() => clicks.Count == 2);
+            Assert.Equal("two", clicks[1]);
+
+            Close(form);
             Ui.AssertNoErrors();
         }
 
@@ -208,7 +339,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void Smoke_Report()
         {
             VGAUIReportControl report = (VGAUIReportControl)Ui.Run(() => Ui.Factory.CreateReportControl());
-            VGAFlowLayoutDialog dialog = ShowDialog(report);
+            Form dialog = ShowForm(report);
             Close(dialog);
             Ui.AssertNoErrors();
         }
@@ -218,20 +349,102 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             IGCUIControl fav = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateFxlFavoriteEditControl());
             IGCUIControl codes = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateFxlCodeListEditControl());
-            VGAFlowLayoutDialog dialog = ShowDialog(fav, codes);
+            Form dialog = ShowForm(fav, codes);
             Close(dialog);
             Ui.AssertNoErrors();
         }
 
-        [Fact]
-        public void Smoke_Grids()
+        /// <summary>The point at the middle of a column's header in a grid.</summary>
+        private static Point HeaderPoint(DataGrid grid, int column)
         {
-            IGCUIControl g1 = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateDataGrid());
-            IGCUIControl g2 = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateSortableDataGrid());
-            IGCUIControl g3 = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateDynamicDataGrid());
-            VGAFlowLayoutDialog dialog = ShowDialog(g1, g2, g3);
-            Close(dialog);
+            return Ui.Run(() =>
+            {
+                GridColumnStylesCollection styles = grid.TableStyles[0].GridColumnStyles;
+                int x = 0;
+                for (int i = 0; i < column; i++)
+                    x += styles[i].Width;
+                return new Point(x + styles[column].Width / 2, 8);
+            });
+        }
+
+        private static string Column(VGASortableDataGrid grid, string name)
+        {
+            return Ui.Run(() =>
+            {
+                List<string> values = new List<string>();
+                foreach (object row in grid.BindingSource)
+                    values.Add(((System.Data.DataRowView)row)[name].ToString());
+                return string.Join(",", values);
+            });
+        }
+
+        [Fact]
+        public void SortableGrid_HeaderTapSortsAscendingThenDescendingOneColumnAtATime()
+        {
+            VGASortableDataGrid grid = (VGASortableDataGrid)Ui.Run(() => Ui.Factory.CreateSortableDataGrid());
+            List<string> sorted = new List<string>();
+            Ui.Run(() =>
+            {
+                System.Data.DataTable table = new System.Data.DataTable("Points");
+                table.Columns.Add("Name", typeof(string));
+                table.Columns.Add("Dist", typeof(double));
+                table.Rows.Add("b", 2.0);
+                table.Rows.Add("C", 1.0);
+                table.Rows.Add("a", 3.0);
+                grid.ActionRunner = new Brimeto.SCS900.Framework.Workflow.ImmediateActionRunner();
+                grid.AddTextColumn(S("Name"), "Name", true);
+                grid.AddDistanceColumn(S("Distance"), "Dist", true);
+                grid.DataSource = table;
+                grid.SortingChanged += c => sorted.Add(c == null ? "none" : ((SortableDataGridCustomColumnBase)c).SortMappingName + " " + ((SortableDataGridCustomColumnBase)c).SortOrder);
+            });
+            Form form = ShowForm(grid);
+            DataGrid view = Part<DataGrid>(grid);
+
+            Tap(view, HeaderPoint(view, 0));
+            Wait(() => sorted.Count == 1);
+            Assert.Equal("a,b,C", Column(grid, "Name"));
+            Tap(view, HeaderPoint(view, 0));
+            Wait(() => sorted.Count == 2);
+            Assert.Equal("C,b,a", Column(grid, "Name"));
+            // Another column: sorted on its own, ascending.
+            Tap(view, HeaderPoint(view, 1));
+            Wait(() => sorted.Count == 3);
+            Assert.Equal("C,b,a", Column(grid, "Name"));
+            Assert.Equal(new[] { "Name Ascending", "Name Descending", "Dist Ascending" }, sorted.ToArray());
+            Assert.Equal(new[] { false, true }, Ui.Run(() => new[] { ((SortableDataGridCustomColumnBase)grid.GetColumnByMapping("Name")).Sorted, ((SortableDataGridCustomColumnBase)grid.GetColumnByMapping("Dist")).Sorted }));
+
+            Close(form);
             Ui.AssertNoErrors();
         }
+
+        [Fact]
+        public void DataGrid_CheckBoxCellTapTogglesAndRaisesOnCheckBoxClicked()
+        {
+            VGADataGrid grid = (VGADataGrid)Ui.Run(() => Ui.Factory.CreateDataGrid());
+            List<int> clicked = new List<int>();
+            Ui.Run(() =>
+            {
+                System.Data.DataTable table = new System.Data.DataTable("Rows");
+                table.Columns.Add("Name", typeof(string));
+                table.Columns.Add("Use", typeof(CheckBoxState));
+                table.Rows.Add("one", CheckBoxState.CheckBoxUnchecked);
+                table.Rows.Add("two", CheckBoxState.CheckBoxChecked);
+                grid.AddTextColumn(S("Name"), "Name");
+                grid.AddCheckBoxColumn(S("Use"), "Use", "Use");
+                grid.DataSource = table;
+                grid.OnCheckBoxClicked += (s, e) => clicked.Add(e.Row);
+            });
+            Form form = ShowForm(grid);
+            DataGrid view = Part<DataGrid>(grid);
+            Rectangle cell = Ui.Run(() => view.GetCellBounds(0, 1));
+            Tap(view, Centre(cell));
+            Wait(() => clicked.Count == 1);
+            Assert.Equal(0, clicked[0]);
+            Assert.Equal(CheckBoxState.CheckBoxChecked, Ui.Run(() => (CheckBoxState)view[0, 1]));
+
+            Close(form);
+            Ui.AssertNoErrors();
+        }
+
     }
 }

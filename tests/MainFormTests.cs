@@ -184,14 +184,33 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
+        /// <summary>An item of the main menu opens a feature menu: the menus stay up, the feature tiles in one row.</summary>
+        [Fact]
+        public void FeatureMenu_OpenedByAMainMenuItemShowsItsTilesInOneRow()
+        {
+            VGAMainForm form = Ui.MainForm;
+            ShowMenu(form, id => Ui.Run(() => form.DisplayMenu(Items(new[] { "e", "f", "g", "h" }, x => { }), NLSmartString.FromFixedText("Feature"), false)));
+            Ui.Keys("1");
+            Ui.WaitFor(() => form.Controls[0].Controls.OfType<VGAUIMenu>().Any(t => t.ID == "e"));
+            Assert.True(Ui.Run(() => form.ShowingMenus()));
+            Control[] tiles = Ui.Run(() => form.Controls[0].Controls.OfType<VGAUIMenu>().OrderBy(t => t.Left).Cast<Control>().ToArray());
+            Assert.Equal(BaseUIControlFactory.FeatureMenuItemsPerRow, tiles.Length);
+            Assert.Single(tiles.Select(t => t.Top).Distinct());
+            FocusMap(form);  // Mono drops the keyboard focus while the menus are swapped
+            Ui.Keys("Escape");
+            Ui.WaitFor(() => !form.ShowingMenus());
+            Assert.Equal(0, Ui.Run(() => form.m_iMenuLevel));
+            Ui.AssertNoErrors();
+        }
+
+        private static IGCMenuItem[] Items(string[] ids, Action<string> run)
+        {
+            return ids.Select(id => Ui.Factory.CreateMenuItem(NLSmartString.FromFixedText(id.ToUpper()), id, 12, (sender, e) => run(id))).ToArray();
+        }
+
         private static void ShowMenu(VGAMainForm form, Action<string> run)
         {
-            Ui.Run(() =>
-            {
-                IGCMenuItem[] items = new[] { "a", "b", "c", "d" }.Select(id =>
-                    Ui.Factory.CreateMenuItem(NLSmartString.FromFixedText(id.ToUpper()), id, 12, (sender, e) => run(id))).ToArray();
-                form.DisplayMenu(items, NLSmartString.FromFixedText("Menu"), true);
-            });
+            Ui.Run(() => form.DisplayMenu(Items(new[] { "a", "b", "c", "d" }, run), NLSmartString.FromFixedText("Menu"), true));
             Ui.WaitFor(() => form.ShowingMenus() && form.Controls[0].Visible);
             FocusMap(form);
         }
@@ -252,7 +271,28 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.WaitFor(() => map.Center.x == 30 && map.Center.y == -40);
             Ui.Click(buttons.buttonZoomSetting, middle);
             Ui.WaitFor(() => settings);
-            Ui.Run(() => { form.MapFrames[0].mapSettingHandler = null; map.ZoomFull(); });
+
+            // Zoom window: the pressed button turns a drag on the map into a zoom to the dragged rectangle.
+            Ui.Run(() => map.ZoomFull());
+            Ui.Click(buttons.buttonZoomWindow, middle);
+            Assert.True(Ui.Run(() => form.MapFrames[0].IsZoomRect));
+            Point from = Ui.Run(() => ((Control)form.MapFrames[0]).PointToScreen(new Point(100, 100)));
+            XDoTool(string.Format("mousemove {0} {1} mousedown 1 mousemove {2} {3} mousemove {4} {5} mouseup 1",
+                from.X, from.Y, from.X + 60, from.Y + 30, from.X + 160, from.Y + 120));
+            Ui.WaitFor(() => map.Scale == all / 4);  // 160x120 of 640x480 pixels
+            Assert.Equal(new[] { (180 - 320) * all, -(160 - 240) * all }, new[] { map.Center.x, map.Center.y });
+            Ui.Click(buttons.buttonZoomWindow, middle);
+            Assert.False(Ui.Run(() => form.MapFrames[0].IsZoomRect));
+
+            // The cross-section button switches the view when the host's handler says it switched.
+            Ui.Run(() => form.SwitchViewButtonHandler = () => true);
+            Ui.Click(buttons.buttonXSection, middle);
+            Ui.WaitFor(() => !buttons.buttonXSection.IsFirstView());
+            Ui.Run(() => form.SwitchViewButtonHandler = () => false);
+            Ui.Click(buttons.buttonXSection, middle);
+            Ui.Pump(100);
+            Assert.False(Ui.Run(() => buttons.buttonXSection.IsFirstView()));
+            Ui.Run(() => { buttons.buttonXSection.SwitchView(); form.SwitchViewButtonHandler = null; form.MapFrames[0].mapSettingHandler = null; map.ZoomFull(); });
             Ui.AssertNoErrors();
         }
 

@@ -25,17 +25,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Run(() =>
             {
                 c.MaximumSize = new Size(w, h);
+                c.RefreshDisplay();
                 main.Controls.Add(control);
                 control.Location = new Point(0, 0);
                 control.BringToFront();
-                c.RefreshDisplay();
-                Console.WriteLine("HOST " + control.GetType().Name + " " + control.Bounds + " max " + c.MaximumSize + " parent " + control.Parent.Bounds);
             });
             Ui.WaitFor(() => control.Visible && control.IsHandleCreated);
-            Ui.Pump(100);
-            Ui.Run(() => c.RefreshDisplay()); // again, as the host's layout does, once the form has scaled it
-            Ui.Pump(100);
-            Console.WriteLine("HOST2 " + Ui.Run(() => control.Bounds));
+            Ui.Pump(200);
             return control;
         }
 
@@ -75,13 +71,33 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void ControlPanelTile_TapRaisesClick()
         {
-            IGCBitmapButtonControl tile = Ui.Factory.CreateLaserControlPanelButton();
+            IGCBitmapButtonControl tile = Ui.Run(() => Ui.Factory.CreateLaserControlPanelButton());
             Control f = Host(tile, 160, 120);
             int clicks = 0;
             tile.Click += (s, e) => clicks++;
             Ui.Click((Control)tile, new Point(40, 40));
             Assert.Equal(1, clicks);
             Assert.Equal(160, Ui.Run(() => tile.Width));
+            Ui.AssertNoErrors();
+            Close(f);
+        }
+
+        [Fact]
+        public void ControlPanelTile_DrawsItsPromptOnTopBlackOrGreyWhenDisabled()
+        {
+            IGCBitmapButtonControl tile = Ui.Run(() => Ui.Factory.CreateLaserControlPanelButton());
+            Control f = Host(tile, 160, 120);
+            Func<Func<Color, bool>, Rectangle> promptInk = match =>
+            {
+                using (Bitmap b = Shot((Control)tile))
+                using (Bitmap top = b.Clone(new Rectangle(3, 3, b.Width - 6, b.Height / 3 - 3), b.PixelFormat))
+                    return Find(top, match);
+            };
+            Assert.False(promptInk(c => c.R < 60 && c.G < 60 && c.B < 60).IsEmpty, "no black prompt");
+            Ui.Run(() => tile.Enabled = false);
+            Ui.Pump(100);
+            Assert.True(promptInk(c => c.R < 60 && c.G < 60 && c.B < 60).IsEmpty, "black text while disabled");
+            Assert.False(promptInk(c => c.R == 160 && c.G == 160 && c.B == 160).IsEmpty, "no grey prompt");
             Ui.AssertNoErrors();
             Close(f);
         }
@@ -108,14 +124,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [InlineData(60, 90, 150, 105)]    // azimuth counter-clockwise from east
         public void SkyPlot_PlacesSatelliteByElevationAndAzimuth(double elev, double azi, int x, int y)
         {
-            IGCSatelliteViewControl view = Ui.Factory.CreateSatelliteViewControl();
+            IGCSatelliteViewControl view = Ui.Run(() => Ui.Factory.CreateSatelliteViewControl());
             Control f = Host(view, 300, 300);
             Ui.Run(() => { view.SetElevationMask(30); view.SetSvOutputData(Sky(60, elev, azi)); });
             Ui.Pump(100);
             using (Bitmap b = Shot((Control)view))
             {
-                b.Save("/tmp/p9-sky-" + elev + ".png");
-                Console.WriteLine("SKY " + Ui.Run(() => ((Control)view).Bounds + " " + ((Control)view).Controls[0].Bounds));
                 Rectangle label = Find(b, IsRed);
                 Assert.False(label.IsEmpty, "no GLONASS label drawn");
                 Assert.InRange(label.Left, x + 5 - 1, x + 5 + 4);
@@ -129,14 +143,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void Level_TakesTheTiltReadings()
         {
-            IGCLevelControl level = Ui.Factory.CreateLevelControl();
+            IGCLevelControl level = Ui.Run(() => Ui.Factory.CreateLevelControl());
             Control f = Host(level, 400, 400);
             Ui.Run(() => level.SetTiltData(0.001, -0.002));
             Ui.Pump(100);
             Assert.Equal(0.001, Ui.Run(() => level.Trunnion));
             Assert.Equal(-0.002, Ui.Run(() => level.Sighting));
+            Ui.AssertNoErrors();
             Close(f);
-            lock (Ui.Errors) Ui.Errors.Clear(); // caret calls of the level's text boxes: P6's area
         }
 
         // ---- 4. GNSS tilt e-bubble ----
@@ -146,7 +160,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             if (GCDocumentManager.Instance.Application == null)
                 GCDocumentManager.Instance.Application = MainUIClass.Application; // the host's part (asked of P3)
             GPSInterface.TheReceivers.TiltState.BubbleCalibrated = true;
-            IGCTiltBubbleControl control = Ui.Factory.CreateTiltEbubbleControl();
+            IGCTiltBubbleControl control = Ui.Run(() => Ui.Factory.CreateTiltEbubbleControl());
             Control f = Host(control, 200, 200);
             Ui.Run(() => { control.TiltBubbleDrawer.SetAntennaHeight(2.0); control.TiltBubbleDrawer.SetTilt(0.001, 0.0); });
             Ui.Pump(100);
@@ -167,6 +181,220 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             drawer.TiltToScreen(clicks[1].X, clicks[1].Y, out x, out y);
             Assert.InRange(x, 109, 111);
             Assert.InRange(y, 69, 71);
+            Ui.AssertNoErrors();
+            Close(f);
+        }
+
+
+        [Fact]
+        public void TiltBubbleOnMap_TapsOnItsIconsMinimizeAndRestoreIt()
+        {
+            if (GCDocumentManager.Instance.Application == null)
+                GCDocumentManager.Instance.Application = MainUIClass.Application; // the host's part (asked of P3)
+            GPSInterface.TheReceivers.TiltState.BubbleCalibrated = true;
+            Ui.Run(() =>
+            {
+                // the host's map renderer draws the operation and hands it the taps on the map
+                IGCTiltBubbleDrawOperation op = Ui.Factory.CreateTiltBubbleDrawOperation();
+                StandInMap map = new StandInMap();
+                map.SetWindowControl(null, 480, 300);
+                map.AddDrawingOperations(op);
+                Rectangle rect = ((VGATiltBubbleMapDrawOperation)op).GetBubbleRect(map.WindowSize);
+                using (Bitmap b = new Bitmap(480, 300))
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    map.DrawOperationsOn(g);
+                    Assert.False(map.HandleTap(rect.Left - 5, rect.Top + 5, false));        // beside it: not taken
+                    Assert.True(map.HandleTap(rect.Right - 14, rect.Top + 12, false));      // the minimize icon (top right)
+                    Assert.True(TiltBubbleDrawer.bMinimizeLevelBubble);
+                    map.DrawOperationsOn(g);
+                    Assert.False(map.HandleTap(rect.Right - 14, rect.Top + 12, false));     // minimized: only the restore icon
+                    Assert.True(map.HandleTap(rect.Right - 3, rect.Bottom - 3, false));     // the restore icon (bottom right)
+                    Assert.False(TiltBubbleDrawer.bMinimizeLevelBubble);
+                }
+            });
+            Ui.AssertNoErrors();
+        }
+
+        // ---- 5. joystick ----
+        [Fact]
+        public void Joystick_PadTapRaisesItsActionAndSearchCallsItsHandler()
+        {
+            IGCJoystickControl joy = Ui.Run(() => Ui.Factory.CreateJoystickControl());
+            Control f = Host(joy, 560, 330);
+            int up = 0, search = 0;
+            joy.UpMouseDown += () => up++;
+            joy.AddSearchButtonHandler((s, e) => search++);
+            Ui.Click((Control)joy, new Point(280, 130)); // the hub: no pad
+            Ui.Click((Control)joy, new Point(280, 30));  // the up pad (polygon at (150, 0) in landscape)
+            Ui.Click((Control)joy, new Point(488, 303)); // Search
+            Assert.Equal(1, up);
+            Assert.Equal(1, search);
+            Ui.AssertNoErrors();
+            Close(f);
+        }
+
+        [Theory]
+        // vertical bar: plus at (428,14), minus at (428,205), 32x32; steps of 20 within 0..100
+        [InlineData(50, true, 70, 1)]
+        [InlineData(90, true, 100, 1)]
+        [InlineData(100, true, 100, 0)]
+        [InlineData(10, false, 0, 1)]
+        [InlineData(0, false, 0, 0)]
+        public void Joystick_PlusMinusStepTheSpeedWithinItsRange(int start, bool plus, int expected, int changes)
+        {
+            IGCJoystickControl joy = Ui.Run(() => Ui.Factory.CreateJoystickControl());
+            Control f = Host(joy, 560, 330);
+            Ui.Run(() => joy.VerticalValue = start);
+            int changed = 0;
+            joy.VerticalValueChanged += () => changed++;
+            Ui.Click((Control)joy, plus ? new Point(444, 30) : new Point(444, 221));
+            Assert.Equal(expected, Ui.Run(() => joy.VerticalValue));
+            Assert.Equal(changes, changed);
+            Ui.AssertNoErrors();
+            Close(f);
+        }
+
+        // ---- 6. GPS receiver soft panel ----
+        [Fact]
+        public void SoftPanel_KeyTapRaisesItsKeyAndTheDisplayShowsTheImage()
+        {
+            IGCGpsBrimetoSoftPanelControl panel = Ui.Run(() => Ui.Factory.CreateGpsBrimetoSoftPanelControl());
+            Control f = Host(panel, 480, 300);
+            List<SoftPanelButtonPressedArgs.SoftPanelKeys> keys = new List<SoftPanelButtonPressedArgs.SoftPanelKeys>();
+            panel.SoftPanelKeyPressed += (s, e) => keys.Add(e.Key);
+            Control one = Ui.Run(() => ((Control)panel).Controls.Find("_buttonOne", true)[0]);
+            Ui.Click(one, new Point(one.Width / 2, one.Height / 2));
+            Assert.Equal(SoftPanelButtonPressedArgs.SoftPanelKeys.KEY_ONE, Assert.Single(keys));
+
+            char[] image = "SPS Rover".PadRight(40).ToCharArray();
+            Array.Resize(ref image, 160);
+            for (int i = 40; i < 160; i++) image[i] = i < 80 ? 'x' : ' ';
+            Ui.Run(() => panel.SetSoftPanelImage(image, 3));
+            Ui.Pump(100);
+            Control display = Ui.Run(() => ((Control)panel).Controls.Find("_statusPanel", true)[0]);
+            using (Bitmap b = Shot(display))
+            {
+                Assert.False(Find(b, c => c.R < 90 && c.G < 90 && c.B < 90).IsEmpty, "no text on the display");
+            }
+            Ui.AssertNoErrors();
+            Close(f);
+        }
+
+        // ---- 7. stakeout guide, drawn by the map the panel shows ----
+        private static Rectangle StakeoutInk(double targetX, double targetY, NLLocation instrument = null)
+        {
+            return Ui.Run(() =>
+            {
+                IGCDetailModeDrawOperation guide = Ui.Factory.CreateDetailModeDrawOperation(false);
+                StandInMap map = new StandInMap();
+                map.SetWindowControl(null, 400, 300);
+                map.AddDrawingOperations(guide);
+                guide.Enable = true;
+                if (instrument != null)
+                    guide.InstLocation = instrument;
+                guide.UpdateUserAngle();                   // guide type 1 with GPS: north up
+                guide.UserLocation = new NLLocation(0, -1);
+                guide.UserLocation = new NLLocation(0, 0);
+                guide.TargetLocation = new NLLocation(targetX, targetY);
+                using (Bitmap b = new Bitmap(400, 300))
+                {
+                    using (Graphics g = Graphics.FromImage(b))
+                    {
+                        g.Clear(Color.White);
+                        map.DrawOperationsOn(g);
+                    }
+                    return Find(b, c => c.R < 128 && c.G < 128 && c.B < 128);
+                }
+            });
+        }
+
+        [Fact]
+        public void Stakeout_GpsLabelsTheEastDeltaOnTheSideAwayFromTheTarget()
+        {
+            Rectangle right = StakeoutInk(3, 4);   // ahead right: north-east, east label left of the arrow
+            Rectangle left = StakeoutInk(-3, 4);   // ahead left: north-west, east label right of the arrow
+            Assert.False(right.IsEmpty, "nothing drawn");
+            Assert.True(right.Left < left.Left, "NE " + right + " vs NW " + left);
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void Stakeout_TotalStationGuidesDownAndOutSeenFromTheInstrument()
+        {
+            NLLocation instrument = new NLLocation(0, -10);
+            Rectangle right = StakeoutInk(2, 0, instrument);   // out to the right: south-west, west label right of the arrow
+            Rectangle left = StakeoutInk(-2, 0, instrument);   // out to the left: south-east, east label left of the arrow
+            Assert.False(right.IsEmpty, "nothing drawn");
+            Assert.True(right.Right > left.Right, "SW " + right + " vs SE " + left);
+            Ui.AssertNoErrors();
+        }
+
+        // ---- 8. 2-D map panel ----
+        [Fact]
+        public void PanelMap_ZoomButtonsZoomTheMap()
+        {
+            IGCPanelMapControl panel = Ui.Run(() => Ui.Factory.CreatePanelMapControl(false, false, false));
+            StandInMap map = new StandInMap();
+            Ui.Run(() => panel.Map = map);
+            Control f = Host(panel, 480, 300);
+            Assert.NotNull(Ui.Run(() => map.WindowControl));
+            double scale = map.Scale;
+            Control zoomIn = Ui.Run(() => ((Control)panel).Controls.Find("buttonZoomIn", true)[0]);
+            Ui.Click(zoomIn, new Point(zoomIn.Width / 2, zoomIn.Height / 2));
+            Assert.Equal(scale / 2, map.Scale, 9);
+            Control zoomOut = Ui.Run(() => ((Control)panel).Controls.Find("buttonZoomOut", true)[0]);
+            Ui.Click(zoomOut, new Point(zoomOut.Width / 2, zoomOut.Height / 2));
+            Ui.Click(zoomOut, new Point(zoomOut.Width / 2, zoomOut.Height / 2));
+            Assert.Equal(scale * 2, map.Scale, 9);
+            Ui.AssertNoErrors();
+            Close(f);
+        }
+
+        [Theory]
+        // keys as the page's container hands them on (VGAExpandablePanel / workflow dialog → HandleKeyDown)
+        [InlineData(Keys.Up, 0, 48.9, 1.0)]       // pans north by a tenth of the shown width (489 px)
+        [InlineData(Keys.Left, -48.9, 0, 1.0)]
+        [InlineData(Keys.Up | Keys.Shift, 0, 0, 0.5)]   // Shift+Up zooms in
+        [InlineData(Keys.Down | Keys.Shift, 0, 0, 2.0)]
+        public void PanelMap_KeysPanAndZoomTheMap(Keys keys, double dx, double dy, double scale)
+        {
+            VGAPanelMapControl panel = (VGAPanelMapControl)Ui.Run(() => Ui.Factory.CreatePanelMapControl(false, false, false));
+            StandInMap map = new StandInMap();
+            Ui.Run(() => panel.Map = map);
+            Control f = Host(panel, 480, 300);
+            Assert.Equal(489, map.WindowSize.Width);
+            Ui.Run(() => panel.HandleKeyDown(new KeyEventArgs(keys)));
+            Assert.Equal(dx, map.Center.x, 6);
+            Assert.Equal(dy, map.Center.y, 6);
+            Assert.Equal(scale, map.Scale, 9);
+
+            // a subscriber that takes the key leaves the map alone
+            Ui.Run(() => panel.KeyDownActions += (s, e) => e.Handled = true);
+            Ui.Run(() => panel.HandleKeyDown(new KeyEventArgs(keys)));
+            Assert.Equal(dx, map.Center.x, 6);
+            Assert.Equal(scale, map.Scale, 9);
+            Ui.AssertNoErrors();
+            Close(f);
+        }
+
+        // ---- 9. 3-D map panel ----
+        [Fact]
+        public void Panel3DMap_HandsItsDataToTheFrameAndPlacesIt()
+        {
+            StandIn3DViewMapFrame frame = Ui.Run(() => new StandIn3DViewMapFrame());
+            IGCPanel3DMapControl panel = Ui.Run(() => Ui.Factory.CreatePanel3DMapControl(frame));
+            Ui.Run(() =>
+            {
+                panel.SetMeasuredSurfaceTTMFileName("/tmp/measured.ttm");
+                panel.SetCurrentMapLocation(new NLLocation(10, 20));
+                ((Control)panel).Width = 480; // the page gives it its full width
+            });
+            Control f = Host(panel, 480, 300);
+            Assert.Equal("/tmp/measured.ttm", frame.MeasuredSurfaceTTMFileName);
+            Assert.Equal(20, frame.CurrentMapLocation.y);
+            Assert.Same(panel, Ui.Run(() => frame.Parent));
+            Assert.Equal(new Size(480, Ui.Run(() => ((Control)panel).Height)), Ui.Run(() => frame.Size));
             Ui.AssertNoErrors();
             Close(f);
         }

@@ -3,15 +3,27 @@
 // and modal dialogs can be driven from the test thread while their own loop runs (Begin).
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Brimeto.SCS900.UI.VGA;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Brimeto.SCS900.UI.VGA.Tests.CloseWhatTheTestLeftOpen]
 
 namespace Brimeto.SCS900.UI.VGA.Tests
 {
+    /// <summary>After each test: closes the forms and dialogs it left open, so the next test's clicks
+    /// reach the main form and its own windows.</summary>
+    public class CloseWhatTheTestLeftOpenAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+    {
+        public override void After(System.Reflection.MethodInfo methodUnderTest)
+        {
+            Ui.CloseAllButMainForm();
+        }
+    }
+
     public static class Ui
     {
         private static readonly Form s_pump;
@@ -63,6 +75,22 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public static BaseUIControlFactory Factory
         {
             get { return MainForm != null ? BaseUIControlFactory.Instance : null; }
+        }
+
+        internal static void CloseAllButMainForm()
+        {
+            Run(() =>
+            {
+                foreach (Form form in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (form != s_pump && form != s_mainForm && !form.IsDisposed)
+                    {
+                        try { form.Close(); } catch (Exception) { }
+                    }
+                }
+            });
+            Pump(100);
+            lock (Errors) Errors.Clear();
         }
 
         /// <summary>Fails with the first exception the UI thread's handlers threw since the last call.</summary>

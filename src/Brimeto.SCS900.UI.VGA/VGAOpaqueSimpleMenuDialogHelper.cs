@@ -221,7 +221,7 @@ namespace Brimeto.SCS900.UI.VGA
             }
             this.m_SelectedIndex = this.m_menuFocusedIndex;
             this.m_Dialog.DialogResult = DialogResult.OK;
-            this.Close();
+            this.m_Form.Close(); // the helper's Close() would overwrite OK with Cancel
         }
 
         protected override void OnInitialized()

@@ -1093,7 +1093,7 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			if (this.InvokeRequired)
 			{
-				return (MessageBoxResultType)Invoke(new ShowMessageBoxHandler(ShowMessageBox), new object[] { text, eType, cancelText, yesText, noText });
+				return (MessageBoxResultType)Invoke(new ShowMessageBoxHandler(ShowMessageBox), new object[] { titleText, text, eType, cancelText, yesText, noText });
 			}
 
 			if ((m_theMessageBox != null) && m_theMessageBox.Visible)
@@ -1202,7 +1202,7 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			if (this.InvokeRequired)
 			{
-				return (IFloatingMessageBox)Invoke(new ShowFloatingMessageBoxHandler(ShowFloatingMessageBox), new object[] { text });
+				return (IFloatingMessageBox)Invoke(new ShowFloatingMessageBoxHandler(ShowFloatingMessageBox), new object[] { text, bClickable });
 			}
 
 			var pMessageBox = new VGAFloatingMessageBox(text, bClickable);
@@ -1213,10 +1213,10 @@ namespace Brimeto.SCS900.UI.VGA
 			// Hide the floating message box
 			pMessageBox.Size = new Size(0,0);
 
-			// Always draw on top of the other controls.
-			pMessageBox.BringToFront();
-
 			pMessageBox.RefreshDisplay();
+
+			// Always draw on top of the other controls (once sized: Mono does not restack a zero-size, unmapped window).
+			pMessageBox.BringToFront();
 
 			return pMessageBox;
 		}
@@ -1545,9 +1545,9 @@ namespace Brimeto.SCS900.UI.VGA
 
 		#region (protected) InvokeRefreshHookup
 
-		private delegate MessageBoxResultType ShowMessageBoxHandler(NLSmartString text, MessageBoxType eType, NLSmartString cancelText, NLSmartString yesText , NLSmartString noText );
+		private delegate MessageBoxResultType ShowMessageBoxHandler(NLSmartString titleText, NLSmartString text, MessageBoxType eType, NLSmartString cancelText, NLSmartString yesText , NLSmartString noText );
 		private delegate void HideMessageBoxHandler();
-		private delegate IFloatingMessageBox ShowFloatingMessageBoxHandler(NLSmartString text);
+		private delegate IFloatingMessageBox ShowFloatingMessageBoxHandler(NLSmartString text, bool bClickable);
 		private void InvokeRefreshHookup()
 		{
 			--m_nInvokeRefreshCount;

@@ -2,7 +2,9 @@
 // Does the real work, managed: the control's IWindowTarget (through which Windows Forms, and Mono's
 // Windows Forms, pass every window message to Control.WndProc) is wrapped, so the callback sees the
 // hooked message first and can swallow it by setting 'handled'. A WM_GETDLGCODE hook is also asked
-// from PreviewKeyDown (where Mono and desktop forms decide which keys a control takes).
+// from PreviewKeyDown (where Mono and desktop forms decide which keys a control takes), and a
+// WM_LBUTTONDBLCLK hook from a two-click MouseDown when the window itself never sees the message,
+// and a WM_KEYDOWN hook from PreviewKeyDown for the Tab key (which Mono's message loop takes first).
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -20,6 +22,8 @@ namespace Brimeto.Notelib
             public readonly Dictionary<uint, WndProcCallback> Callbacks = new Dictionary<uint, WndProcCallback>();
             /// <summary>A double click reached the window as a message (so the MouseDown stand-in skips it).</summary>
             public bool DoubleClickSeen;
+            /// <summary>A Tab key-down the hook already took from PreviewKeyDown (its message is then swallowed).</summary>
+            public bool TabKeyDownTaken;
 
             public HookTarget(IWindowTarget inner)
             {
@@ -37,6 +41,11 @@ namespace Brimeto.Notelib
                 if (m.Msg == WM_LBUTTONDBLCLK)
                 {
                     DoubleClickSeen = true;
+                }
+                if (m.Msg == WM_KEYDOWN && TabKeyDownTaken && unchecked((int)m.WParam.ToInt64()) == (int)Keys.Tab)
+                {
+                    TabKeyDownTaken = false;
+                    return;
                 }
                 if (Callbacks.TryGetValue((uint)m.Msg, out callback))
                 {
@@ -90,6 +99,28 @@ namespace Brimeto.Notelib
                     }
                 };
             }
+            if (msg == WM_KEYDOWN && !target.Callbacks.ContainsKey(WM_KEYDOWN))
+            {
+                // On CE the Tab key-down reaches the window, so its hook sees it first. Mono's message loop
+                // moves the focus on Tab before the window sees it: the hook is asked from PreviewKeyDown,
+                // and a Tab it takes is kept from the focus move (an untaken Tab still moves the focus).
+                control.PreviewKeyDown += delegate(object sender, PreviewKeyDownEventArgs e)
+                {
+                    HookTarget t = ((Control)sender).WindowTarget as HookTarget;
+                    WndProcCallback cb;
+                    if (e.KeyCode != Keys.Tab || t == null || !t.Callbacks.TryGetValue(WM_KEYDOWN, out cb))
+                    {
+                        return;
+                    }
+                    bool handled = false;
+                    cb(((Control)sender).Handle, WM_KEYDOWN, (uint)Keys.Tab, 0, ref handled);
+                    if (handled)
+                    {
+                        t.TabKeyDownTaken = true;
+                        e.IsInputKey = true;
+                    }
+                };
+            }
             if (msg == WM_LBUTTONDBLCLK && !target.Callbacks.ContainsKey(WM_LBUTTONDBLCLK))
             {
                 // Mono's composite controls (a ListView's item area) take the mouse in a child window, so
@@ -115,6 +146,7 @@ namespace Brimeto.Notelib
             target.Callbacks[msg] = callback;
         }
 
+        private const uint WM_KEYDOWN = 0x0100;
         private const uint WM_GETDLGCODE = 0x0087;
         private const uint WM_LBUTTONDBLCLK = 0x0203;
         private const int DLGC_WANTARROWS = 0x0001;

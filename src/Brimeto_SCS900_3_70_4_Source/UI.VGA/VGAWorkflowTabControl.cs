@@ -337,7 +337,8 @@ namespace Brimeto.SCS900.UI.VGA
                 toMove = tab.Btn.Right;
                 last = tab;
             }
-            last.Btn.Width = Width - last.Btn.Left;
+            if (last != null) // a flow-layout dialog refreshes its tab strip with no tabs
+                last.Btn.Width = Width - last.Btn.Left;
         }
 
         public override void RefreshDisplay()

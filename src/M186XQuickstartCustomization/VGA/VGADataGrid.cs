@@ -363,7 +363,7 @@ namespace Brimeto.SCS900.UI.VGA
                 this.m_dataGrid.Height = CustomHeight;
             }
             int width = this.m_dataGrid.Width;
-            string str = "m_vScrollBar";
+            string str = "vert_scrollbar"; // Mono's name of the DataGrid's vertical scroll bar (CE: "m_vScrollBar")
             ScrollBar val = (ScrollBar)typeof(DataGrid).GetField(str, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField).GetValue(this.m_dataGrid);
             val.Width = 0x1f;
             width -= val.Visible ? (val.Width + 4) : 11;

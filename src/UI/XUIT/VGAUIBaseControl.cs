@@ -339,7 +339,7 @@ namespace Brimeto.SCS900.UI.VGA
 				if(contPanel != null)
 					controls = contPanel.Controls;
 				else
-				controls = f.Controls;
+				controls = controls ?? f.Controls; // the flow-layout dialog hands its inner panel's collection
 			}
 
 			if(null == existingControl)

@@ -76,6 +76,11 @@ namespace Brimeto.SCS900.UI
     /// <summary>The joystick control.</summary>
     public interface IGCJoystickControl : IGCUIControl
     {
+        event Action UpMouseDown;
+        event Action UpMouseUp;
+        int VerticalValue { get; set; }
+        event Action VerticalValueChanged;
+        void AddSearchButtonHandler(EventHandler clickHandler);
     }
 
     /// <summary>The soft panel of a GPS receiver.</summary>

@@ -27,8 +27,8 @@ namespace Brimeto.SCS900.UI
         MsgBox_ErrorMessage = CancelOnlyWithError,
         /// <summary>An error after which the application restarts.</summary>
         MB_ERROR_AND_RESTART = 7,
-        /// <summary>The wait (busy) box.</summary>
-        MB_BUSY = 8,
+        /// <summary>The wait (busy) box: one Cancel button (VGAProgressDialog enables it; HideCancelButton hides it).</summary>
+        MB_BUSY = CancelOnlyWithWarning,
     }
 
     /// <summary>The button the user pressed in a message box.</summary>

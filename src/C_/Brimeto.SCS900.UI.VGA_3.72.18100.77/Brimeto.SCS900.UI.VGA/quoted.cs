@@ -27,6 +27,16 @@ class StakeMarkingLabel : VGABitmapControl, IGCUIControl, IGCBitmapControl
 
     public void UpdateStakeMarking(double offset, StakeoutSettingArgs.StakeMarkingTypes markingType, double cutFill)
     {
+        // (the first commit has this body empty) keep the values the paint draws: the first under the
+        // cut/fill label, the second at the offset point when the stake is marked off too
+        m_LastOffset = offset;
+        m_StakeMarkingType = markingType;
+        m_LastCutFillValue = cutFill;
+        bool markedOff = markingType != StakeoutSettingArgs.StakeMarkingTypes.CutFill;
+        m_centerPointText = new NLLocation(2, markedOff ? 3 : 2);
+        m_centerPointOffset = markedOff ? new NLLocation(2, 1.5) : null;
+        if (SmartBitmap == null)
+            SetBitmap(new NLSmartBitmap(Width, Height, "StakeMarking"), true, "StakeMarking");
     }
 
     protected override void OnPaint(PaintEventArgs pe)

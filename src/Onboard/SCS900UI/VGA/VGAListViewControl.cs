@@ -492,9 +492,6 @@ namespace Brimeto.SCS900.UI.VGA
                     listView.Items[0].Selected = true;
             }
 
-            if (listView.SelectedIndices.Count > 0)
-                this.listView.EnsureVisible(listView.SelectedIndices[0]);
-
             Size m = MaximumSize;
             Width = m.Width;
 
@@ -554,6 +551,9 @@ namespace Brimeto.SCS900.UI.VGA
             }
 
             this.listView.AutoResizeColumns();
+            // after the height is set: Mono's ListView throws scrolling a list still at its designer height
+            if (listView.SelectedIndices.Count > 0)
+                this.listView.EnsureVisible(listView.SelectedIndices[0]);
 
             this.listView.ResumeLayout();
             this.ResumeLayout();

@@ -38,6 +38,7 @@ namespace Brimeto.SCS900.UI.VGA
         public SmartDataGrid()
             : base()
         {
+            CaptionVisible = false; // CE's DataGrid has no caption bar; Mono's shows one by default
             BaseUIControlFactory.Instance.UISettings.FontsChanging += OnFontsChanging;
             BaseUIControlFactory.Instance.UISettings.FontsChanged += OnFontsChanged;
         }

@@ -350,6 +350,8 @@ namespace Brimeto.SCS900.UI.VGA
         {
             InitPopup();
             EnsureVGAResolution();
+            if (ActiveControl != null) // Mono gives the keys to the button focused when the box last showed, even one this type hides
+                ActiveControl = ShowYesNoButton ? yesButton : cancelButton;
             ShowDialog(ParentForm, true);
         }
 

@@ -843,7 +843,7 @@ namespace Brimeto.SCS900.UI.VGA
         this.grid.Height = this.CustomHeight;
       }
       int num = this.grid.Width;
-      const string text = "vScrollBar";
+      const string text = "vert_scrollbar"; // Mono's name of the DataGrid's vertical scroll bar
       const BindingFlags bindingAttr = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField;
       FieldInfo field = typeof(System.Windows.Forms.DataGrid).GetField(text, bindingAttr);
       var scrollBar = (ScrollBar)field.GetValue(this.grid);

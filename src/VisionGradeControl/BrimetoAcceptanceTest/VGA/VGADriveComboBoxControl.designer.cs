@@ -145,7 +145,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 		private void DriveComboBox_OnSelectedItemChanged(object sender, EventArgs e)
 		{
-			if (IsHandlingEditingEvent)
+			if (!IsHandlingEditingEvent)
 			{
 				//Notify the base class that editing has finished:
 				NotifyFinishEditingEventHandlers(sender, e);

@@ -59,6 +59,7 @@ namespace Brimeto.SCS900.UI.VGA
         */
         public void SetValue(double value)
         {
+            lastValidValue = value;
             ValueText = CurrentFormatter.ToString(value, true);
         }
 

@@ -82,7 +82,7 @@ namespace Brimeto.SCS900.UI.VGA
 			Items.Clear();
 
 			newImageComboItem = new ImageComboItem( @"\", 0, false );
-			newImageComboItem.ItemValue = @"\";
+			newImageComboItem.ItemValue = System.IO.Path.DirectorySeparatorChar.ToString(); // the root
 			Items.Add ( newImageComboItem );
 
 			newImageComboItem = new ImageComboItem( @"\SmartDrive", 0, false );

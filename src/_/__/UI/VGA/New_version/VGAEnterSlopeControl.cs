@@ -515,8 +515,7 @@ namespace Brimeto.SCS900.UI.VGA
 					return;
 				}
 
-				this.slopeMethod = value;
-				switch (this.slopeMethod)
+				switch (value)
 				{
 					case SlopeMethod.VDistance:
 					case SlopeMethod.Elevation:
@@ -528,6 +527,7 @@ namespace Brimeto.SCS900.UI.VGA
 						this.RecalculateSlope();
 						break;
 				}
+				this.slopeMethod = value;
 				this.methodDropDown.SelectedIndex = this.IndexOfSlopeMethod(this.slopeMethod);
 				this.ShowFields(this.slopeMethod);
 				if (this.slopeMethod != SlopeMethod.VDistance)

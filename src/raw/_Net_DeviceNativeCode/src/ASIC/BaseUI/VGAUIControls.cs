@@ -81,7 +81,7 @@ namespace Brimeto.SCS900.UI.VGA
             m_Layouts.AddControl(rootFolderButton);
             m_Layouts.AddControl(m_Sfile);
 
-            m_InitialPath = "\\";
+            m_InitialPath = Path.DirectorySeparatorChar.ToString();
             m_Sfile.SmartText = NLSmartString.FromFixedText(m_InitialPath);
 
             this.HandleDestroyed += new System.EventHandler(this.VGAFileControl_HandleDestroyed);
@@ -307,7 +307,7 @@ namespace Brimeto.SCS900.UI.VGA
 
                     dirinfo.IsFolder = true;
 
-                    dirinfo.Name = selDir.Substring((selDir).LastIndexOf("\\") + 1, (selDir.Length - 1) - (selDir).LastIndexOf("\\"));
+                    dirinfo.Name = selDir.Substring((selDir).LastIndexOf(Path.DirectorySeparatorChar) + 1, (selDir.Length - 1) - (selDir).LastIndexOf(Path.DirectorySeparatorChar));
                     dirinfo.FullName = selDir;
 
                     DateTime myday = Directory.GetLastWriteTime(selDir);
@@ -437,7 +437,7 @@ namespace Brimeto.SCS900.UI.VGA
                 }
                 else
                 {
-                    dir = strFile.FullName + "\\";
+                    dir = strFile.FullName + Path.DirectorySeparatorChar;
                 }
 
                 item = new ListViewItem(strFile.Name);
@@ -644,7 +644,7 @@ namespace Brimeto.SCS900.UI.VGA
                 }
                 else
                 {
-                    dir = strFile.FullName.EndsWith("\\") ? strFile.FullName : strFile.FullName + "\\";
+                    dir = strFile.FullName.EndsWith(Path.DirectorySeparatorChar.ToString()) ? strFile.FullName : strFile.FullName + Path.DirectorySeparatorChar;
                 }
 
                 ListViewItem item;
@@ -668,7 +668,7 @@ namespace Brimeto.SCS900.UI.VGA
                 int i = 0;
                 do
                 {
-                    idx = txtdir.IndexOf('\\', i);
+                    idx = txtdir.IndexOf(Path.DirectorySeparatorChar, i);
                     if (idx == -1 || idx >= txtdir.Length - 1)
                     {
                         break;
