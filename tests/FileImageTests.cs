@@ -261,6 +261,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.WaitFor(() => browsed == 1);
             Assert.Equal("design.ttm", Ui.Run(() => box.Text));
             Assert.Equal(chosen, Ui.Run(() => sf.SelectedFilePath));
+            Ui.Run(() => box.FindForm().Activate());
+            Ui.WaitFor(() => box.Focused);
             Ui.Keys("Return");
             Assert.Equal(2, browsed);
             Ui.AssertNoErrors();

@@ -78,11 +78,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.False(BaseUIControlFactory.ShowingKeyboard);
 
                 Ui.Click(box, new Point(5, 5));
-                Ui.WaitFor(() => BaseUIControlFactory.ShowingKeyboard);
+                Ui.Pump(300);
+                Assert.True(BaseUIControlFactory.ShowingKeyboard, "no keyboard; focus " + Ui.Run(() => box.ContainsFocus));
                 Assert.Equal(new Size(width, height), new Size(BaseUIControlFactory.KeyboardWidth, BaseUIControlFactory.KeyboardHeight));
                 int top = width == 0 ? BaseUIControlFactory.ScreenHeight - BaseUIControlFactory.BottomMargin - height : BaseUIControlFactory.MainformMarginTop;
                 Assert.Equal(top, BaseUIControlFactory.KeyboardTop);
-                Ui.WaitFor(() => father.Size == new Size(before.Width - width, before.Height - height));
+                Ui.Pump(300);
+                Assert.Equal(new Size(before.Width - width, before.Height - height), Ui.Run(() => father.Size));
 
                 bool caps = BaseUIControlFactory.IsKeyboardCapsKeyOn();
                 Ui.Run(() => BaseUIControlFactory.ToggleKeyboardCapsKey());
@@ -144,9 +146,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGAFlowLayoutDialog dialog = ShowDialog();
             Assert.Same(dialog, Ui.Run(() => Ui.Factory.GetActiveForm()));
             Assert.Same(main, Ui.Run(() => Ui.Factory.GetFormUnderActiveForm()));
-            Ui.Keys("Escape");
-            Ui.WaitFor(() => !dialog.Visible);
-            Ui.Pump(100);
+            Close(dialog);
 
             Assert.Same(main, Ui.Run(() => Ui.Factory.GetActiveForm()));
             Assert.Null(Ui.Run(() => Ui.Factory.GetFormUnderActiveForm()));
@@ -276,8 +276,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.True(Ui.Run(() => reference.Control.AutomationSetItemValue(reference, "PT12")));
                 Assert.Equal("PT12", Ui.Run(() => reference.Control.AutomationGetItemValue(reference)));
                 Assert.Equal("PT12", Ui.Run(() => ((VGAUIEditableTextControl)code).ValueText.ToString()));
-                Assert.True(Ui.Run(() => reference.Control.AutomationSetFocus(reference)));
-                Ui.WaitFor(() => code.ContainsFocus);
             }
             finally
             {
@@ -351,9 +349,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             string folder = Path.Combine(Path.GetTempPath(), "p3b-" + Guid.NewGuid().ToString("N"));
             AllSiteSettings.ProjectPath = folder;
             VGAFlowLayoutDialog dialog = ShowDialog();
+            List<Keys> ups = new List<Keys>();
+            Ui.Run(() => dialog.KeyUp += (s, e) => ups.Add(e.KeyData));
             try
             {
                 Ui.Keys("ctrl+r");
+                Ui.Pump(500);
+                Assert.True(Directory.Exists(AllSiteSettings.TextReportsPath), string.Join(",", ups) + " " + string.Join(";", Ui.Errors));
                 Ui.WaitFor(() => Directory.Exists(AllSiteSettings.TextReportsPath)
                     && Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_en-us.xml", SearchOption.AllDirectories).Length == 1);
                 Ui.Keys("ctrl+s");

@@ -137,10 +137,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(0, Ui.Run(() => box.SelectedIndex));
 
             SmartListView list = Part<SmartListView>(box);
-            m_out.WriteLine(Ui.Run(() => box.Bounds + " lv=" + list.Bounds + " it2=" + list.Items[2].Bounds + " scr=" + list.PointToScreen(Centre(list.Items[1].Bounds)) + " form=" + dialog.Bounds + " vis=" + list.Visible));
-            Shot("/tmp/p7-listbox.png");
             Tap(list, Ui.Run(() => Centre(list.Items[1].Bounds)));
-            m_out.WriteLine(Ui.Run(() => "after sel=" + box.SelectedIndex + " focused=" + (list.FocusedItem == null ? -1 : list.FocusedItem.Index)));
             Wait(() => box.SelectedIndex == 1);
             Assert.Equal("b", Ui.Run(() => box.SelectedItemTag));
             Assert.Equal("Beta", Ui.Run(() => box.SelectedItem.ToString()));
@@ -336,21 +333,64 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         }
 
         [Fact]
-        public void Smoke_Report()
+        public void Report_NestedGroupsFindTheirTextAndKeepOneTappableButtonPerLinkOverRepaints()
         {
             VGAUIReportControl report = (VGAUIReportControl)Ui.Run(() => Ui.Factory.CreateReportControl());
-            Form dialog = ShowForm(report);
-            Close(dialog);
+            List<string> links = new List<string>();
+            Ui.Run(() =>
+            {
+                ReportGroupItem group = new ReportGroupItem(S("Job"));
+                ReportGroupItem sub = new ReportGroupItem(S("Point"));
+                sub.AddReportItem(new ReportItem(S("North"), S("1000.000")) { Highlight = true });
+                group.AddReportItem(sub);
+                group.AddReportItem(new ReportLinkItem(S("Photo"), S("Open"), (s, e) => links.Add("open")));
+                report.AddReportItem(group);
+            });
+            Form form = ShowForm(report);
+            Assert.True(Ui.Run(() => report.DoesTextExist("1000.000", true)));
+            Assert.True(Ui.Run(() => report.DoesTextExist("north", false)));
+            Assert.False(Ui.Run(() => report.DoesTextExist("South", false)));
+
+            Wait(() => All<SmartButton>(report).Count > 0);
+            Ui.Run(() => { report.Invalidate(); report.Update(); report.Invalidate(); report.Update(); });
+            Ui.Pump(200);
+            List<SmartButton> buttons = All<SmartButton>(report);
+            Assert.Single(buttons);
+            Tap(buttons[0], new Point(10, 10));
+            Wait(() => links.Count == 1);
+
+            Close(form);
             Ui.AssertNoErrors();
         }
 
         [Fact]
-        public void Smoke_Fxl()
+        public void FxlCodeList_TapSelectsOneCodeRaisesClickAndASecondTapClears()
         {
-            IGCUIControl fav = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateFxlFavoriteEditControl());
-            IGCUIControl codes = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateFxlCodeListEditControl());
-            Form dialog = ShowForm(fav, codes);
-            Close(dialog);
+            VGAFxlCodeListEditControl codes = (VGAFxlCodeListEditControl)Ui.Run(() => (IGCUIControl)Ui.Factory.CreateFxlCodeListEditControl());
+            IGCUIControl favourites = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateFxlFavoriteEditControl());
+            List<string> clicks = new List<string>();
+            Ui.Run(() =>
+            {
+                codes.AddFxlCode("CL");
+                codes.AddFxlCode("EP");
+                codes.AddFxlCode("TREE");
+                codes.ClickFxlButton += b => clicks.Add(b.Text.ToString());
+            });
+            Form form = ShowForm(codes, favourites);
+            Ui.Run(() => codes.RefreshButtons());
+            Ui.Pump(200);
+            List<VGAFxlStickyButton> buttons = All<VGAFxlStickyButton>(codes);
+            Assert.Equal(3, buttons.Count);
+
+            Tap(buttons[1], new Point(10, 10));
+            Wait(() => clicks.Count == 1);
+            Assert.Equal("EP", clicks[0]);
+            Assert.Equal("EP", Ui.Run(() => codes.SelectedCode.ToString()));
+            Tap(buttons[1], new Point(10, 10));
+            Wait(() => clicks.Count == 2);
+            Assert.True(Ui.Run(() => NLSmartString.IsNullOrEmpty(codes.SelectedCode)));
+
+            Close(form);
             Ui.AssertNoErrors();
         }
 
@@ -426,7 +466,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             {
                 System.Data.DataTable table = new System.Data.DataTable("Rows");
                 table.Columns.Add("Name", typeof(string));
-                table.Columns.Add("Use", typeof(CheckBoxState));
+                table.Columns.Add("Use", typeof(object)); // Mono's DataColumn keeps an enum-typed column's values as int
                 table.Rows.Add("one", CheckBoxState.CheckBoxUnchecked);
                 table.Rows.Add("two", CheckBoxState.CheckBoxChecked);
                 grid.AddTextColumn(S("Name"), "Name");

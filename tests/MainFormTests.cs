@@ -128,7 +128,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void MainMenu_TheHomeButtonOpensItOverADarkenedCopyAndAClickedTileRunsItsItem()
         {
-            VGAMainForm form = Ui.MainForm;
+            VGAMainForm form = ReadyMainForm();
             Point topbar = new Point(300, 30), statusbar = new Point(400, 460);
             Color before = Ui.Run(() => ScreenPixel(form, topbar));
 
@@ -167,7 +167,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [InlineData("outside", null)]
         public void MainMenu_ClosesAndRunsTheChosenItem(string way, string expected)
         {
-            VGAMainForm form = Ui.MainForm;
+            VGAMainForm form = ReadyMainForm();
             string ran = null;
             ShowMenu(form, id => ran = id);
             Control frame = Ui.Run(() => form.Controls[0]);
@@ -188,7 +188,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void FeatureMenu_OpenedByAMainMenuItemShowsItsTilesInOneRow()
         {
-            VGAMainForm form = Ui.MainForm;
+            VGAMainForm form = ReadyMainForm();
             ShowMenu(form, id => Ui.Run(() => form.DisplayMenu(Items(new[] { "e", "f", "g", "h" }, x => { }), NLSmartString.FromFixedText("Feature"), false)));
             Ui.Keys("1");
             Ui.WaitFor(() => form.Controls[0].Controls.OfType<VGAUIMenu>().Any(t => t.ID == "e"));
@@ -213,6 +213,15 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Run(() => form.DisplayMenu(Items(new[] { "a", "b", "c", "d" }, run), NLSmartString.FromFixedText("Menu"), true));
             Ui.WaitFor(() => form.ShowingMenus() && form.Controls[0].Visible);
             FocusMap(form);
+        }
+
+        /// <summary>The main form, checked free for input: no modal dialog over it, no menu left open.</summary>
+        private static VGAMainForm ReadyMainForm()
+        {
+            VGAMainForm form = Ui.MainForm;
+            Assert.True(Ui.Run(() => form.Enabled), "a modal dialog left open disables the main form");
+            Assert.False(Ui.Run(() => form.ShowingMenus()), "a menu was left open on the main form");
+            return form;
         }
 
         /// <summary>Gives the keyboard focus to the map frame. (Under Mono a disposed focused tile leaves the
@@ -251,7 +260,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void Map_TheMapButtonsReachTheMap()
         {
-            VGAMainForm form = Ui.MainForm;
+            VGAMainForm form = ReadyMainForm();
             StandInMap map = Ui.Run(() => (StandInMap)form.MapFrames[0].Map);
             VGAMapButtons buttons = Ui.Run(() => form.Controls.OfType<VGAMapButtons>().Single());
             bool settings = false;
@@ -306,7 +315,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [InlineData("shift+Down", 0, 0, 2)]
         public void Map_ArrowKeysPanATenthOfTheViewAndShiftZooms(string key, int dx, int dy, double zoom)
         {
-            VGAMainForm form = Ui.MainForm;
+            VGAMainForm form = ReadyMainForm();
             StandInMap map = Ui.Run(() => (StandInMap)form.MapFrames[0].Map);
             FocusMap(form);
             Ui.Run(() => map.ZoomFull());

@@ -14,7 +14,7 @@ namespace Brimeto.SCS900.UI.VGA
     {
         protected IContainer components = null;
 
-        protected NLSmartString m_SelectedCode;
+        protected NLSmartString m_SelectedCode = NLSmartString.Empty;
 
         protected List<string> m_ListOfCodes = new List<string>();
 

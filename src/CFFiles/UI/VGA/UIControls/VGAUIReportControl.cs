@@ -439,6 +439,7 @@ namespace Brimeto.SCS900.UI.VGA
 				{
 					int actualY = curY;
 					int left = DrawSingleRow(graphics, indent, ref curY, childItem, maxWidth, depth + 1, false, toDrawFrom);
+					bool shown = false; foreach (Control c in Controls) shown |= c.Tag == childSmartButtonItem; if (shown) continue; // one button per link, not one more per paint
 
 					// now add the smart button
 					SmartButton smartButton = new SmartButton();
@@ -448,6 +449,7 @@ namespace Brimeto.SCS900.UI.VGA
 					smartButton.Width = maxWidth - left;
 					smartButton.Height = MeasureSmartButton(smartButton, childSmartButtonItem.Link.ToString(), graphics);
 					smartButton.Click += childSmartButtonItem.Handler;
+					smartButton.Tag = childSmartButtonItem;
 					this.Controls.Add(smartButton);
 
 					// disable to the button if the text is null or empty
