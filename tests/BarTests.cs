@@ -293,11 +293,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
                 // A drag to the left moves the tabs with the finger, then they slide on until a tab is aligned.
                 Point start = Ui.Run(() => bar.PointToScreen(new Point(300, bar.Height / 2)));
-                XDo("mousemove " + start.X + " " + start.Y + " mousedown 1");
-                XDo("mousemove " + (start.X - 30) + " " + start.Y);
-                XDo("mousemove " + (start.X - 60) + " " + start.Y);
+                Ui.XDo("mousemove " + start.X + " " + start.Y + " mousedown 1");
+                Ui.XDo("mousemove " + (start.X - 30) + " " + start.Y);
+                Ui.XDo("mousemove " + (start.X - 60) + " " + start.Y);
                 Assert.Equal(widths[2] - 60, offset());
-                XDo("mouseup 1");
+                Ui.XDo("mouseup 1");
                 Ui.WaitFor(() => offset() == 0);
             }
             finally
@@ -483,10 +483,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 drags.Clear();
                 drops.Clear();     // each tap above was a press and release too
                 Point start = Ui.Run(() => a.PointToScreen(new Point(10, 10)));
-                XDo("mousemove " + start.X + " " + start.Y + " mousedown 1");
-                XDo("mousemove " + (start.X + 100) + " " + (start.Y + 40));
-                XDo("mousemove " + (start.X + 200) + " " + (start.Y + 80));
-                XDo("mouseup 1");
+                Ui.XDo("mousemove " + start.X + " " + start.Y + " mousedown 1");
+                Ui.XDo("mousemove " + (start.X + 100) + " " + (start.Y + 40));
+                Ui.XDo("mousemove " + (start.X + 200) + " " + (start.Y + 80));
+                Ui.XDo("mouseup 1");
                 Assert.Equal(new Point(start.X + 200, start.Y + 80), drags.Last());
                 Assert.Equal(new Point(start.X + 200, start.Y + 80), drops.Single());
 
@@ -633,15 +633,5 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return n;
         }
 
-        /// <summary>Raw xdotool input (press, move and release as separate X events).</summary>
-        private static void XDo(string arguments)
-        {
-            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
-            {
-                p.WaitForExit();
-            }
-            Ui.Pump(150);
-        }
     }
 }

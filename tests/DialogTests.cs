@@ -66,30 +66,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return null;
         }
 
-        /// <summary>Keys pressed while the dialog has the keyboard (Xvfb has no window manager to give a new
-        /// window the X input focus, so it is given here as the device gives it to the modal dialog).</summary>
-        private static void Keys(Form dialog, params string[] keys)
-        {
-            string handle = Ui.Run(() => dialog.Handle).ToInt64().ToString();
-            for (int i = 0; i < 40 && XDoTool("windowfocus " + handle + " getwindowfocus") != handle; i++)
-            {
-                Ui.Pump(50);
-            }
-            Ui.Pump(200);
-            Ui.Keys(keys);
-        }
-
-        private static string XDoTool(string arguments)
-        {
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
-            {
-                string output = process.StandardOutput.ReadToEnd().Trim();
-                process.WaitForExit();
-                return output;
-            }
-        }
-
         private static NLSmartString T(string text)
         {
             return NLSmartString.FromFixedText(text);
@@ -130,7 +106,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             MessageBoxResultType result = MessageBoxResultType.OK;
             Ui.Begin(() => result = Factory.ShowMessageBox(T("Text"), type));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
-            Keys(MessageBox, key);
+            Ui.Keys(MessageBox, key);
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.Equal(expected, result);
             Ui.AssertNoErrors();
@@ -146,14 +122,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal("Error", Ui.Run(() => MessageBox.TitleText.ToString()));
             second = Ui.Run(() => Factory.ShowMessageBox(T("Another"), MessageBoxType.YesNo));
             Assert.Equal(MessageBoxResultType.Cancel, second);
-            Keys(MessageBox, "Escape");
+            Ui.Keys(MessageBox, "Escape");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
 
             // From a worker thread, as the host calls it: the given title is kept.
             System.Threading.Tasks.Task.Run(() => Factory.ShowMessageBox(T("Stake here"), T("Point 12"), MessageBoxType.Ok));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
             Assert.Equal("Stake here", Ui.Run(() => MessageBox.TitleText.ToString()));
-            Keys(MessageBox, "Return");
+            Ui.Keys(MessageBox, "Return");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Ui.AssertNoErrors();
         }
@@ -298,11 +274,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             DialogResult result = DialogResult.None;
             Ui.Begin(() => result = menu.ShowDialog(main));
             Ui.WaitFor(() => menu.Visible);
-            Keys(menu, keys);
+            Ui.Keys(menu, keys);
             if (expected == DialogResult.None)
             {
                 Assert.True(Ui.Run(() => menu.Visible));
-                Keys(menu, "Escape");
+                Ui.Keys(menu, "Escape");
                 expected = DialogResult.Cancel;
             }
             Ui.WaitFor(() => !menu.Visible);
@@ -370,7 +346,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             DialogResult result = DialogResult.None;
             Ui.Begin(() => result = dlg.ShowDialog(main));
             Ui.WaitFor(() => dlg.Visible);
-            Keys(dlg, keys);
+            Ui.Keys(dlg, keys);
             Ui.WaitFor(() => !dlg.Visible);
             Assert.Equal(expected, result);
             if (expected == DialogResult.OK)
@@ -493,7 +469,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             Ui.Begin(() => dlg.ShowDialog(main));
             Ui.WaitFor(() => dlg.Visible);
-            Keys(dlg, key);
+            Ui.Keys(dlg, key);
             Ui.WaitFor(() => !dlg.Visible);
             Assert.Equal(expected, pressed);
             Ui.Run(() => Factory.DestroyWorkflowDialog(dlg));

@@ -97,23 +97,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         private static void MouseDown(Control control, Point point)
         {
             Point screen = Ui.Run(() => control.PointToScreen(point));
-            XDoTool("mousemove " + screen.X + " " + screen.Y + " mousedown 1");
+            Ui.XDo("mousemove " + screen.X + " " + screen.Y + " mousedown 1");
         }
 
         private static void MouseUp()
         {
-            XDoTool("mouseup 1");
+            Ui.XDo("mouseup 1");
         }
 
-        private static void XDoTool(string arguments)
-        {
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
-            {
-                process.WaitForExit();
-            }
-            Ui.Pump(150);
-        }
 
         /// <summary>Types into a box as a user does: a tap to focus it, select all, then the keys.</summary>
         private static void TypeInto(Control box, params string[] keys)

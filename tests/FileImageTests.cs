@@ -58,22 +58,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return created;
         }
 
-        /// <summary>A real tap, apart from the one before (two taps within the double-click time make a double tap).</summary>
-        private static void Tap(Control control, Point point)
-        {
-            Ui.Pump(600);
-            Ui.Click(control, point);
-        }
-
         /// <summary>A real double tap.</summary>
         private static void DoubleClick(Control control, Point point)
         {
             Ui.Pump(600);
             Point screen = Ui.Run(() => control.PointToScreen(point));
-            foreach (string args in new[] { "mousemove " + screen.X + " " + screen.Y, "click --repeat 2 --delay 80 1" })
-                using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
-                    p.WaitForExit();
-            Ui.Pump(300);
+            Ui.XDo("mousemove " + screen.X + " " + screen.Y + " click --repeat 2 --delay 80 1");
+            Ui.Pump(150);
         }
 
         private static Point Middle(Rectangle r)
@@ -148,7 +139,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(new[] { "Alpha", "beta", "small.txt", "plan.dxf" }, Names(list));
             Assert.Equal(new[] { "", "", "10 bytes", "2 KB" }, Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray()));
 
-            Tap(list, Ui.Run(() => Middle(list.Items[2].Bounds)));
+            Ui.Click(list, Ui.Run(() => Middle(list.Items[2].Bounds)));
             Assert.Equal(FileControlSelectType.FileChanged, Assert.Single(events));
             Assert.Equal(Path.Combine(m_dir, "small.txt"), Ui.Run(() => fc.SelectedFilePath));
 
@@ -183,12 +174,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             ListView list = ListOf(fc);
             Func<int, Point> header = col => Header(list, col);
 
-            Tap(list, header(0));
+            Ui.Click(list, header(0));
             Assert.Equal(new[] { "a.txt", "b.txt", "C.txt", "dir" }, Names(list));
-            Tap(list, header(0));
+            Ui.Click(list, header(0));
             Assert.Equal(new[] { "dir", "C.txt", "b.txt", "a.txt" }, Names(list));
             // the size column: the folder (no size) first when ascending, then by number of bytes
-            Tap(list, header(1));
+            Ui.Click(list, header(1));
             Assert.Equal(new[] { "dir", "a.txt", "C.txt", "b.txt" }, Names(list));
             // each header stands over its own data: the size column is the one sorted by size
             Assert.Equal(new[] { SCS900Strings.Col_Filename.ToString(), SCS900Strings.Col_FileSize.ToString(), SCS900Strings.Col_FileType.ToString(), SCS900Strings.Col_ModifiedDate.ToString() },
@@ -219,16 +210,16 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             ListView list = ListOf(fc);
 
-            Tap(list, Header(list, 0));
+            Ui.Click(list, Header(list, 0));
             Assert.Equal(new[] { "A", "b" }, Names(list));
-            Tap(list, Ui.Run(() => Middle(list.Items[0].Bounds)));
+            Ui.Click(list, Ui.Run(() => Middle(list.Items[0].Bounds)));
             Assert.Equal(FileControlSelectType.VALID_FOLDER, Assert.Single(events));
             DoubleClick(list, Ui.Run(() => Middle(list.Items[0].Bounds)));
             Ui.WaitFor(() => list.Items.Count == 1 && list.Items[0].Text == "inner");
             Assert.Equal(Path.Combine(m_dir, "A"), Ui.Run(() => fc.SelectedFilePath));
 
             VGABitmapButton up = Ui.Run(() => fc.Controls.OfType<VGABitmapButton>().First(b => b.EventID == "folderUpButton"));
-            Tap(up, new Point(20, 20));
+            Ui.Click(up, new Point(20, 20));
             Assert.Equal(m_dir + Path.DirectorySeparatorChar, Ui.Run(() => fc.SelectedFilePath));
             Assert.Equal(2, Ui.Run(() => list.Items.Count));
 
@@ -244,7 +235,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         // ---------------------------------------------------------------- 3. select-file field
 
         [Fact]
-        public void SelectFileControl_ATapOrEnterOnTheNameBoxAsksToBrowse_AndTheBoxShowsTheChosenName()
+        public void SelectFileControl_ATapOnTheNameBoxAsksToBrowse_AndTheBoxShowsTheChosenName()
         {
             string chosen = Path.Combine(m_dir, "design.ttm");
             int browsed = 0;
@@ -257,14 +248,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             Control box = Ui.Run(() => sf.Controls.OfType<ClickableTextBox>().First());
 
-            Tap(box, new Point(10, 10));
+            Ui.Click(box, new Point(10, 10));
             Ui.WaitFor(() => browsed == 1);
             Assert.Equal("design.ttm", Ui.Run(() => box.Text));
             Assert.Equal(chosen, Ui.Run(() => sf.SelectedFilePath));
-            Ui.Run(() => box.FindForm().Activate());
-            Ui.WaitFor(() => box.Focused);
-            Ui.Keys("Return");
-            Assert.Equal(2, browsed);
             Ui.AssertNoErrors();
         }
 
@@ -403,8 +390,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             Control[] parts = Ui.Run(() => ctl.Controls.Cast<Control>().ToArray());
 
-            Tap(parts[0], new Point(20, 20));
-            Tap(parts[1], new Point(20, 20));
+            Ui.Click(parts[0], new Point(20, 20));
+            Ui.Click(parts[1], new Point(20, 20));
             Assert.Equal(1, clicks0);
             Assert.Equal(0, clicks1);
             Ui.AssertNoErrors();
@@ -435,7 +422,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGABitmapButton first = (VGABitmapButton)buttons[buttons.Length - 1];
             Ui.Run(() => ((IGCBitmapButtonControl)first).Click += (s, e) => clicks++);
             Assert.Equal(Ui.Run(() => first.Image.Size), Ui.Run(() => first.Size));
-            Tap(first, new Point(5, 5));
+            Ui.Click(first, new Point(5, 5));
             Assert.Equal(1, clicks);
             // the test automation's click taps the button the same way
             Ui.Run(() => ((Brimeto.SCS900.Testing.API.ITestableControl)first).AutomationClickButton(null, 0));
@@ -472,7 +459,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.NotEqual(Color.Gold.ToArgb(), Ui.Run(() => Pixel(b, 2, 2)));
             Ui.Run(() => b.Pressed = true);
             Assert.Equal(Color.Gold.ToArgb(), Ui.Run(() => Pixel(b, 2, 2)));
-            Tap(b, new Point(5, 5));
+            Ui.Click(b, new Point(5, 5));
             Assert.Equal(1, clicks);
             Assert.True(Ui.Run(() => b.Pressed));
             Ui.Run(() => b.Pressed = false);

@@ -52,7 +52,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         #region On-screen keyboard (job 6)
 
         /// <summary>A tap on a text box shows the keyboard host the layout's option picks; the dialog makes room
-        /// for it (below or beside), caps toggles, and KillPopUpKeyboard hides it and gives the room back.</summary>
+        /// for it (below or beside), its caps key follows Caps Lock, and KillPopUpKeyboard hides it and gives the room back.</summary>
         [Theory]
         [InlineData("S63516", 0, 154)]   // CompactKeyboardHost, docked at the bottom
         [InlineData("GEO-XR5", 388, 0)]  // TallKeyboardHost, docked on the right side
@@ -71,25 +71,32 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGAFlowLayoutDialog dialog = null;
             try
             {
+                // The dialog focuses its first box when shown and hides the keyboard at its first layout; the user taps the second.
+                Control first = Ui.Run(() => (Control)Ui.Factory.CreateEditableTextControl());
                 Control box = Ui.Run(() => (Control)Ui.Factory.CreateEditableTextControl());
-                dialog = ShowDialog((IGCUIControl)box);
+                dialog = ShowDialog((IGCUIControl)first, (IGCUIControl)box);
+                Assert.False(Ui.Run(() => box.ContainsFocus));
                 Control father = Ui.Run(() => dialog.Controls.Find("pFather", true).Single());
                 Size before = Ui.Run(() => father.Size);
                 Assert.False(BaseUIControlFactory.ShowingKeyboard);
 
-                Ui.Click(box, new Point(5, 5));
+                Control text = Ui.Run(() => box.Controls.OfType<TextBox>().Single());
+                Ui.Click(text, new Point(5, 5));
                 Ui.Pump(300);
-                Assert.True(BaseUIControlFactory.ShowingKeyboard, "no keyboard; focus " + Ui.Run(() => box.ContainsFocus));
+                Assert.True(BaseUIControlFactory.ShowingKeyboard);
                 Assert.Equal(new Size(width, height), new Size(BaseUIControlFactory.KeyboardWidth, BaseUIControlFactory.KeyboardHeight));
                 int top = width == 0 ? BaseUIControlFactory.ScreenHeight - BaseUIControlFactory.BottomMargin - height : BaseUIControlFactory.MainformMarginTop;
                 Assert.Equal(top, BaseUIControlFactory.KeyboardTop);
                 Ui.Pump(300);
                 Assert.Equal(new Size(before.Width - width, before.Height - height), Ui.Run(() => father.Size));
 
+                // Caps toggled on the keyboard; showing it again for another box syncs it back to the real Caps Lock.
                 bool caps = BaseUIControlFactory.IsKeyboardCapsKeyOn();
                 Ui.Run(() => BaseUIControlFactory.ToggleKeyboardCapsKey());
                 Assert.Equal(!caps, BaseUIControlFactory.IsKeyboardCapsKeyOn());
-                Ui.Run(() => BaseUIControlFactory.ToggleKeyboardCapsKey());
+                Ui.Click(Ui.Run(() => first.Controls.OfType<TextBox>().Single()), new Point(5, 5));
+                Ui.Pump(300);
+                Assert.Equal(caps, BaseUIControlFactory.IsKeyboardCapsKeyOn());
 
                 Assert.True(Ui.Run(() => BaseUIControlFactory.KillPopUpKeyboard()));
                 Assert.False(BaseUIControlFactory.ShowingKeyboard);
@@ -152,7 +159,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Null(Ui.Run(() => Ui.Factory.GetFormUnderActiveForm()));
             TestHarnessEvent[] events = Harness.Events.ToArray();
             Assert.Equal(new[] { TestHarnessEventType.DialogDisplayed, TestHarnessEventType.DialogClosed, TestHarnessEventType.MainFormActivated },
-                events.Select(e => e.Type));
+                events.Select(e => e.Type).ToArray());
             Assert.Same(dialog, events[0].Element);
             Assert.Same(main, events[2].Element);
             Ui.AssertNoErrors();
@@ -349,16 +356,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             string folder = Path.Combine(Path.GetTempPath(), "p3b-" + Guid.NewGuid().ToString("N"));
             AllSiteSettings.ProjectPath = folder;
             VGAFlowLayoutDialog dialog = ShowDialog();
-            List<Keys> ups = new List<Keys>();
-            Ui.Run(() => dialog.KeyUp += (s, e) => ups.Add(e.KeyData));
             try
             {
-                Ui.Keys("ctrl+r");
-                Ui.Pump(500);
-                Assert.True(Directory.Exists(AllSiteSettings.TextReportsPath), string.Join(",", ups) + " " + string.Join(";", Ui.Errors));
+                CtrlKey("r");
+                Ui.Pump(300);
+                Assert.True(Directory.Exists(AllSiteSettings.TextReportsPath), "DIAG " + string.Join(";", Ui.Errors) + " active " + Ui.Run(() => Form.ActiveForm) + " focused " + Ui.Run(() => dialog.ContainsFocus));
                 Ui.WaitFor(() => Directory.Exists(AllSiteSettings.TextReportsPath)
                     && Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_en-us.xml", SearchOption.AllDirectories).Length == 1);
-                Ui.Keys("ctrl+s");
+                CtrlKey("s");
                 Ui.WaitFor(() => Directory.Exists(AllSiteSettings.SnapshotsPath) && Directory.GetFiles(AllSiteSettings.SnapshotsPath, "Snapshot_*en-us.png").Length == 1);
                 string png = Directory.GetFiles(AllSiteSettings.SnapshotsPath).Single();
                 using (Bitmap bitmap = new Bitmap(png))
@@ -374,6 +379,77 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
+        /// <summary>With a second display language: Ctrl+N switches to the next language; Ctrl+A (report option
+        /// installed) goes through every language, writing a report of each, and back to the first.</summary>
+        [Fact]
+        public void Automation_CtrlNSwitchesLanguageAndCtrlAReportsEachLanguage()
+        {
+            VGAMainForm main = Ui.MainForm;
+            string saved = AllSiteSettings.ProjectPath;
+            string folder = Path.Combine(Path.GetTempPath(), "p3b-" + Guid.NewGuid().ToString("N"));
+            AllSiteSettings.ProjectPath = folder;
+            StandInApplication application = (StandInApplication)MainUIClass.Application;
+            ILanguageController languages = MainUIClass.theLanguageController;
+            IApplicationLanguage english = languages.ActiveDisplayLanguage;
+            ApplicationLanguage german = new ApplicationLanguage("de-de");
+            Ui.Run(() =>
+            {
+                languages.DisplayLanguages.Add(german);
+                application.InstalledOptions.Add(DriverOptionKeys.FeatureManagerReportSave);
+            });
+            VGAFlowLayoutDialog dialog = ShowDialog();
+            try
+            {
+                CtrlKey("n");
+                Ui.Pump(300);
+                Ui.AssertNoErrors();
+                Assert.Same(german, languages.ActiveDisplayLanguage);
+                CtrlKey("n");
+                Ui.WaitFor(() => languages.ActiveDisplayLanguage == english);
+
+                CtrlKey("a");
+                Ui.WaitFor(() => Directory.Exists(AllSiteSettings.TextReportsPath)
+                    && Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_*.xml", SearchOption.AllDirectories).Length == 2);
+                Assert.Equal(new[] { "ReportOf_de-de.xml", "ReportOf_en-us.xml" },
+                    Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_*.xml", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.Same(english, languages.ActiveDisplayLanguage);
+            }
+            finally
+            {
+                Close(dialog);
+                Ui.Run(() =>
+                {
+                    languages.SwitchLanguage(english, true);
+                    languages.DisplayLanguages.Remove(german);
+                    application.InstalledOptions.Remove(DriverOptionKeys.FeatureManagerReportSave);
+                });
+                AllSiteSettings.ProjectPath = saved;
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+            Ui.AssertNoErrors();
+        }
+
+        /// <summary>Ctrl held down over a key, as a user types it (real X events, with a pause so the key's
+        /// release still sees Ctrl down).</summary>
+        private static void CtrlKey(string key)
+        {
+            XDoTool("keydown ctrl");
+            XDoTool("keydown " + key);
+            XDoTool("keyup " + key);
+            XDoTool("keyup ctrl");
+        }
+
+        private static void XDoTool(string arguments)
+        {
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
+                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+            }
+            Ui.Pump(150);
+        }
+
         #endregion
 
         #region Device helpers (job 10)
@@ -386,9 +462,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             NLSmartBitmap snapshot = null;
             Assert.True(Ui.Run(() => Ui.Factory.TakeSnapshot(ref snapshot)));
             Assert.Equal(Ui.Run(() => main.Size), snapshot.Size);
-            string file = Path.Combine(Path.GetTempPath(), "p3b-snapshot.png");
-            snapshot.InternalImage.Save(file, System.Drawing.Imaging.ImageFormat.Png);
-            Assert.True(new FileInfo(file).Length > 0);
+            // A copy of what the form shows (its chrome and map), not a blank picture.
+            Bitmap bitmap = (Bitmap)snapshot.InternalImage;
+            HashSet<int> colours = new HashSet<int>();
+            for (int y = 0; y < bitmap.Height; y += 8)
+                for (int x = 0; x < bitmap.Width; x += 8)
+                    colours.Add(bitmap.GetPixel(x, y).ToArgb());
+            Assert.True(colours.Count > 2, "blank snapshot");
         }
 
         /// <summary>GetRemovablePaths lists the drives the system reports as removable: this machine's one drive

@@ -10,11 +10,9 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 {
     public class ListTests
     {
-        private readonly ITestOutputHelper m_out;
-
-        public ListTests(ITestOutputHelper output)
+        public ListTests()
         {
-            m_out = output;
+            // the shared start, once; what it threw belongs to other areas
             VGAMainForm unused = Ui.MainForm;
             lock (Ui.Errors) Ui.Errors.Clear();
         }
@@ -41,6 +39,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     {
                         VGAUIBaseControl c = (VGAUIBaseControl)control;
                         c.MaximumSize = new Size(600, 440 - top);
+                        c.RefreshDisplay(); // laid out before it can paint, as in the host's containers
                         c.AddToParentControl(null, f.Controls);
                         c.Location = new Point(0, top);
                         c.RefreshDisplay();
@@ -73,25 +72,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
         }
 
-        /// <summary>Raw xdotool input (e.g. holding a modifier around a click).</summary>
-        private static void XDo(string arguments)
-        {
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
-            {
-                process.WaitForExit();
-            }
-            Ui.Pump(100);
-        }
-
-        /// <summary>A real click, after the double-click time has passed since the last one (X clicks closer
-        /// together, anywhere, reach Mono as a double click, which raises no Click).</summary>
-        private static void Tap(Control control, Point point)
-        {
-            Ui.Pump(600);
-            Ui.Click(control, point);
-        }
-
         /// <summary>Ui.WaitFor, telling on a timeout what the UI thread threw meanwhile.</summary>
         private static void Wait(Func<bool> condition)
         {
@@ -103,15 +83,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             {
                 Ui.AssertNoErrors();
                 throw;
-            }
-        }
-
-        private static void Shot(string file)
-        {
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("import", "-window root " + file) { UseShellExecute = false }))
-            {
-                process.WaitForExit();
             }
         }
 
@@ -137,7 +108,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(0, Ui.Run(() => box.SelectedIndex));
 
             SmartListView list = Part<SmartListView>(box);
-            Tap(list, Ui.Run(() => Centre(list.Items[1].Bounds)));
+            Ui.Click(list, Ui.Run(() => Centre(list.Items[1].Bounds)));
             Wait(() => box.SelectedIndex == 1);
             Assert.Equal("b", Ui.Run(() => box.SelectedItemTag));
             Assert.Equal("Beta", Ui.Run(() => box.SelectedItem.ToString()));
@@ -166,7 +137,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
             SmartListView view = Part<SmartListView>(list);
             Assert.Equal(2, Ui.Run(() => view.Columns.Count));
-            Tap(view, Ui.Run(() => Centre(view.Items[2].Bounds)));
+            Ui.Click(view, Ui.Run(() => Centre(view.Items[2].Bounds)));
             Wait(() => activated.Count > 0);
             Assert.Equal(new[] { 2 }, Ui.Run(() => list.SelectedIndices.ToArray()));
             Assert.Equal("third", activated[0]);
@@ -192,9 +163,9 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(Brimeto.SCS900.Resources.SCS900Strings.Column_Northing.ToString(), Ui.Run(() => view.Columns[2].Text));
             // A Ctrl-click adds to the selection in the list; a single-select control keeps the highest.
             Ui.Run(() => view.Focus());
-            XDo("keydown ctrl");
-            Tap(view, Ui.Run(() => Centre(view.Items[1].Bounds)));
-            XDo("keyup ctrl");
+            Ui.XDo("keydown ctrl");
+            Ui.Click(view, Ui.Run(() => Centre(view.Items[1].Bounds)));
+            Ui.XDo("keyup ctrl");
             Wait(() => list.SelectedIndices.Count == 1 && list.SelectedIndices[0] == 1);
 
             Close(dialog);
@@ -234,11 +205,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(0, Ui.Run(() => combo.SelectedIndex));
 
             Control arrow = All<SmartPictureBox>(combo)[0];
-            Tap(arrow, new Point(5, 5));
+            Ui.Click(arrow, new Point(5, 5));
             Wait(() => All<OwnerDrawnList>(form).Count == 1);
             OwnerDrawnList list = All<OwnerDrawnList>(form)[0];
             int rowHeight = Ui.Run(() => list.ItemHeight);
-            Tap(list, new Point(20, rowHeight * 2 + rowHeight / 2));
+            Ui.Click(list, new Point(20, rowHeight * 2 + rowHeight / 2));
             Wait(() => changes.Count == 1);
             Assert.Equal(2, changes[0]);
             Assert.Equal("Cherry", Ui.Run(() => combo.SelectedItem.ToString()));
@@ -264,7 +235,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
             List<RadioButton> buttons = All<RadioButton>(radio);
             Assert.Equal(2, buttons.Count);
-            Tap(buttons[1], new Point(8, Ui.Run(() => buttons[1].Height / 2)));
+            Ui.Click(buttons[1], new Point(8, Ui.Run(() => buttons[1].Height / 2)));
             Wait(() => clicks.Count == 1);
             Assert.Equal(1, clicks[0]);
             Assert.Equal(1, Ui.Run(() => radio.SelectedIndex));
@@ -290,12 +261,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(2, boxes.Count);
             Assert.False(Ui.Run(() => group.IsChecked(1)));
 
-            Tap(boxes[1], new Point(10, Ui.Run(() => boxes[1].Height / 2)));
+            Ui.Click(boxes[1], new Point(10, Ui.Run(() => boxes[1].Height / 2)));
             Wait(() => clicks.Count == 1);
             Assert.Equal(1, clicks[0]);
             Assert.True(Ui.Run(() => group.IsChecked(1)));
             Assert.False(Ui.Run(() => group.IsChecked(0)));
-            Tap(boxes[1], new Point(10, Ui.Run(() => boxes[1].Height / 2)));
+            Ui.Click(boxes[1], new Point(10, Ui.Run(() => boxes[1].Height / 2)));
             Wait(() => clicks.Count == 2);
             Assert.False(Ui.Run(() => group.IsChecked(1)));
 
@@ -321,10 +292,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.True(Ui.Run(() => buttons[0].Width >= 120));
 
             Control sc = (Control)scroll;
-            Tap(sc, new Point(10, 10));
+            Ui.Click(sc, new Point(10, 10));
             Wait(() => clicks.Count == 1);
             Assert.Equal("scroll", clicks[0]);
-            Tap(buttons[1], new Point(10, 10));
+            Ui.Click(buttons[1], new Point(10, 10));
             Wait(() => clicks.Count == 2);
             Assert.Equal("two", clicks[1]);
 
@@ -356,7 +327,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(200);
             List<SmartButton> buttons = All<SmartButton>(report);
             Assert.Single(buttons);
-            Tap(buttons[0], new Point(10, 10));
+            Ui.Click(buttons[0], new Point(10, 10));
             Wait(() => links.Count == 1);
 
             Close(form);
@@ -382,11 +353,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             List<VGAFxlStickyButton> buttons = All<VGAFxlStickyButton>(codes);
             Assert.Equal(3, buttons.Count);
 
-            Tap(buttons[1], new Point(10, 10));
+            Ui.Click(buttons[1], new Point(10, 10));
             Wait(() => clicks.Count == 1);
             Assert.Equal("EP", clicks[0]);
             Assert.Equal("EP", Ui.Run(() => codes.SelectedCode.ToString()));
-            Tap(buttons[1], new Point(10, 10));
+            Ui.Click(buttons[1], new Point(10, 10));
             Wait(() => clicks.Count == 2);
             Assert.True(Ui.Run(() => NLSmartString.IsNullOrEmpty(codes.SelectedCode)));
 
@@ -440,18 +411,49 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Form form = ShowForm(grid);
             DataGrid view = Part<DataGrid>(grid);
 
-            Tap(view, HeaderPoint(view, 0));
+            Ui.Click(view, HeaderPoint(view, 0));
             Wait(() => sorted.Count == 1);
             Assert.Equal("a,b,C", Column(grid, "Name"));
-            Tap(view, HeaderPoint(view, 0));
+            Ui.Click(view, HeaderPoint(view, 0));
             Wait(() => sorted.Count == 2);
             Assert.Equal("C,b,a", Column(grid, "Name"));
             // Another column: sorted on its own, ascending.
-            Tap(view, HeaderPoint(view, 1));
+            Ui.Click(view, HeaderPoint(view, 1));
             Wait(() => sorted.Count == 3);
             Assert.Equal("C,b,a", Column(grid, "Name"));
             Assert.Equal(new[] { "Name Ascending", "Name Descending", "Dist Ascending" }, sorted.ToArray());
             Assert.Equal(new[] { false, true }, Ui.Run(() => new[] { ((SortableDataGridCustomColumnBase)grid.GetColumnByMapping("Name")).Sorted, ((SortableDataGridCustomColumnBase)grid.GetColumnByMapping("Dist")).Sorted }));
+
+            Close(form);
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void SortableGrid_AHandledHeaderClickDoesNotSort()
+        {
+            VGASortableDataGrid grid = (VGASortableDataGrid)Ui.Run(() => Ui.Factory.CreateSortableDataGrid());
+            List<string> headers = new List<string>();
+            List<object> sorted = new List<object>();
+            Ui.Run(() =>
+            {
+                System.Data.DataTable table = new System.Data.DataTable("Points");
+                table.Columns.Add("Name", typeof(string));
+                table.Rows.Add("b");
+                table.Rows.Add("a");
+                grid.ActionRunner = new Brimeto.SCS900.Framework.Workflow.ImmediateActionRunner();
+                grid.AddTextColumn(S("Name"), "Name", true);
+                grid.DataSource = table;
+                grid.ColumnHeaderClicked += e => { headers.Add("clicked"); e.Handled = true; };
+                grid.SortingChanged += c => sorted.Add(c);
+            });
+            Form form = ShowForm(grid);
+            DataGrid view = Part<DataGrid>(grid);
+
+            Ui.Click(view, HeaderPoint(view, 0));
+            Wait(() => headers.Count == 1);
+            Ui.Pump(200);
+            Assert.Empty(sorted);
+            Assert.Equal("b,a", Column(grid, "Name"));
 
             Close(form);
             Ui.AssertNoErrors();
@@ -477,7 +479,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Form form = ShowForm(grid);
             DataGrid view = Part<DataGrid>(grid);
             Rectangle cell = Ui.Run(() => view.GetCellBounds(0, 1));
-            Tap(view, Centre(cell));
+            Ui.Click(view, Centre(cell));
             Wait(() => clicked.Count == 1);
             Assert.Equal(0, clicked[0]);
             Assert.Equal(CheckBoxState.CheckBoxChecked, Ui.Run(() => (CheckBoxState)view[0, 1]));

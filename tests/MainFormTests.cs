@@ -232,16 +232,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(50);
         }
 
-        /// <summary>Real X key events in an order Ui.Keys does not give (xdotool releases Shift before the key).</summary>
-        private static void XDoTool(string arguments)
-        {
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
-            {
-                process.WaitForExit();
-            }
-            Ui.Pump(150);
-        }
 
         private static Color ScreenPixel(Control control, Point point)
         {
@@ -286,7 +276,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Click(buttons.buttonZoomWindow, middle);
             Assert.True(Ui.Run(() => form.MapFrames[0].IsZoomRect));
             Point from = Ui.Run(() => ((Control)form.MapFrames[0]).PointToScreen(new Point(100, 100)));
-            XDoTool(string.Format("mousemove {0} {1} mousedown 1 mousemove {2} {3} mousemove {4} {5} mouseup 1",
+            Ui.XDo(string.Format("mousemove {0} {1} mousedown 1 mousemove {2} {3} mousemove {4} {5} mouseup 1",
                 from.X, from.Y, from.X + 60, from.Y + 30, from.X + 160, from.Y + 120));
             Ui.WaitFor(() => map.Scale == all / 4);  // 160x120 of 640x480 pixels
             Assert.Equal(new[] { (180 - 320) * all, -(160 - 240) * all }, new[] { map.Center.x, map.Center.y });
@@ -322,7 +312,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             double scale = map.Scale, tenth = map.GetClipRect().Width / 10;
 
             if (key.StartsWith("shift+"))
-                XDoTool("keydown Shift_L key " + key.Substring(6) + " keyup Shift_L");  // the arrow let go first
+                Ui.XDo("keydown Shift_L key " + key.Substring(6) + " keyup Shift_L");  // the arrow let go first
             else
                 Ui.Keys(key);
             Ui.WaitFor(() => map.Scale != scale || map.Center.x != 0 || map.Center.y != 0);

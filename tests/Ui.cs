@@ -142,27 +142,71 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             }
         }
 
-        /// <summary>A real mouse click (X server events, as a user gives them) at a point of a control.</summary>
+        private static DateTime s_lastClick = DateTime.MinValue;
+
+        /// <summary>A real mouse click (X server events, as a user gives them) at a point of a control.
+        /// Clicks are kept apart by more than the double-click time, so that each one is a click.</summary>
         public static void Click(Control control, Point point)
         {
             Point screen = Run(() => control.PointToScreen(point));
-            XDoTool("mousemove " + screen.X + " " + screen.Y + " click 1");
+            int wait = 600 - (int)(DateTime.Now - s_lastClick).TotalMilliseconds;
+            if (wait > 0)
+            {
+                Pump(wait);
+            }
+            XDo("mousemove " + screen.X + " " + screen.Y + " click 1");
+            s_lastClick = DateTime.Now;
         }
 
-        /// <summary>Real key presses to the focused window, in xdotool's names (Return, Escape, Tab, a, 1 …).</summary>
+        /// <summary>Real key presses, in xdotool's names (Return, Escape, Tab, a, 1 …), to the form that holds
+        /// the focused control (or the active form).</summary>
         public static void Keys(params string[] keys)
         {
-            XDoTool("key " + string.Join(" ", keys));
+            Form target = Run(() =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.ContainsFocus && form != s_pump)
+                    {
+                        return form;
+                    }
+                }
+                return Form.ActiveForm;
+            });
+            if (target != null)
+            {
+                Keys(target, keys);
+            }
+            else
+            {
+                XDo("key " + string.Join(" ", keys));
+            }
         }
 
-        private static void XDoTool(string arguments)
+        /// <summary>Real key presses to a window: it is given the X input focus first, as the device gives it
+        /// to a new form (Xvfb has no window manager to do so).</summary>
+        public static void Keys(Form window, params string[] keys)
         {
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+            string handle = Run(() => window.Handle).ToInt64().ToString();
+            for (int i = 0; i < 40 && XDo("windowfocus " + handle + " getwindowfocus") != handle; i++)
             {
+                Pump(50);
+            }
+            XDo("key " + string.Join(" ", keys));
+        }
+
+        /// <summary>Raw xdotool input (e.g. holding a modifier around a click); returns what it prints.</summary>
+        public static string XDo(string arguments)
+        {
+            string output;
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
+                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                output = process.StandardOutput.ReadToEnd().Trim();
                 process.WaitForExit();
             }
             Pump(150);
+            return output;
         }
     }
 }

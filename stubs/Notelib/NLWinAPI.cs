@@ -3,7 +3,7 @@
 // HitTest uses ListView.HitTest, GetKeyState reads the modifier keys, GetWindowRect reads the control's
 // screen bounds, SendMessage/PostMessage hand the message to the control's window target, CreateProcess
 // starts a System.Diagnostics.Process. What only the device does (fonts by handle, alpha blending
-// on HDCs, thread messages, screen DC) is a plain stand-in.
+// on HDCs, thread messages) is a plain stand-in; GetDC(0) gives a Graphics handle on the screen.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -254,10 +254,23 @@ namespace Brimeto.Notelib
             return 0;
         }
 
-        /// <summary>Device stand-in: there is no screen DC here; returns IntPtr.Zero.</summary>
+        private static Graphics s_screenGraphics;
+
+        /// <summary>The screen's device context (hWnd IntPtr.Zero, the one use): a handle Graphics.FromHdc
+        /// takes, from a Graphics on the screen kept for the program's life. Other windows: IntPtr.Zero.</summary>
         public static IntPtr GetDC(IntPtr hWnd)
         {
-            return IntPtr.Zero;
+            if (hWnd != IntPtr.Zero)
+            {
+                return IntPtr.Zero;
+            }
+            if (s_screenGraphics == null)
+            {
+                s_screenGraphics = Graphics.FromHwnd(IntPtr.Zero);
+            }
+            IntPtr hdc = s_screenGraphics.GetHdc();
+            s_screenGraphics.ReleaseHdc(hdc);
+            return hdc;
         }
 
         /// <summary>Device stand-in: alpha blending between HDCs is not done; returns false.</summary>

@@ -266,7 +266,8 @@ namespace Brimeto.SCS900.UI.VGA
 			using (Brush backgroudBrush = new SolidBrush(BackColor))
 				e.Graphics.FillRectangle(backgroudBrush, e.ClipRectangle);
 
-			DrawAllItems(e.Graphics, e.ClipRectangle.Top, e.ClipRectangle.Bottom);
+			if (this.desiredSize.Height > 0) // Mono may paint while RefreshDisplay sizes the control, before the rows are measured
+				DrawAllItems(e.Graphics, e.ClipRectangle.Top, e.ClipRectangle.Bottom);
 			base.OnPaint(e);
 		}
 
