@@ -42,6 +42,15 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return dialog;
         }
 
+        /// <summary>A tap on the dialog's margin, so that the keys a user types next go to it (the X server
+        /// without a window manager gives the keys to the window under the pointer).</summary>
+        private static void TapDialog(Form dialog)
+        {
+            Ui.Run(() => dialog.Activate());
+            Ui.Click(dialog, new Point(3, 3));
+            Ui.Pump(200);
+        }
+
         private static void Close(Form dialog)
         {
             Ui.Run(() => dialog.Close());
@@ -213,6 +222,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     dialog.KeyDownActions += (s, e) => { if (e.KeyCode == Keys.F5) ran.Add("first"); };
                     dialog.KeyDownActions += (s, e) => { if (e.KeyCode == Keys.F5) ran.Add("second"); };
                 });
+                TapDialog(dialog);
                 Ui.Keys("F5");
                 Ui.WaitFor(() => ran.Count == 2);
                 Assert.Equal(new[] { "second", "first" }, ran);
@@ -358,12 +368,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGAFlowLayoutDialog dialog = ShowDialog();
             try
             {
-                CtrlKey("r");
-                Ui.Pump(300);
-                Assert.True(Directory.Exists(AllSiteSettings.TextReportsPath), "DIAG " + string.Join(";", Ui.Errors) + " active " + Ui.Run(() => Form.ActiveForm) + " focused " + Ui.Run(() => dialog.ContainsFocus));
+                CtrlKey(dialog, Keys.R);
                 Ui.WaitFor(() => Directory.Exists(AllSiteSettings.TextReportsPath)
                     && Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_en-us.xml", SearchOption.AllDirectories).Length == 1);
-                CtrlKey("s");
+                CtrlKey(dialog, Keys.S);
                 Ui.WaitFor(() => Directory.Exists(AllSiteSettings.SnapshotsPath) && Directory.GetFiles(AllSiteSettings.SnapshotsPath, "Snapshot_*en-us.png").Length == 1);
                 string png = Directory.GetFiles(AllSiteSettings.SnapshotsPath).Single();
                 using (Bitmap bitmap = new Bitmap(png))
@@ -400,14 +408,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGAFlowLayoutDialog dialog = ShowDialog();
             try
             {
-                CtrlKey("n");
+                CtrlKey(dialog, Keys.N);
                 Ui.Pump(300);
                 Ui.AssertNoErrors();
                 Assert.Same(german, languages.ActiveDisplayLanguage);
-                CtrlKey("n");
+                CtrlKey(dialog, Keys.N);
                 Ui.WaitFor(() => languages.ActiveDisplayLanguage == english);
 
-                CtrlKey("a");
+                CtrlKey(dialog, Keys.A);
                 Ui.WaitFor(() => Directory.Exists(AllSiteSettings.TextReportsPath)
                     && Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_*.xml", SearchOption.AllDirectories).Length == 2);
                 Assert.Equal(new[] { "ReportOf_de-de.xml", "ReportOf_en-us.xml" },
@@ -430,23 +438,15 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        /// <summary>Ctrl held down over a key, as a user types it (real X events, with a pause so the key's
-        /// release still sees Ctrl down).</summary>
-        private static void CtrlKey(string key)
+        /// <summary>Ctrl+key handed to the form as the host forwards keys (VGABaseForm.HandleKeyDown/HandleKeyUp).
+        /// Real X keys reach the form only while it holds the pointer focus, which windows of other tests may take.</summary>
+        private static void CtrlKey(VGABaseForm form, Keys key)
         {
-            XDoTool("keydown ctrl");
-            XDoTool("keydown " + key);
-            XDoTool("keyup " + key);
-            XDoTool("keyup ctrl");
-        }
-
-        private static void XDoTool(string arguments)
-        {
-            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(
-                new System.Diagnostics.ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+            Ui.Run(() =>
             {
-                process.WaitForExit();
-            }
+                form.HandleKeyDown(new KeyEventArgs(Keys.Control | key));
+                form.HandleKeyUp(new KeyEventArgs(Keys.Control | key));
+            });
             Ui.Pump(150);
         }
 

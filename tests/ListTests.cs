@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Brimeto.Notelib;
 using Xunit;
@@ -219,6 +220,77 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
+        /// <summary>A combo on a shown form with the given items, its changes counted.</summary>
+        private static VGAWorkflowComboBoxControl ShowCombo(List<int> changes, out Form form, params string[] items)
+        {
+            VGAWorkflowComboBoxControl combo = (VGAWorkflowComboBoxControl)Ui.Run(() => Ui.Factory.CreateComboBoxControl());
+            Ui.Run(() =>
+            {
+                combo.LabelText = S("Pick");
+                combo.DataSource = items.Select(i => (INLFormattableSmartString)S(i)).ToList();
+                combo.OnSelectedItemChanged += (s, e) => changes.Add(combo.SelectedIndex);
+            });
+            form = ShowForm(combo);
+            return combo;
+        }
+
+        [Fact]
+        public void Combo_OpenListKeysWrapSkipDisabledEnterChoosesEscRestores()
+        {
+            List<int> changes = new List<int>();
+            Form form;
+            VGAWorkflowComboBoxControl combo = ShowCombo(changes, out form, "Apple", "Banana", "Cherry", "Date");
+            Ui.Run(() => combo.EnableItem(combo.Items.ElementAt(2), false));
+            Control arrow = All<SmartPictureBox>(combo)[0];
+            Ui.Click(arrow, new Point(5, 5));
+            Wait(() => All<OwnerDrawnList>(form).Count == 1);
+            Ui.Pump(200);
+            Assert.Empty(changes);
+            Ui.Keys("Up"); // wraps to the last
+            Assert.Equal(3, Ui.Run(() => combo.SelectedIndex));
+            Ui.Keys("Down"); // wraps to the first
+            Assert.Equal(0, Ui.Run(() => combo.SelectedIndex));
+            Ui.Keys("Down", "Down"); // one step each, over the disabled one
+            Assert.Equal(3, Ui.Run(() => combo.SelectedIndex));
+            Ui.Keys("Return");
+            Wait(() => changes.Count == 1);
+            Assert.Equal(3, changes[0]);
+            Wait(() => All<OwnerDrawnList>(form).Count == 0);
+
+            Ui.Click(arrow, new Point(5, 5));
+            Wait(() => All<OwnerDrawnList>(form).Count == 1);
+            Ui.Keys("Up", "Escape");
+            Wait(() => All<OwnerDrawnList>(form).Count == 0);
+            Assert.Equal(3, Ui.Run(() => combo.SelectedIndex));
+            Assert.Single(changes);
+
+            Close(form);
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void Combo_ClosedUpDownStepWithoutWrapAndOpenTheListWhereALetterJumps()
+        {
+            List<int> changes = new List<int>();
+            Form form;
+            VGAWorkflowComboBoxControl combo = ShowCombo(changes, out form, "Apple", "Banana", "Cherry");
+            Ui.Run(() => combo.Focus());
+            Ui.Keys("Up"); // no wrap when closed; the list opens
+            Wait(() => All<OwnerDrawnList>(form).Count == 1);
+            Assert.Equal(0, Ui.Run(() => combo.SelectedIndex));
+            Ui.Keys("Escape");
+            Wait(() => All<OwnerDrawnList>(form).Count == 0);
+            Ui.Keys("Down");
+            Wait(() => All<OwnerDrawnList>(form).Count == 1);
+            Assert.Equal(1, Ui.Run(() => combo.SelectedIndex));
+            Ui.Keys("c"); // in the open list a letter jumps to the next item with that initial
+            Assert.Equal(2, Ui.Run(() => combo.SelectedIndex));
+            Assert.Empty(changes);
+
+            Close(form);
+            Ui.AssertNoErrors();
+        }
+
         [Fact]
         public void RadioGroup_ClickSelectsAndRaisesItemClick()
         {
@@ -240,6 +312,35 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(1, clicks[0]);
             Assert.Equal(1, Ui.Run(() => radio.SelectedIndex));
             Assert.Equal("Two", Ui.Run(() => radio.SelectedItem.ToString()));
+
+            Close(form);
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void RadioGroup_AttachedControlsEnabledOnlyWhileTheirButtonIsChecked()
+        {
+            VGARadioButtonGroupControl radio = (VGARadioButtonGroupControl)Ui.Run(() => Ui.Factory.CreateRadioButtonGroupControl());
+            IGCUIControl attached = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateButtonGroupControl());
+            List<int> clicks = new List<int>();
+            Ui.Run(() =>
+            {
+                radio.AddRadioButton(S("One"));
+                radio.AddRadioButton(S("Two"));
+                ((VGAButtonGroupControl)attached).AddButton(S("Go"), (s, e) => { });
+                radio.AttachControls(1, new[] { attached });
+                radio.ItemClick += i => clicks.Add(i);
+            });
+            Form form = ShowForm(radio);
+            Assert.False(Ui.Run(() => attached.Enabled));
+
+            List<RadioButton> buttons = All<RadioButton>(radio);
+            Ui.Click(buttons[1], new Point(8, Ui.Run(() => buttons[1].Height / 2)));
+            Wait(() => clicks.Count == 1);
+            Assert.True(Ui.Run(() => attached.Enabled));
+            Ui.Click(buttons[0], new Point(8, Ui.Run(() => buttons[0].Height / 2)));
+            Wait(() => clicks.Count == 2);
+            Assert.False(Ui.Run(() => attached.Enabled));
 
             Close(form);
             Ui.AssertNoErrors();
@@ -454,6 +555,40 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(200);
             Assert.Empty(sorted);
             Assert.Equal("b,a", Column(grid, "Name"));
+
+            Close(form);
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void DynamicGrid_ShowsRowsAddedWhileShownAndATapSelectsTheRow()
+        {
+            VGADynamicDataGrid grid = (VGADynamicDataGrid)Ui.Run(() => (object)Ui.Factory.CreateDynamicDataGrid());
+            Ui.Run(() =>
+            {
+                System.Data.DataTable table = new System.Data.DataTable("Rows");
+                table.Columns.Add("Name", typeof(string));
+                table.Columns.Add("Code", typeof(string));
+                table.Rows.Add("one", "A");
+                grid.AddTextColumn(S("Name"), "Name");
+                grid.AddTextColumn(S("Code"), "Code");
+                grid.DataSource = table;
+                grid.SetSelectedRowOnGridMouseDown = true;
+                grid.SetSelectedRowColor(-1, Color.Black, Color.Gold, false);
+            });
+            Form form = ShowForm(grid);
+            DataGrid view = Part<DataGrid>(grid);
+            int narrow = Ui.Run(() => view.TableStyles[0].GridColumnStyles[0].Width);
+            Assert.Equal(1, Ui.Run(() => grid.AddRow("a much longer second name", "B")));
+            Assert.Equal(2, Ui.Run(() => grid.AddRow("three", "C")));
+            Assert.True(Ui.Run(() => view.TableStyles[0].GridColumnStyles[0].Width) > narrow);
+
+            Rectangle cell = Ui.Run(() => view.GetCellBounds(2, 0));
+            Assert.True(Ui.Run(() => view.ClientRectangle.Contains(cell)));
+            Ui.Click(view, Centre(cell));
+            Wait(() => grid.CurrentRow == 2);
+            Assert.Equal(2, Ui.Run(() => grid.ActivatedRow));
+            Assert.Equal("three", Ui.Run(() => view[2, 0].ToString()));
 
             Close(form);
             Ui.AssertNoErrors();

@@ -93,8 +93,6 @@ namespace Brimeto.SCS900.UI.VGA
 		}
 		#endregion // Properties
 
-		protected override void OnSizeChanged(EventArgs e) { System.IO.File.AppendAllText("/tmp/p10/sl.txt", "size " + Name + " " + Size + " bb=" + (typeof(Control).GetField("backbuffer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(this) != null) + "\n"); base.OnSizeChanged(e); }
-		protected override void OnPaint(PaintEventArgs e) { System.IO.File.AppendAllText("/tmp/p10/sl.txt", "paint " + Name + " " + Size + " clip=" + e.ClipRectangle + " vis=" + IsHandleCreated + "\n"); base.OnPaint(e); }
 		#region Constructor
 		public SmartLabel()
 		{

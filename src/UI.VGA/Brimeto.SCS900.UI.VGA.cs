@@ -1045,6 +1045,8 @@ namespace Brimeto.SCS900.UI.VGA
             this.KeyDown += new KeyEventHandler(this.HandleOnKeyDown);
             this.KeyUp += new KeyEventHandler(this.HandleOnKeyUp);
             this.KeyPress += new KeyPressEventHandler(this.HandleOnKeyPress);
+            // On CE the combo itself holds the focus; Mono hands a container's focus on to its active child, the text box.
+            this.textBox.KeyUp += new KeyEventHandler(this.HandleOnKeyUp);
 
             this.FavoriteEnabled = false;
             this.LinkEnabled = false;

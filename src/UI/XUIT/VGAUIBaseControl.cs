@@ -46,17 +46,6 @@ namespace Brimeto.SCS900.UI.VGA
 		}
 
 		protected abstract String GetDefaultAutomationName();
-
-		/// <summary>Under Mono (X11) a window that was 0x0 stays unmapped, and when it is sized and mapped
-		/// again its children get no expose: repaint the whole control once it has an area again.</summary>
-		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
-		{
-			bool wasEmpty = Width <= 0 || Height <= 0;
-			System.IO.File.AppendAllText("/tmp/p10/sb.txt", GetType().Name + " " + Name + " " + Size + " -> " + width + "x" + height + " h=" + IsHandleCreated + "\n");
-			base.SetBoundsCore(x, y, width, height, specified);
-			if (wasEmpty && Width > 0 && Height > 0)
-				Invalidate(true);
-		}
 		
 
 		#region smart text

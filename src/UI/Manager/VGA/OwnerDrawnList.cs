@@ -305,6 +305,7 @@ namespace Brimeto.SCS900.UI.VGA
                     }
                 }
 
+                vScroll.Minimum = 0; // an empty list's Maximum of -1 pulled Minimum down to -1: any other key then scrolled to item -1
                 vScroll.Maximum = rawItems.Count - 1;
             }
 
@@ -644,12 +645,21 @@ namespace Brimeto.SCS900.UI.VGA
         }
 
         /// <summary>
+        /// On CE every key reaches the list; elsewhere Windows Forms takes the arrow keys to move the focus.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
+        }
+
+        /// <summary>
         /// Handle the key up.
         /// </summary>
         /// <param name="e">Key event information.</param>
         protected override void OnKeyUp(KeyEventArgs e)
         {
-            e.Handled = ProcessKey(e);
+            // Not ProcessKey again: the popup list takes each key on key down (ProcessKeyEvent); a second pass
+            // here stepped twice per press and chose at once on the key-up of the Enter that opened the list.
             base.OnKeyUp(e);
         }
 
