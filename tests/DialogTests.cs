@@ -113,6 +113,44 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         }
 
         [Fact]
+        public void MessageBox_TextIsDrawnOnTheScreen()
+        {
+            Main();
+            Ui.Begin(() => Factory.ShowMessageBox(T("Delete the point?"), MessageBoxType.YesNo));
+            Ui.WaitFor(() => Factory.IsShowingMessageBox());
+            Ui.Pump(300);
+            int black = Ui.Run(() =>
+            {
+                SmartLabel label = FindLabel(MessageBox, "Delete the point?");
+                Rectangle r = label.RectangleToScreen(label.ClientRectangle);
+                using (Bitmap screen = new Bitmap(r.Width, r.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(screen))
+                        g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                    int n = 0;
+                    for (int x = 0; x < r.Width; x++)
+                        for (int y = 0; y < r.Height; y++)
+                            if (screen.GetPixel(x, y).ToArgb() == Color.Black.ToArgb()) n++;
+                    return 100 * n / (r.Width * r.Height);
+                }
+            });
+            Ui.Keys(MessageBox, "Escape");
+            Ui.WaitFor(() => !Factory.IsShowingMessageBox());
+            Assert.True(black < 50, black + "% of the message text's area is black");
+        }
+
+        private static SmartLabel FindLabel(Control parent, string text)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                SmartLabel found = c is SmartLabel && c.Text == text ? (SmartLabel)c : FindLabel(c, text);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
         public void MessageBox_TitleByTypeOrGiven_SecondBoxWhileOneShowsIsCancelled()
         {
             Main();

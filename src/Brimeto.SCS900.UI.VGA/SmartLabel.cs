@@ -98,6 +98,7 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
+			DoubleBuffered = false; // drawn straight to the window, as on the device (Mono's label back buffer breaks on a huge first height)
 			MainUIClass.theLanguageController.ActiveDisplayLanguageChangedPass1 += new LanguageChangedHandler( LanguageChanged );
 		}
 		#endregion // Constructor
