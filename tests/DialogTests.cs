@@ -423,6 +423,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.True(Ui.Run(() => last.Top > dlg.ClientSize.Height));
             Ui.Run(() => dlg.ScrollToControl(last));
             Assert.True(Ui.Run(() => bar.Value > 0));
+            Ui.Pump(300);
             ClickCentre(Find<VGABitmapButton>(dlg, "okButton"));
             Ui.WaitFor(() => !dlg.Visible);
             Assert.Equal(1, ok);
