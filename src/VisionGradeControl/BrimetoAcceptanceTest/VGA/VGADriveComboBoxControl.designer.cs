@@ -301,7 +301,7 @@ namespace Brimeto.SCS900.UI.VGA
 		public string Text
 		{
 			private set { base.Text = value; Invalidate(); }
-			get { return smartText.ToString(); }	
+			get { return base.Text; }	
 		}
 
 		/// <summary>
