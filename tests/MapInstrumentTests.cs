@@ -40,18 +40,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Run(() => { c.Parent.Controls.Remove(c); c.Dispose(); });
         }
 
-        /// <summary>What a control shows, as a bitmap.</summary>
-        private static Bitmap Shot(Control c)
-        {
-            return Ui.Run(() =>
-            {
-                Bitmap b = new Bitmap(c.Width, c.Height);
-                using (Graphics g = Graphics.FromImage(b))
-                    g.CopyFromScreen(c.PointToScreen(Point.Empty), Point.Empty, b.Size);
-                return b;
-            });
-        }
-
         /// <summary>The bounding box of the pixels that match, or empty.</summary>
         private static Rectangle Find(Bitmap b, Func<Color, bool> match)
         {
@@ -89,7 +77,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Control f = Host(tile, 160, 120);
             Func<Func<Color, bool>, Rectangle> promptInk = match =>
             {
-                using (Bitmap b = Shot((Control)tile))
+                using (Bitmap b = Ui.Shot((Control)tile))
                 using (Bitmap top = b.Clone(new Rectangle(3, 3, b.Width - 6, b.Height / 3 - 3), b.PixelFormat))
                     return Find(top, match);
             };
@@ -128,7 +116,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Control f = Host(view, 300, 300);
             Ui.Run(() => { view.SetElevationMask(30); view.SetSvOutputData(Sky(60, elev, azi)); });
             Ui.Pump(100);
-            using (Bitmap b = Shot((Control)view))
+            using (Bitmap b = Ui.Shot((Control)view))
             {
                 Rectangle label = Find(b, IsRed);
                 Assert.False(label.IsEmpty, "no GLONASS label drawn");
@@ -273,7 +261,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Run(() => panel.SetSoftPanelImage(image, 3));
             Ui.Pump(100);
             Control display = Ui.Run(() => ((Control)panel).Controls.Find("_statusPanel", true)[0]);
-            using (Bitmap b = Shot(display))
+            using (Bitmap b = Ui.Shot(display))
             {
                 Assert.False(Find(b, c => c.R < 90 && c.G < 90 && c.B < 90).IsEmpty, "no text on the display");
             }

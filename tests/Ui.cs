@@ -195,6 +195,18 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             XDo("key " + string.Join(" ", keys));
         }
 
+        /// <summary>What a control shows on the real screen (the X display's pixels over its area), as a bitmap.</summary>
+        public static Bitmap Shot(Control c)
+        {
+            return Run(() =>
+            {
+                Bitmap b = new Bitmap(c.Width, c.Height);
+                using (Graphics g = Graphics.FromImage(b))
+                    g.CopyFromScreen(c.PointToScreen(Point.Empty), Point.Empty, b.Size);
+                return b;
+            });
+        }
+
         /// <summary>Raw xdotool input (e.g. holding a modifier around a click); returns what it prints.</summary>
         public static string XDo(string arguments)
         {
