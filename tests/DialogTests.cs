@@ -401,10 +401,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGAMainForm main = Main();
             VGAFlowLayoutDialog dlg = Ui.Run(() => (VGAFlowLayoutDialog)Factory.CreateFlowLayoutDialog());
             VGAUIStaticTextControl last = null;
+            VGAWorkflowComboBoxControl combo = null;
             int ok = 0;
             Ui.Run(() =>
             {
                 dlg.TitleText = T("Receiver setup");
+                combo = (VGAWorkflowComboBoxControl)Factory.CreateComboBoxControl(); // a full-width control
+                combo.AddItem(T("Rover"));
+                dlg.AddControl(combo);
                 for (int i = 0; i < 20; i++)
                 {
                     IGCStaticTextControl text = Factory.CreateDialogStaticTextControl();
@@ -417,9 +421,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             DialogResult result = DialogResult.None;
             Ui.Begin(() => result = dlg.ShowDialog(main));
             Ui.WaitFor(() => dlg.Visible);
+            Ui.Pump(300); // shown and settled before the host lays it out
             Ui.Run(() => dlg.RefreshDisplay());
             VScrollBar bar = Find<VScrollBar>(dlg);
             Assert.True(Ui.Run(() => bar.Visible));
+            int barLeft = Ui.Run(() => bar.PointToScreen(Point.Empty).X);
+            Assert.InRange(Ui.Run(() => combo.PointToScreen(new Point(combo.Width, 0)).X), barLeft - 10, barLeft); // ends at the scroll bar, not under it
             Assert.True(Ui.Run(() => last.Top > dlg.ClientSize.Height));
             Ui.Run(() => dlg.ScrollToControl(last));
             Assert.True(Ui.Run(() => bar.Value > 0));

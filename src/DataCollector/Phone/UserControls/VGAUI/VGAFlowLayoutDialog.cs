@@ -1049,7 +1049,7 @@ namespace Brimeto.SCS900.UI.VGA
                 }
 
                 // Assign the max width
-                innerGCCtrl.MaximumSize = new Size(MinimumFormWidth, pFather.Height);
+                innerGCCtrl.MaximumSize = new Size(maxWidth, pFather.Height);
                 innerGCCtrl.RefreshDisplay();
 
                 // Get the total height
@@ -1103,6 +1103,7 @@ namespace Brimeto.SCS900.UI.VGA
             }
             pFather.SuspendLayout();
             this.SuspendLayout();
+            cancelButton.Height = okButton.Height = backButton.Height = 0; // Mono: a late size report can give a button hidden at load its height back while its window stays unmapped
             cancelButton.Height = cancelButton.Image.Height;
             okButton.Height = okButton.Image.Height;
             backButton.Height = backButton.Image.Height;
