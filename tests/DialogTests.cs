@@ -187,6 +187,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal("Import", Ui.Run(() => dialog.TitleText.ToString()));
             Assert.False(wait.IsCancelled);
             Assert.Equal("Stop", Ui.Run(() => dialog.CancelText.ToString()));
+            wait.Update(T("Done"), 90); // a shorter text: nothing of the longer one may stay on the screen after it
+            Ui.WaitFor(() => dialog.StatusText.ToString() == "Done");
+            Ui.Pump(300);
+            using (Bitmap shot = Ui.Shot(Find<VGAUIStaticTextControl>(dialog, "statusLabel")))
+                for (int x = shot.Width / 4; x < shot.Width; x++)
+                    for (int y = 0; y < shot.Height; y++)
+                        Assert.True(shot.GetPixel(x, y) == shot.GetPixel(shot.Width - 1, 0), "old text left at " + x + "," + y);
             ClickCentre(Find<VGABitmapButton>(dialog, "cancelButton"));
             Ui.WaitFor(() => !Factory.IsShowingWaitMessageBox());
             Assert.True(wait.IsCancelled);

@@ -203,7 +203,7 @@ namespace Brimeto.SCS900.UI.VGA
             panel.Width = PanelWidth;
             panel.Left = (Width - panel.Width) / 2;
             titleLabel.Size = new Size(PanelWidth, (int)(30 * BaseUIControlFactory.HeightScalar));
-            statusLabel.MaximumSize = new Size(PanelWidth - 2 * Border, int.MaxValue);
+            statusLabel.MaximumSize = new Size(PanelWidth - 2 * Border, BaseUIControlFactory.ScreenHeight);
             statusLabel.RefreshDisplay();
             statusLabel.Location = new Point(Border, titleLabel.Height + Border);
             statusLabel.Width = PanelWidth - 2 * Border;
