@@ -89,6 +89,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Begin(() => result = Factory.ShowMessageBox(T("Delete the point?"), MessageBoxType.YesNo));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
             Assert.Equal(MessageBoxType.YesNo, Factory.GetCurrentMessageBoxType());
+            Assert.Equal("Question", Ui.Run(() => MessageBox.TitleText.ToString()));
             ClickCentre(Find<VGABitmapButton>(MessageBox, "noButton"));
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.Equal(MessageBoxResultType.No, result);
@@ -355,6 +356,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 dlg.AddChoice(T("Bravo"), 20);
                 dlg.AddChoice(T("Charlie"), 30);
                 dlg.EnableChoice(20, false);
+                dlg.HighlightName = T("Charlie");
                 dlg.SetTitle(T("Pick one"));
                 dlg.ShowCloseButton = true;
                 return dlg;
@@ -382,7 +384,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Theory]
         [InlineData(true, new[] { "3" }, DialogResult.OK, 2)]
         [InlineData(true, new[] { "2", "Escape" }, DialogResult.Cancel, -1)]
-        [InlineData(false, new[] { "3", "Return" }, DialogResult.OK, 0)]
+        [InlineData(false, new[] { "3", "Return" }, DialogResult.OK, 2)]
         [InlineData(false, new[] { "Escape" }, DialogResult.Cancel, -1)]
         public void ChoiceDialog_Keys_NumbersOnlyWithTheFlagDisabledItemsRefused(bool numKeys, string[] keys, DialogResult expected, int index)
         {

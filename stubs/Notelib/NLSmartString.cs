@@ -57,6 +57,28 @@ namespace Brimeto.Notelib
             return this;
         }
 
+        /// <summary>Smart strings are equal when they hold the same text.</summary>
+        public override bool Equals(object obj)
+        {
+            return obj is INLFormattableSmartString other && other.ToSmartString() is NLSmartString s && s.ToString() == ToString();
+        }
+
+        public override int GetHashCode()
+        {
+            return ToString().GetHashCode();
+        }
+
+        /// <summary>The comparison the callers write (a smart string or a choice against a smart string): by text.</summary>
+        public static bool operator ==(INLFormattableSmartString a, NLSmartString b)
+        {
+            return a is null ? b is null : a.ToSmartString() is NLSmartString s && s.Equals(b);
+        }
+
+        public static bool operator !=(INLFormattableSmartString a, NLSmartString b)
+        {
+            return !(a == b);
+        }
+
         public static implicit operator string(NLSmartString s)
         {
             return s == null ? null : s.ToString();
