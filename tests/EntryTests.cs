@@ -248,6 +248,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Equal("line 1\r\nline 2", Ui.Run(() => log.ValueText.ToString()));
             Assert.True(Ui.Run(() => logBox.Multiline && logBox.Height > 200));
 
+                Assert.Equal(Ui.Run(() => task.Width), Ui.Run(() => taskBox.Width)); // the task log takes the full width
                 Ui.Pump(600); // not a double click
                 Ui.Click(taskBox, new Point(5, 5));
                 Ui.Keys("a", "Return", "b");

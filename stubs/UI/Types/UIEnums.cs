@@ -106,7 +106,7 @@ namespace Brimeto.SCS900.UI
         ThirdWidth = 2,
         Third = ThirdWidth,
         TwoThirdsWidth = 3,
-        FullWidth = 4,
+        FullWidth = DefaultWidth,
         Full = FullWidth,
         FULL_SCREEN = FullWidth,
         ToolbarButtonWidth = 5,
