@@ -196,11 +196,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             VGAWorkflowComboBoxControl combo = (VGAWorkflowComboBoxControl)Ui.Run(() => Ui.Factory.CreateComboBoxControl());
             List<int> changes = new List<int>();
+            int made = 0;
             Ui.Run(() =>
             {
                 combo.LabelText = S("Pick");
                 combo.DataSource = new List<INLFormattableSmartString> { S("Apple"), S("Banana"), S("Cherry") };
                 combo.OnSelectedItemChanged += (s, e) => changes.Add(combo.SelectedIndex);
+                combo.AttachControls(2, () => { made++; return new IGCUIControl[] { Ui.Factory.CreateStaticTextControl() }; });
             });
             Form form = ShowForm(combo);
             Assert.Equal(0, Ui.Run(() => combo.SelectedIndex));
@@ -213,6 +215,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Click(list, new Point(20, rowHeight * 2 + rowHeight / 2));
             Wait(() => changes.Count == 1);
             Assert.Equal(2, changes[0]);
+            Assert.Equal(1, made); // the controls attached to that item are made when it is chosen
             Assert.Equal("Cherry", Ui.Run(() => combo.SelectedItem.ToString()));
             Wait(() => All<OwnerDrawnList>(form).Count == 0);
 

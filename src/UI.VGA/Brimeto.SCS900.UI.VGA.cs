@@ -783,8 +783,8 @@ namespace Brimeto.SCS900.UI.VGA
         //dictionary that maps an item to one or more controls that should be drawn instead of this control
         private System.Collections.Generic.Dictionary<int, IGCUIControl[]> m_attachedControlsByItemIndex;
         //list of delegate created controls to attach when selected... cannot be created until needed
-        private System.Collections.Generic.List<AttachControlDelegate> m_attachedControlDelegates;
-        private System.Collections.Generic.List<bool> m_attachedDelegatesAreCreated;
+        private System.Collections.Generic.Dictionary<int, AttachControlDelegate> m_attachedControlDelegates;
+        private System.Collections.Generic.Dictionary<int, bool> m_attachedDelegatesAreCreated;
         //The list of all IGCBitmapButtonControls on this ComboBox
         private System.Collections.Generic.List<IGCBitmapButtonControl> m_bitmapButtonControlsList = null;
         //The event to handle the selected item changed event
@@ -888,13 +888,13 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 IGCUIControl[] tmpControls = controlDelegate();
                 AttachControls(nItemIndex, tmpControls);
-                m_attachedControlDelegates.Add(controlDelegate);
-                m_attachedDelegatesAreCreated.Add(true);
+                m_attachedControlDelegates[nItemIndex] = controlDelegate;
+                m_attachedDelegatesAreCreated[nItemIndex] = true;
             }
             else
             {
-                m_attachedControlDelegates.Add(controlDelegate);
-                m_attachedDelegatesAreCreated.Add(false);
+                m_attachedControlDelegates[nItemIndex] = controlDelegate;
+                m_attachedDelegatesAreCreated[nItemIndex] = false;
             }
         }
         //FOR ALREADY LOADED CONTROLS
@@ -1059,8 +1059,8 @@ namespace Brimeto.SCS900.UI.VGA
             this.ShouldShowTextBoxAsLabel = false;
             this.FontSizeSetting = GUISettings.FontRole.TWENTY_TWO_POINT_FONT;
             this.m_attachedControlsByItemIndex = new System.Collections.Generic.Dictionary<int, IGCUIControl[]>();
-            this.m_attachedControlDelegates = new System.Collections.Generic.List<AttachControlDelegate>();
-            this.m_attachedDelegatesAreCreated = new System.Collections.Generic.List<bool>();
+            this.m_attachedControlDelegates = new System.Collections.Generic.Dictionary<int, AttachControlDelegate>();
+            this.m_attachedDelegatesAreCreated = new System.Collections.Generic.Dictionary<int, bool>();
 
             this.m_bitmapButtonControlsList = null;
             this.OnSelectedItemChanged += new EventHandler(this.HandleComboBoxWithBitmapButtonListItemSelectedChanged);
@@ -1506,7 +1506,7 @@ namespace Brimeto.SCS900.UI.VGA
                 return;
             if (m_attachedControlDelegates.Count != 0)
             {
-                if (m_attachedDelegatesAreCreated[SelectedIndex] == false)
+                if (m_attachedDelegatesAreCreated.ContainsKey(SelectedIndex) && m_attachedDelegatesAreCreated[SelectedIndex] == false)
                 {
                     AttachControlDelegate tmp = this.m_attachedControlDelegates[SelectedIndex];
                     IGCUIControl[] comboControls = tmp();
