@@ -289,6 +289,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Keys("c"); // in the open list a letter jumps to the next item with that initial
             Assert.Equal(2, Ui.Run(() => combo.SelectedIndex));
             Assert.Empty(changes);
+            Ui.Keys("Escape");
+            Wait(() => All<OwnerDrawnList>(form).Count == 0);
+            Ui.Keys("a"); // and with the list closed a letter opens it there
+            Wait(() => All<OwnerDrawnList>(form).Count == 1);
+            Assert.Equal(0, Ui.Run(() => combo.SelectedIndex));
 
             Close(form);
             Ui.AssertNoErrors();

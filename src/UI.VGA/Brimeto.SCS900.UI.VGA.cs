@@ -1047,6 +1047,7 @@ namespace Brimeto.SCS900.UI.VGA
             this.KeyPress += new KeyPressEventHandler(this.HandleOnKeyPress);
             // On CE the combo itself holds the focus; Mono hands a container's focus on to its active child, the text box.
             this.textBox.KeyUp += new KeyEventHandler(this.HandleOnKeyUp);
+            this.textBox.KeyPress += new KeyPressEventHandler(this.HandleOnKeyPress);
 
             this.FavoriteEnabled = false;
             this.LinkEnabled = false;

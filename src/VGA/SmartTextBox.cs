@@ -302,6 +302,7 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			if (!this.ShouldHandleKeyPress())
 			{
+				base.OnKeyPress(e);
 				return;
 			}
 			if (this.suppressKeyPress)
