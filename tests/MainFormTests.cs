@@ -37,6 +37,26 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(new Point(Interval, height - (MarginBottom + menuButtons[0].Height)), menuButtons[0].Location);
             Assert.Equal(new Point(Interval + menuButtons[0].Width + Interval, menuButtons[0].Top), menuButtons[1].Location);
 
+            // The heartbeat and remote-assistance icons take the two feature places, so a tap on Home opens the menu.
+            IGCStatusBarItem[] more = Ui.Run(() => new IGCStatusBarItem[] { Ui.Factory.CreateHeartbeatStatusItem(null), Ui.Factory.CreateRemoteAssistanceStatusItem(null) });
+            try
+            {
+                Ui.Run(() => form.AddStatusBarItems(more));
+                Assert.Equal(new[] { BaseUIControlFactory.StatusbarFeatureLeft, BaseUIControlFactory.StatusbarFeature1Left }, Ui.Run(() => more.Select(i => ((Control)i).Left).ToArray()));
+                Ui.Click(menuButtons[0], new Point(menuButtons[0].Width / 2, menuButtons[0].Height / 2));
+                Ui.WaitFor(() => form.ShowingMenus());
+                Ui.Keys("Escape");
+                Ui.WaitFor(() => !form.ShowingMenus());
+            }
+            finally
+            {
+                Ui.Run(() =>
+                {
+                    form.RemoveStatusBars();
+                    form.AddStatusBarItems(new IGCStatusBarItem[] { Ui.Factory.CreateModeStatusItem(null), Ui.Factory.CreateGPSStatusItem(null), Ui.Factory.CreateBatteryStatusItem(null) });
+                });
+            }
+
             // Two more topbars take rows 2 and 3; a fourth finds no row and is not added.
             IFixedTopbarControl[] added = Ui.Run(() => Enumerable.Range(0, 3).Select(i => Ui.Factory.CreateFixedTopbarControl()).ToArray());
             try

@@ -81,10 +81,10 @@ namespace Brimeto.SCS900.UI
         ActiveFeature1 = 9,
         feature1Status = ActiveFeature1,
         Control = ActiveFeature1,
-        /// <summary>Server heartbeat item.</summary>
-        Heartbeat = 10,
-        /// <summary>Remote assistance item.</summary>
-        StatusItem6 = 11,
+        /// <summary>Server heartbeat item (VGAMainForm places it as ActiveFeature, the place right of WAN).</summary>
+        Heartbeat = ActiveFeature,
+        /// <summary>Remote assistance item (the sixth place, as its name says: VGAMainForm places it as ActiveFeature1).</summary>
+        StatusItem6 = ActiveFeature1,
     }
 
     /// <summary>A property of a control that can be switched on or off.</summary>
