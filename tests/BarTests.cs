@@ -108,8 +108,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             {
                 Ui.Pump(300);
                 Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Count()) >= 23);
-                Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Single(i => i.GetItemType() == StatusItemType.Heartbeat).IsActive));
-                Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Single(i => i.GetItemType() == StatusItemType.StatusItem6).IsActive));
+                Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Single(i => i is IGCStatusBarHeartbeatStatusItem).IsActive));
+                Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Single(i => i is IGCStatusBarRemoteAssistanceItem).IsActive));
             }
             finally
             {
@@ -365,24 +365,30 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGAMainForm form = Ui.MainForm;
             BaseUIControlFactory f = Ui.Factory;
             IFixedTopbarControl topbar = null;
-            IGCBitmapButtonControl left1 = null, left2 = null, right1 = null, right2 = null;
+            IGCBitmapButtonControl left1 = null, right1 = null, right2 = null;
+            IGCStaticTextControl left2 = null;
+            int clicks = 0;
             Ui.Run(() =>
             {
                 topbar = f.CreateFixedTopbarControl();
                 left1 = f.CreateTopbarMenuButton();
-                left2 = f.CreateTopbarMenuButton();
+                left2 = f.CreateStaticTextControl();   // a long title after a button
+                ((VGAUIStaticTextControl)left2).StaticText = NLSmartString.FromFixedText(string.Join(" ", Enumerable.Repeat("Long title", 12)));
                 right1 = f.CreateTopbarMenuButton();
                 right2 = f.CreateTopbarMenuButton();
+                right1.Click += (s, e) => clicks++;
+                right2.Click += (s, e) => clicks += 10;
                 topbar.AddLeftControl(left1);
                 topbar.AddLeftControl(left2);
                 topbar.AddRightControl(right1);
                 topbar.AddRightControl(right2);
                 form.AddTopbarControl(topbar);
+                form.RefreshTopBars(true);
             });
             try
             {
                 Rectangle bar = Ui.Run(() => ((Control)topbar).ClientRectangle);
-                Rectangle[] b = Ui.Run(() => new[] { left1, left2, right1, right2 }.Select(c => ((Control)c).Bounds).ToArray());
+                Rectangle[] b = Ui.Run(() => new IGCUIControl[] { left1, left2, right1, right2 }.Select(c => ((Control)c).Bounds).ToArray());
                 Assert.True(Ui.Run(() => topbar.ShouldShowDivider));
                 Assert.Equal(2, b[0].X);
                 Assert.Equal(b[0].Right + 2, b[1].X);
@@ -390,6 +396,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Equal(b[2].X - 2, b[3].Right);
                 foreach (Rectangle r in b)
                     Assert.True(bar.Contains(r), r + " outside " + bar);
+                // The title ends before the right buttons, and a tap on each reaches it.
+                Assert.True(b[1].Right <= b[3].X, b[1] + " covers " + b[3]);
+                Ui.Click((Control)right1, new Point(5, 5));
+                Ui.Click((Control)right2, new Point(5, 5));
+                Assert.Equal(11, clicks);
             }
             finally
             {
@@ -570,6 +581,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 {
                     Assert.True(Count(shot, new Rectangle(0, 0, side, side / 2), c => c.R < 60 && c.G < 60 && c.B < 60) > 20, "black percent text");
                 }
+                // A new percentage shows on the screen at once.
+                Ui.Pump(100);
+                Func<int> text = () => { using (Bitmap b = Ui.Shot((Control)dashboard)) return Count(b, c => c.R < 60 && c.G < 60 && c.B < 60); };
+                int before = text();
+                Assert.True(before > 20, "no percent text on the screen");
+                Ui.Run(() => dashboard.PercentComplete = "100%");
+                Ui.Pump(200);
+                Assert.NotEqual(before, text());
             }
             finally
             {

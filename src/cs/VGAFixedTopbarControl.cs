@@ -148,7 +148,7 @@ namespace Brimeto.SCS900.UI.VGA
                 Height = Math.Max(base.Height, cntrl.Height + cntrl.Location.Y + 4);
                 cntrl.Height = base.Height;
                 cntrl.RefreshDisplay();
-                cntrl.MaximumSize = new Size(base.Width - VGAFixedTopbarControl.XInterval - rightWidth, base.Height);
+                cntrl.MaximumSize = new Size(base.Width - xOffset - rightWidth, base.Height);
                 cntrl.Location = new Point(xOffset, cntrl.Location.Y);
                 xOffset += cntrl.Width + VGAFixedTopbarControl.XInterval;
             }

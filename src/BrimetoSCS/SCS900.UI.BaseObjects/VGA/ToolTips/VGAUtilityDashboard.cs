@@ -233,6 +233,7 @@ namespace Brimeto.SCS900.UI.VGA
 			set
 			{
 				percentComplete = value;
+				Invalidate();
 			}
 		}
 
