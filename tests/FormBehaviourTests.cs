@@ -471,12 +471,19 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.True(colours.Count > 2, "blank snapshot");
         }
 
-        /// <summary>GetRemovablePaths lists the drives the system reports as removable: this machine's one drive
-        /// (the file system root) is fixed, so none.</summary>
+        /// <summary>GetRemovablePaths lists the drives the system reports as removable. The drives are this machine's
+        /// mount points; one whose device is not removable (here /proc, on no block device) is fixed.</summary>
         [Fact]
         public void GetRemovablePaths_ListsOnlyRemovableDrives()
         {
-            Assert.Empty(Ui.Factory.GetRemovablePaths());
+            char[] buffer = new char[65536];
+            uint length = (uint)typeof(BaseUIControlFactory).GetMethod("GetLogicalDriveStrings", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { (uint)buffer.Length, buffer });
+            string[] drives = new string(buffer, 0, (int)length).TrimEnd('\0').Split('\0');
+            Assert.Equal(File.ReadAllLines("/proc/mounts").Select(line => line.Split(' ')[1].Replace("\\040", " ")), drives);
+            Assert.Equal(BaseUIControlFactory.DriveType.Fixed, BaseUIControlFactory.GetDriveType("/proc"));
+            Assert.Equal(drives.Where(d => BaseUIControlFactory.GetDriveType(d) == BaseUIControlFactory.DriveType.Removable).Select(d => d + "\\"),
+                Ui.Factory.GetRemovablePaths());
         }
 
         /// <summary>ScaleBitmap scales by the layout's text scale (1 here: the same bitmap); the extra factor multiplies it.</summary>
