@@ -9,6 +9,7 @@ using Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.Framework;
 using Brimeto.SCS900.Framework.Map;
 using Brimeto.SCS900.Framework.Position;
+using Brimeto.SCS900.Framework.Workflow;
 using Brimeto.SCS900.UI;
 using Xunit;
 
@@ -270,21 +271,26 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         }
 
         // ---- 7. stakeout guide, drawn by the map the panel shows ----
+        private static IGCDetailModeDrawOperation Guide(double targetX, double targetY, NLLocation instrument = null)
+        {
+            IGCDetailModeDrawOperation guide = Ui.Factory.CreateDetailModeDrawOperation(false);
+            guide.Enable = true;
+            if (instrument != null)
+                guide.InstLocation = instrument;
+            guide.UpdateUserAngle();                   // guide type 1 with GPS: north up
+            guide.UserLocation = new NLLocation(0, -1);
+            guide.UserLocation = new NLLocation(0, 0);
+            guide.TargetLocation = new NLLocation(targetX, targetY);
+            return guide;
+        }
+
         private static Rectangle StakeoutInk(double targetX, double targetY, NLLocation instrument = null)
         {
             return Ui.Run(() =>
             {
-                IGCDetailModeDrawOperation guide = Ui.Factory.CreateDetailModeDrawOperation(false);
                 StandInMap map = new StandInMap();
                 map.SetWindowControl(null, 400, 300);
-                map.AddDrawingOperations(guide);
-                guide.Enable = true;
-                if (instrument != null)
-                    guide.InstLocation = instrument;
-                guide.UpdateUserAngle();                   // guide type 1 with GPS: north up
-                guide.UserLocation = new NLLocation(0, -1);
-                guide.UserLocation = new NLLocation(0, 0);
-                guide.TargetLocation = new NLLocation(targetX, targetY);
+                map.AddDrawingOperations(Guide(targetX, targetY, instrument));
                 using (Bitmap b = new Bitmap(400, 300))
                 {
                     using (Graphics g = Graphics.FromImage(b))
@@ -304,6 +310,22 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Rectangle left = StakeoutInk(-3, 4);   // ahead left: north-west, east label right of the arrow
             Assert.False(right.IsEmpty, "nothing drawn");
             Assert.True(right.Left < left.Left, "NE " + right + " vs NW " + left);
+
+            // On a panel map the frame hands itself to the guide: the east label keeps left of the map buttons, all shown.
+            IGCPanelMapControl panel = Ui.Run(() => Ui.Factory.CreatePanelMapControl(false, false, false));
+            StandInMap map = new StandInMap();
+            Ui.Run(() => panel.Map = map);
+            Control f = Host(panel, 400, 300), frame = (Control)((VGAPanelMapControl)panel).MapFrame;
+            Ui.Run(() =>
+            {
+                panel.AddDrawingOperations(Guide(-3, 4));
+                frame.Paint += (s, e) => map.DrawOperationsOn(e.Graphics);   // the host's renderer draws on the frame
+                frame.Invalidate();
+            });
+            Ui.Pump(200);
+            using (Bitmap b = Ui.Shot(frame))
+                Assert.InRange(Find(b, c => c.R < 128 && c.G < 128 && c.B < 128).Width, left.Width - 2, left.Width + 2);
+            Close(f);
             Ui.AssertNoErrors();
         }
 
@@ -319,24 +341,71 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         }
 
         // ---- 8. 2-D map panel ----
+        /// <summary>In a workflow panel, as the host shows it: the zoom buttons, a drag, the zoom window and the
+        /// arrow keys (Shift+Up/Down zoom) reach the map; the finalizer's Dispose(false) leaves the frame alone.</summary>
         [Fact]
-        public void PanelMap_ZoomButtonsZoomTheMap()
+        public void PanelMap_InAWorkflowPanelButtonsDragsAndKeysReachTheMap()
         {
-            IGCPanelMapControl panel = Ui.Run(() => Ui.Factory.CreatePanelMapControl(false, false, false));
             StandInMap map = new StandInMap();
-            Ui.Run(() => panel.Map = map);
-            Control f = Host(panel, 480, 300);
-            Assert.NotNull(Ui.Run(() => map.WindowControl));
+            PanelBasedWorkflow workflow = new PanelBasedWorkflow(NLSmartString.FromFixedText("Stakeout"));
+            workflow.AddTask(new WorkflowPanelTask(NLSmartString.FromFixedText("Map")));
+            VGAPanelMapControl panel = null;
+            VGAWorkflowDialog dlg = Ui.Run(() =>
+            {
+                VGAWorkflowDialog d = (VGAWorkflowDialog)Ui.Factory.CreateWorkflowDialog(workflow, true);
+                panel = (VGAPanelMapControl)Ui.Factory.CreatePanelMapControl(false, false, false);
+                panel.Map = map;
+                VGAExpandablePanel page = (VGAExpandablePanel)d.AddExpandablePanel(workflow.Tasks[0]);
+                page.AddControl(panel);
+                page.Open();
+                page.Activate();
+                return d;
+            });
+            Ui.Begin(() => dlg.ShowDialog(Ui.MainForm));
+            Ui.WaitFor(() => dlg.Visible);
+            Ui.Run(() => dlg.RefreshDisplay());
+            Ui.Pump(200);
+            Control frame = (Control)panel.MapFrame;
+            Func<string, Control> button = name => Ui.Run(() => panel.Controls.Find(name, true)[0]);
+            Action<string> tap = name => Ui.Click(button(name), new Point(20, 20));
             double scale = map.Scale;
-            Control zoomIn = Ui.Run(() => ((Control)panel).Controls.Find("buttonZoomIn", true)[0]);
-            Ui.Click(zoomIn, new Point(zoomIn.Width / 2, zoomIn.Height / 2));
+            tap("buttonZoomIn");
             Assert.Equal(scale / 2, map.Scale, 9);
-            Control zoomOut = Ui.Run(() => ((Control)panel).Controls.Find("buttonZoomOut", true)[0]);
-            Ui.Click(zoomOut, new Point(zoomOut.Width / 2, zoomOut.Height / 2));
-            Ui.Click(zoomOut, new Point(zoomOut.Width / 2, zoomOut.Height / 2));
+            tap("buttonZoomOut");
+            tap("buttonZoomOut");
             Assert.Equal(scale * 2, map.Scale, 9);
+
+            // A drag pans the map with the finger; with the zoom window pressed it zooms to the dragged rectangle.
+            Point at = Ui.Run(() => frame.PointToScreen(new Point(100, 100)));
+            string drag = "mousemove {0} {1} mousedown 1 mousemove {2} {3} mousemove {4} {5} mouseup 1";
+            Ui.XDo(string.Format(drag, at.X, at.Y, at.X + 20, at.Y + 10, at.X + 40, at.Y + 20));
+            Assert.Equal(new[] { -40 * map.Scale, 20 * map.Scale }, new[] { map.Center.x, map.Center.y });
+            tap("buttonZoomWindow");
+            Ui.XDo(string.Format(drag, at.X, at.Y, at.X + 30, at.Y + 20, at.X + 60, at.Y + 40));
+            Ui.WaitFor(() => map.Scale < scale);
+
+            // Arrow keys to the tapped map: Up pans north by a tenth, Shift+Up zooms in, Shift+Down out.
+            Ui.Click(frame, new Point(50, 50));
+            Ui.Run(() => map.ZoomFull());
+            scale = map.Scale;
+            Ui.Keys(dlg, "Up");
+            Ui.WaitFor(() => map.Center.y > 0);
+            Assert.Equal(0, map.Center.x);
+            Ui.Run(() => map.ZoomFull());
+            Ui.XDo("keydown Shift_L key Up keyup Shift_L");
+            Ui.WaitFor(() => map.Scale != scale);
+            Assert.Equal(new[] { 0, 0, scale / 2 }, new[] { map.Center.x, map.Center.y, map.Scale });
+            Ui.XDo("keydown Shift_L key Down keyup Shift_L");
+            Ui.WaitFor(() => map.Scale == scale);
+
+            // The finalizer's path (Dispose(false)) must not dispose the frame: that throws when the program ends.
+            typeof(VGAPanelMapControl).GetMethod("Dispose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance,
+                null, new[] { typeof(bool) }, null).Invoke(panel, new object[] { false });
+            Assert.Same(frame, panel.MapFrame);
+            Assert.False(frame.IsDisposed);
+            Ui.Run(() => dlg.Close());
+            Ui.Run(() => Ui.Factory.DestroyWorkflowDialog(dlg));
             Ui.AssertNoErrors();
-            Close(f);
         }
 
         [Theory]
@@ -376,7 +445,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             {
                 panel.SetMeasuredSurfaceTTMFileName("/tmp/measured.ttm");
                 panel.SetCurrentMapLocation(new NLLocation(10, 20));
-                ((Control)panel).Width = 480; // the page gives it its full width
             });
             Control f = Host(panel, 480, 300);
             Assert.Equal("/tmp/measured.ttm", frame.MeasuredSurfaceTTMFileName);

@@ -339,6 +339,10 @@ namespace Brimeto.SCS900.UI.VGA
                 return;
             }
             m_drawingOperations.Add(drawOperations);
+            if (drawOperations is StakeoutGuideDrawer guide)
+            {
+                guide.CurrentMapFrame = this;
+            }
             if (m_map != null)
             {
                 m_map.AddDrawingOperations(drawOperations);
@@ -572,6 +576,23 @@ namespace Brimeto.SCS900.UI.VGA
                 }
             }
             return false;
+        }
+
+        #endregion
+
+        #region Keys
+
+        /// <summary>
+        /// The arrow keys (with Shift too) go on to KeyDown, as on the device, not to focus navigation.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            Keys keyCode = keyData & Keys.KeyCode;
+            if (keyCode == Keys.Up || keyCode == Keys.Down || keyCode == Keys.Left || keyCode == Keys.Right)
+            {
+                return false;
+            }
+            return base.ProcessDialogKey(keyData);
         }
 
         #endregion

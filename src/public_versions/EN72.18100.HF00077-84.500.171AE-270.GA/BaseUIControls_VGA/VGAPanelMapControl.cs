@@ -47,7 +47,8 @@ namespace Brimeto.SCS900.UI.VGA
 
         protected override void Dispose(bool disposing)
         {
-            ClearMapFrames();
+            if (disposing)
+                ClearMapFrames();
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -238,9 +239,9 @@ namespace Brimeto.SCS900.UI.VGA
         }
         #endregion
 
-        public override void AddToParentControl(IGCUIControl parentControl, System.Windows.Forms.Control.ControlCollection controls)
+        public override void AddToParentControlPositionally(IGCUIControl parentControl, System.Windows.Forms.Control.ControlCollection controls, IGCUIControl existingControl, bool insertAfter)
         {
-            base.AddToParentControl(parentControl, controls);
+            base.AddToParentControlPositionally(parentControl, controls, existingControl, insertAfter);
             m_mapframe.UserInputProcessHandler += new UserInputProcessEventHandler(mapFrame_UserInputProcessHandler);
             m_mapframe.Activate();
         }

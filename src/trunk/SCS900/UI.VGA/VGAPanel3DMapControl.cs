@@ -140,7 +140,7 @@ namespace Brimeto.SCS900.UI.VGA
         /// </summary>
         public override void RefreshDisplay()
         {
-
+            this.Width = this.MaximumSize.Width;
             if ((this.MaximumSize.Width != 0) && (this.Width != 0) && (this.Height != 0) && (this.Width == this.MaximumSize.Width))
             {
                 this.BackColor = Color.White;
