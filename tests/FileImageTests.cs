@@ -427,6 +427,18 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             // the test automation's click taps the button the same way
             Ui.Run(() => ((Brimeto.SCS900.Testing.API.ITestableControl)first).AutomationClickButton(null, 0));
             Ui.WaitFor(() => clicks == 2);
+
+            // The inspection buttons come without an image: each shows the caption the host gives it.
+            var inspection = Place(() => new[] { Ui.Factory.CreateInspectionPassButton(), Ui.Factory.CreateInspectionFailButton() }
+                .Select((b, i) => { b.Text = NLSmartString.FromFixedText(i == 0 ? "Pass" : "Fail"); return (Control)b; }).ToArray());
+            Ui.Run(() => inspection[0].Left += inspection[1].Width + 10);
+            Ui.Pump(150);
+            foreach (Control b in inspection)
+                using (Bitmap shot = Ui.Shot(b))
+                {
+                    int dark = Enumerable.Range(0, shot.Width * shot.Height).Count(p => shot.GetPixel(p % shot.Width, p / shot.Width).GetBrightness() < 0.25);
+                    Assert.InRange(dark, 20, shot.Width * shot.Height / 4);
+                }
             Ui.AssertNoErrors();
         }
 

@@ -435,7 +435,7 @@ namespace Brimeto.SCS900.UI.VGA
       /// <param name="e"></param>
       protected override void OnPaintBackground(System.Windows.Forms.PaintEventArgs e)
       {
-         if (this.IsTransparentImage == false)
+         if (this.IsTransparentImage == false && Image != null)
             return;
 
          base.OnPaintBackground(e);
@@ -502,8 +502,8 @@ namespace Brimeto.SCS900.UI.VGA
 
                //Create a drawing area
                textDrawArea =
-                  new Rectangle((int)(bmp.Width / 2.0 - (textSize.Width / 2.0)),
-                                (int)(bmp.Height / 2.0 - (textSize.Height / 2.0)),
+                  new Rectangle((int)(Width / 2.0 - (textSize.Width / 2.0)),
+                                (int)(Height / 2.0 - (textSize.Height / 2.0)),
                                 (int)(textSize.Width + 5), (int)(textSize.Height));
 
                //Draw the text
@@ -517,7 +517,8 @@ namespace Brimeto.SCS900.UI.VGA
             this.ReportTextFitMeasured(Text, textDrawArea, textSize);
          }
 
-         bmp.Dispose();
+         if (bmp != null)
+            bmp.Dispose();
       }
 
       //===============================================================================
