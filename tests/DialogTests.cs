@@ -134,9 +134,26 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     return 100 * n / (r.Width * r.Height);
                 }
             });
+            // The title, a line taller than its label, shows clipped.
+            int title = Count(Find<SmartLabel>(MessageBox, "titleLabel"), Rectangle.Empty, c => c.GetBrightness() < 0.3f);
             Ui.Keys(MessageBox, "Escape");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.True(black < 50, black + "% of the message text's area is black");
+            Assert.True(title > 20, "no title on the screen");
+        }
+
+        /// <summary>How many pixels of the area (all if empty) of the control on the real screen match.</summary>
+        private static int Count(Control control, Rectangle area, Func<Color, bool> match)
+        {
+            using (Bitmap b = Ui.Shot(control))
+            {
+                area = area.IsEmpty ? new Rectangle(Point.Empty, b.Size) : area;
+                int n = 0;
+                for (int x = area.Left; x < area.Right; x++)
+                    for (int y = area.Top; y < area.Bottom; y++)
+                        if (match(b.GetPixel(x, y))) n++;
+                return n;
+            }
         }
 
         private static SmartLabel FindLabel(Control parent, string text)
@@ -418,6 +435,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Begin(() => result = dlg.ShowDialog(main));
             Ui.WaitFor(() => dlg.Visible);
             Ui.Run(() => dlg.RefreshDisplay());
+            Ui.Pump(300);
+            Assert.True(Count(Find<SmartLabel>(dlg, "lChild"), Rectangle.Empty, c => c.GetBrightness() < 0.3f) > 20, "no title on the screen");
             VScrollBar bar = Find<VScrollBar>(dlg);
             Assert.True(Ui.Run(() => bar.Visible));
             Assert.True(Ui.Run(() => last.Top > dlg.ClientSize.Height));

@@ -135,6 +135,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             ListView list = ListOf(fc);
             Ui.AssertNoErrors();
+            // Its labels, lines taller than the labels, show clipped on the screen.
+            foreach (string label in new[] { "mFilenameLabel", "mFilterLabel" })
+                using (Bitmap b = Ui.Shot(Ui.Run(() => fc.Controls.Find(label, true)[0])))
+                    Assert.True(Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).GetBrightness() < 0.4f) > 20, label + " not on the screen");
 
             Assert.Equal(new[] { "Alpha", "beta", "small.txt", "plan.dxf" }, Names(list));
             Assert.Equal(new[] { "", "", "10 bytes", "2 KB" }, Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray()));

@@ -265,6 +265,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             {
                 Assert.False(Find(b, c => c.R < 90 && c.G < 90 && c.B < 90).IsEmpty, "no text on the display");
             }
+            // A key's caption, a line taller than the key, shows clipped.
+            using (Bitmap b = Ui.Shot(one))
+            using (Bitmap inner = b.Clone(new Rectangle(3, 3, b.Width - 6, b.Height - 6), b.PixelFormat))
+                Assert.False(Find(inner, c => c.GetBrightness() < 0.35f).IsEmpty, "no caption on the key");
             Ui.AssertNoErrors();
             Close(f);
         }

@@ -99,6 +99,8 @@ namespace Brimeto.SCS900.UI.VGA
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 			DoubleBuffered = false; // drawn straight to the window, as on the device (Mono's label back buffer breaks on a huge first height)
+			// a line taller than the height left is drawn clipped, as on the device (Mono's label format drops it)
+			((StringFormat)typeof( Label ).GetField( "string_format", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic ).GetValue( this )).FormatFlags &= ~StringFormatFlags.LineLimit;
 			MainUIClass.theLanguageController.ActiveDisplayLanguageChangedPass1 += new LanguageChangedHandler( LanguageChanged );
 		}
 		#endregion // Constructor

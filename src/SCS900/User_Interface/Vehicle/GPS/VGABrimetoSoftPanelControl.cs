@@ -52,6 +52,15 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			InitializeComponent();
 			_statusFormat = new StringFormat(StringFormatFlags.NoWrap);
+			// a caption taller than its key is drawn clipped, as on the device (Mono's button text format drops it)
+			System.Reflection.FieldInfo keyFormat = typeof(ButtonBase).GetField("text_format_flags", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			foreach (Control key in Controls)
+			{
+				if (key is Button)
+				{
+					keyFormat.SetValue(key, (TextFormatFlags)keyFormat.GetValue(key) & ~TextFormatFlags.TextBoxControl);
+				}
+			}
 		}
 
 		/// <summary>
