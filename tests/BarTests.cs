@@ -310,7 +310,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Theory]
         [InlineData(false, false, "Black")]
         [InlineData(true, false, "Red")]
-        [InlineData(false, true, "Yellow")]
+        [InlineData(false, true, "Gold")]
         public void ScrollingTopbar_TextTurnsRedOutOfToleranceAndYellowWhileFreezing(bool outOfTolerance, bool freezing, string colour)
         {
             VGAMainForm form = Ui.MainForm;

@@ -134,12 +134,16 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     return 100 * n / (r.Width * r.Height);
                 }
             });
-            // The title, a line taller than its label, shows clipped.
+            // The title, a line taller than its label, shows clipped; the Yes caption (white) shows on its grey art.
             int title = Count(Find<SmartLabel>(MessageBox, "titleLabel"), Rectangle.Empty, c => c.GetBrightness() < 0.3f);
+            VGABitmapButton yes = Find<VGABitmapButton>(MessageBox, "yesButton");
+            Rectangle art = Ui.Run(() => new Rectangle((yes.Width - yes.Image.Width) / 2, (yes.Height - yes.Image.Height) / 2, yes.Image.Width, yes.Image.Height));
+            int caption = Count(yes, art, c => c.GetBrightness() > 0.9f);
             Ui.Keys(MessageBox, "Escape");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.True(black < 50, black + "% of the message text's area is black");
             Assert.True(title > 20, "no title on the screen");
+            Assert.True(caption > 10 && caption < art.Width * art.Height / 2, caption + " caption pixels on the button's art of " + art.Size);
         }
 
         /// <summary>How many pixels of the area (all if empty) of the control on the real screen match.</summary>

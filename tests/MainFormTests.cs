@@ -129,7 +129,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void MainMenu_TheHomeButtonOpensItOverADarkenedCopyAndAClickedTileRunsItsItem()
         {
             VGAMainForm form = ReadyMainForm();
-            Point topbar = new Point(300, 30), statusbar = new Point(400, 460);
+            Point topbar = new Point(100, 30);
             Color before = Ui.Run(() => ScreenPixel(form, topbar));
 
             Ui.Click(MenuButtons(form)[0], new Point(5, 5));
@@ -140,11 +140,9 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(4, tiles.Length);
             Assert.Equal(new[] { tiles[0].Top, tiles[0].Top, tiles[2].Top, tiles[2].Top }, tiles.Select(t => t.Top));
             Assert.True(tiles[2].Top >= tiles[0].Bottom);
-            // The background is the form's picture (the white topbar stays lighter than the grey status bar), darkened.
+            // The background is the form's picture (its topbar's grey art) under a veil of dark grey, 192 of 255 opaque.
             Color after = Ui.Run(() => ScreenPixel(form, topbar));
-            Color afterStatusbar = Ui.Run(() => ScreenPixel(form, statusbar));
-            Assert.True(after.GetBrightness() < before.GetBrightness(), "background not darkened: " + before + " -> " + after);
-            Assert.True(after.GetBrightness() > afterStatusbar.GetBrightness(), "background is no copy of the form: " + after + ", " + afterStatusbar);
+            Assert.True(Math.Abs(after.R - (before.R * 63 + Color.DarkGray.R * 192) / 255) <= 3, "background is no veiled copy of the form: " + before + " -> " + after);
             Ui.Keys("Escape");
             Ui.WaitFor(() => !form.ShowingMenus());
 

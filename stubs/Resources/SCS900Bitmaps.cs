@@ -1,6 +1,7 @@
 // Stand-in for Brimeto.SCS900.Resources.SCS900Bitmaps, the host's bitmap resources (not in the repo).
-// The art is missing: each bitmap is a blank (transparent) placeholder of a size fitting its use (menu
-// tiles 128x96 with their caption as text area, status-bar icons 40x34, buttons 48x48, ...). The blank
+// The art is missing: each bitmap is a blank (opaque plain mid-grey, so that text drawn on it shows and it
+// shows where it stands) placeholder of a size fitting its use (menu tiles 128x96 with their caption as
+// text area, status-bar icons 40x34, buttons 48x48, ...). The blank
 // art is made once per name and cached; like a resource, each access returns a new NLSmartBitmap (a
 // copy), since callers scale, relabel and dispose what they get. Never null.
 using System;
@@ -28,11 +29,22 @@ namespace Brimeto.SCS900.Resources
                 Bitmap art;
                 if (!s_art.TryGetValue(name, out art))
                 {
-                    art = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+                    art = Blank(width, height);
                     s_art[name] = art;
                 }
                 return art;
             }
+        }
+
+        /// <summary>A new blank placeholder of that size: opaque plain mid-grey, no drawing (all the stand-in art is this).</summary>
+        internal static Bitmap Blank(int width, int height)
+        {
+            Bitmap art = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+            using (Graphics g = Graphics.FromImage(art))
+            {
+                g.Clear(Color.Gray);
+            }
+            return art;
         }
 
         /// <summary>A new smart bitmap showing the cached blank art of that name.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for Brimeto.SCS900.Resources.SCS900Icons, the host's icon resources (not in the repo).
-// The art is missing: each icon is a blank (transparent) placeholder, 16x16 for the map's point and
-// flag symbols, 32x32 for page icons. The icon file is built once per name and cached; like a
-// resource, each access returns a new Icon (callers dispose what they get). Never null.
+// The art is missing: each icon is a blank (opaque mid-grey, SCS900Bitmaps' blank) placeholder, 16x16
+// for the map's point and flag symbols, 32x32 for page icons. The icon file is built once per name and
+// cached; like a resource, each access returns a new Icon (callers dispose what they get). Never null.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -30,7 +30,7 @@ namespace Brimeto.SCS900.Resources
             return new Icon(new MemoryStream(data, false));
         }
 
-        /// <summary>A .ico file holding one transparent 32-bit image of that size.</summary>
+        /// <summary>A .ico file holding one blank 32-bit image of that size.</summary>
         private static byte[] BlankIconFile(int size)
         {
             int xorBytes = size * size * 4;
@@ -65,15 +65,19 @@ namespace Brimeto.SCS900.Resources
                 w.Write(0);
                 w.Write(0);
                 w.Write(0);
-                // XOR image: all pixels transparent
-                w.Write(new byte[xorBytes]);
-                // AND mask: all bits set (transparent)
-                byte[] mask = new byte[andBytes];
-                for (int i = 0; i < mask.Length; i++)
+                // XOR image: the blank placeholder's pixels (rows bottom up, BGRA)
+                using (Bitmap blank = SCS900Bitmaps.Blank(size, size))
                 {
-                    mask[i] = 0xFF;
+                    for (int y = size - 1; y >= 0; y--)
+                    {
+                        for (int x = 0; x < size; x++)
+                        {
+                            w.Write(blank.GetPixel(x, y).ToArgb());
+                        }
+                    }
                 }
-                w.Write(mask);
+                // AND mask: all bits clear (opaque)
+                w.Write(new byte[andBytes]);
                 w.Flush();
                 return ms.ToArray();
             }

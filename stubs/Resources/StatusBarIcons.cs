@@ -1,7 +1,7 @@
 // Stand-in for the status-bar icon resources `Resources.Icons.StatusBar.StatusBar` (a generated resource
-// class in the global namespace; not in the repo). The art is missing: each image is a blank
-// (transparent) 40x34 status-bar placeholder, made once and cached; each access returns a new Bitmap,
-// as a resource does. Never null.
+// class in the global namespace; not in the repo). The art is missing: each image is a blank (opaque
+// mid-grey, SCS900Bitmaps' blank) 40x34 status-bar placeholder, made once and cached; each access returns
+// a new Bitmap, as a resource does. Never null.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -22,7 +22,7 @@ namespace Resources.Icons.StatusBar
                 Bitmap art;
                 if (!s_art.TryGetValue(name, out art))
                 {
-                    art = new Bitmap(width, height, PixelFormat.Format32bppArgb);
+                    art = Brimeto.SCS900.Resources.SCS900Bitmaps.Blank(width, height);
                     s_art[name] = art;
                 }
                 return new Bitmap(art);
