@@ -30,6 +30,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(3, kinds.Count(k => typeof(IGCStatusBarItem).IsAssignableFrom(k)));
             Assert.Equal(2, kinds.Count(k => k == typeof(VGABitmapButton)));
             Assert.Equal(typeof(VGAMapFrame), kinds.Last());
+            // The topbar's tab (no colour of its own) shows its text in black on the screen.
+            Ui.Pump(300);
+            using (Bitmap b = Ui.Shot(Ui.Run(() => form.Controls.OfType<VGAScrollingTopbarControl>().First())))
+                Assert.True(Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).GetBrightness() < 0.2f) > 20, "no black text on the topbar");
             Ui.AssertNoErrors();
         }
 

@@ -57,7 +57,7 @@ namespace Brimeto.SCS900.UI.VGA
             _TextSize = Size.Empty;
         }
 
-        private Color backColor;
+        private Color backColor = Color.Transparent;
         public Color BackColor
         {
             get
