@@ -545,15 +545,22 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void LabeledValue_TheCheckboxEnablesTheValueControl()
         {
-            VGALabelValueControl labeled = null;
+            VGALabelValueControl labeled = null, labeledText = null;
             VGAUIEditableTextControl value = null;
+            VGAUIStaticTextControl text = null;
             Ui.Run(() =>
             {
                 value = (VGAUIEditableTextControl)Ui.Factory.CreateEditableTextControl(true);
                 labeled = (VGALabelValueControl)Ui.Factory.CreateLabeledValueControl(NLSmartString.FromFixedText("Offset"), value);
+                text = (VGAUIStaticTextControl)Ui.Factory.CreateStaticTextControl();
+                text.StaticText = NLSmartString.FromFixedText("12.345 m");
+                labeledText = (VGALabelValueControl)Ui.Factory.CreateLabeledValueControl(NLSmartString.FromFixedText("Height"), text);
             });
-            using (Show(labeled))
+            using (Show(labeled, labeledText))
             {
+                // A static text as the value shows black on the screen, not in the labelled control's grey.
+                using (Bitmap b = Ui.Shot(text))
+                    Assert.True(Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).GetBrightness() < 0.3f) > 20, "no black text");
                 Assert.Same(value, Ui.Run(() => labeled.ValueControl));
                 Assert.True(Ui.Run(() => value.Enabled));
                 VGACheckbox box = Child<VGACheckbox>(labeled);

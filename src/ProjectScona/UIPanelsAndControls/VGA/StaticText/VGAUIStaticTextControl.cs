@@ -526,6 +526,7 @@ namespace Brimeto.SCS900.UI.VGA
             // label
             // 
             this.label.BackColor = System.Drawing.Color.White;
+            this.label.ForeColor = System.Drawing.Color.Black;
             this.label.FontCategory = GUISettings.FontRole.LIST_LABEL;
             this.label.Location = new System.Drawing.Point(0, 0);
             this.label.Name = "label";
