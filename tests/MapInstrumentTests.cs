@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Driver.GPS;
@@ -257,8 +258,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
             char[] image = "SPS Rover".PadRight(40).ToCharArray();
             Array.Resize(ref image, 160);
-            for (int i = 40; i < 160; i++) image[i] = i < 80 ? 'x' : ' ';
-            Ui.Run(() => panel.SetSoftPanelImage(image, 3));
+            for (int i = 40; i < 160; i++) image[i] = i < 80 ? 'W' : ' ';
+            Ui.Run(() => panel.SetSoftPanelImage(image, 79));
             Ui.Pump(100);
             Control display = Ui.Run(() => ((Control)panel).Controls.Find("_statusPanel", true)[0]);
             using (Bitmap b = Ui.Shot(display))
@@ -269,6 +270,25 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             using (Bitmap b = Ui.Shot(one))
             using (Bitmap inner = b.Clone(new Rectangle(3, 3, b.Width - 6, b.Height - 6), b.PixelFormat))
                 Assert.False(Find(inner, c => c.GetBrightness() < 0.35f).IsEmpty, "no caption on the key");
+            // The display's font is fixed-pitch: the cursor (it blinks, shown by one of two images) lies on the
+            // character it names, the last of the row of W's: its middle within the last cell the row's ink ends in.
+            using (Bitmap a = Ui.Shot(f))
+            {
+                Ui.Run(() => panel.SetSoftPanelImage(image, 79));
+                Ui.Pump(100);
+                using (Bitmap b = Ui.Shot(f))
+                {
+                    Rectangle cursor = Rectangle.Empty;
+                    for (int x = 0; x < a.Width; x++)
+                        for (int y = 0; y < a.Height; y++)
+                            if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                                cursor = Rectangle.Union(cursor.IsEmpty ? new Rectangle(x, y, 1, 1) : cursor, new Rectangle(x, y, 1, 1));
+                    Assert.False(cursor.IsEmpty, "no cursor on the panel");
+                    Bitmap plain = a.GetPixel(cursor.X, cursor.Y).GetBrightness() > b.GetPixel(cursor.X, cursor.Y).GetBrightness() ? a : b;
+                    int end = Enumerable.Range(0, Ui.Run(() => display.Right) - 1).Last(x => Enumerable.Range(cursor.Top, cursor.Height).Any(y => plain.GetPixel(x, y).GetBrightness() < 0.35f));
+                    Assert.InRange(cursor.Left + cursor.Width / 2, end - cursor.Width, end);
+                }
+            }
             Ui.AssertNoErrors();
             Close(f);
         }

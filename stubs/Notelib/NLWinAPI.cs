@@ -3,7 +3,8 @@
 // HitTest uses ListView.HitTest, GetKeyState reads the modifier keys, GetWindowRect reads the control's
 // screen bounds, SendMessage/PostMessage hand the message to the control's window target, CreateProcess
 // starts a System.Diagnostics.Process. What only the device does (fonts by handle, alpha blending
-// on HDCs, thread messages) is a plain stand-in; GetDC(0) gives a Graphics handle on the screen.
+// on HDCs, thread messages) is a plain stand-in; GetDC(0) gives a Graphics handle on the screen. The
+// device's fixed-pitch font "StatusFont" is stood in for by a fontconfig alias of DejaVu Sans Mono.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -199,6 +200,18 @@ namespace Brimeto.Notelib
 
         private static readonly Dictionary<IntPtr, LOGFONT> s_fonts = new Dictionary<IntPtr, LOGFONT>();
         private static int s_nextFont = 0x1000;
+
+        /// <summary>The device's fixed-pitch font "StatusFont" (the soft panel's display), which this machine lacks:
+        /// an alias of DejaVu Sans Mono for fontconfig, through which Mono finds a font by its name. Loaded with
+        /// this class (GUISettings makes its fonts here before any control is shown).</summary>
+        private static readonly bool s_statusFont = FcConfigParseAndLoadFromMemory(FcConfigGetCurrent(), System.Text.Encoding.UTF8.GetBytes(
+            "<fontconfig><alias binding=\"same\"><family>StatusFont</family><prefer><family>DejaVu Sans Mono</family></prefer></alias></fontconfig>\0"), false);
+
+        [DllImport("libfontconfig.so.1")]
+        private static extern IntPtr FcConfigGetCurrent();
+
+        [DllImport("libfontconfig.so.1")]
+        private static extern bool FcConfigParseAndLoadFromMemory(IntPtr config, byte[] xml, bool complain);
 
         public static IntPtr CreateFontIndirect(LOGFONT logFont)
         {
