@@ -135,9 +135,30 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     return 100 * n / (r.Width * r.Height);
                 }
             });
+            // The title, a line taller than its label, shows clipped; the Yes caption (white) shows on its grey art.
+            int title = Count(Find<SmartLabel>(MessageBox, "titleLabel"), Rectangle.Empty, c => c.GetBrightness() < 0.3f);
+            VGABitmapButton yes = Find<VGABitmapButton>(MessageBox, "yesButton");
+            Rectangle art = Ui.Run(() => new Rectangle((yes.Width - yes.Image.Width) / 2, (yes.Height - yes.Image.Height) / 2, yes.Image.Width, yes.Image.Height));
+            int caption = Count(yes, art, c => c.GetBrightness() > 0.9f);
             Ui.Keys(MessageBox, "Escape");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.True(black < 50, black + "% of the message text's area is black");
+            Assert.True(title > 20, "no title on the screen");
+            Assert.True(caption > 10 && caption < art.Width * art.Height / 2, caption + " caption pixels on the button's art of " + art.Size);
+        }
+
+        /// <summary>How many pixels of the area (all if empty) of the control on the real screen match.</summary>
+        private static int Count(Control control, Rectangle area, Func<Color, bool> match)
+        {
+            using (Bitmap b = Ui.Shot(control))
+            {
+                area = area.IsEmpty ? new Rectangle(Point.Empty, b.Size) : area;
+                int n = 0;
+                for (int x = area.Left; x < area.Right; x++)
+                    for (int y = area.Top; y < area.Bottom; y++)
+                        if (match(b.GetPixel(x, y))) n++;
+                return n;
+            }
         }
 
         private static SmartLabel FindLabel(Control parent, string text)
@@ -432,6 +453,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.WaitFor(() => dlg.Visible);
             Ui.Pump(300); // shown and settled before the host lays it out
             Ui.Run(() => dlg.RefreshDisplay());
+            Ui.Pump(300);
+            Assert.True(Count(Find<SmartLabel>(dlg, "lChild"), Rectangle.Empty, c => c.GetBrightness() < 0.3f) > 20, "no title on the screen");
             VScrollBar bar = Find<VScrollBar>(dlg);
             Assert.True(Ui.Run(() => bar.Visible));
             int barLeft = Ui.Run(() => bar.PointToScreen(Point.Empty).X);
