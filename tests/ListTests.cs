@@ -23,8 +23,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return NLSmartString.FromFixedText(text);
         }
 
-        /// <summary>Shows a plain form holding the controls one under another, each laid out as a host
-        /// container lays it out (MaximumSize of the free space, then RefreshDisplay).</summary>
+        /// <summary>Shows a plain form holding the controls one under another, each laid out once as the
+        /// flow-layout dialog lays it out (added, MaximumSize of the free space, then RefreshDisplay).</summary>
         private static Form ShowForm(params IGCUIControl[] controls)
         {
             Form form = Ui.Run(() =>
@@ -40,7 +40,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     {
                         VGAUIBaseControl c = (VGAUIBaseControl)control;
                         c.MaximumSize = new Size(600, 440 - top);
-                        c.RefreshDisplay(); // laid out before it can paint, as in the host's containers
                         c.AddToParentControl(null, f.Controls);
                         c.Location = new Point(0, top);
                         c.RefreshDisplay();
@@ -92,10 +91,25 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
         }
 
+        /// <summary>How many pixels of the area, on the real screen over the control, match the test.</summary>
+        private static int Count(Control c, Rectangle area, Func<Color, bool> test)
+        {
+            using (Bitmap shot = Ui.Shot(c))
+            {
+                int n = 0;
+                area.Intersect(new Rectangle(Point.Empty, shot.Size));
+                for (int x = area.Left; x < area.Right; x++)
+                    for (int y = area.Top; y < area.Bottom; y++)
+                        if (test(shot.GetPixel(x, y))) n++;
+                return n;
+            }
+        }
+
         [Fact]
         public void ListBox_SelectsRowZeroOnShowAndTheTappedRowWithItsTag()
         {
             VGAListboxControl box = (VGAListboxControl)Ui.Run(() => Ui.Factory.CreateListBoxControl());
+            INLFormattableSmartString gamma = S("Gamma");
             Ui.Run(() =>
             {
                 box.ViewableRowCount = 4;
@@ -103,7 +117,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 box.ColumnHeaders = new List<INLFormattableSmartString> { S("Name"), S("Code") };
                 box.AddRow(new INLFormattableSmartString[] { S("Alpha"), S("A") }, "a");
                 box.AddRow(new INLFormattableSmartString[] { S("Beta"), S("B") }, "b");
-                box.AddRow(new INLFormattableSmartString[] { S("Gamma"), S("G") }, "c");
+                box.AddRow(new INLFormattableSmartString[] { gamma, S("G") }, "c");
             });
             Form dialog = ShowForm(box);
             Assert.Equal(0, Ui.Run(() => box.SelectedIndex));
@@ -113,6 +127,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Wait(() => box.SelectedIndex == 1);
             Assert.Equal("b", Ui.Run(() => box.SelectedItemTag));
             Assert.Equal("Beta", Ui.Run(() => box.SelectedItem.ToString()));
+            // chosen by item, the new row is the only one selected (highlighted on screen)
+            Ui.Run(() => box.SelectedItem = gamma);
+            Ui.Pump(200);
+            Assert.Equal(new[] { 2 }, Ui.Run(() => list.SelectedIndices.Cast<int>().ToArray()));
+            Func<Color, bool> highlight = p => p.ToArgb() == SystemColors.Highlight.ToArgb();
+            Assert.Equal(0, Count(list, Ui.Run(() => list.Items[1].Bounds), highlight));
+            Assert.True(Count(list, Ui.Run(() => list.Items[2].Bounds), highlight) > 0);
 
             Close(dialog);
             Ui.AssertNoErrors();
@@ -138,6 +159,9 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
             SmartListView view = Part<SmartListView>(list);
             Assert.Equal(2, Ui.Run(() => view.Columns.Count));
+            // the columns fit their text: "Code two" reaches past where two columns of the default 60 px end
+            Rectangle row = Ui.Run(() => view.Items[1].Bounds);
+            Assert.True(Count(view, new Rectangle(120, row.Y + 2, 200, row.Height - 4), p => p.GetBrightness() < 0.9f) > 0, "second column cut");
             Ui.Click(view, Ui.Run(() => Centre(view.Items[2].Bounds)));
             Wait(() => activated.Count > 0);
             Assert.Equal(new[] { 2 }, Ui.Run(() => list.SelectedIndices.ToArray()));
@@ -524,6 +548,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal("C,b,a", Column(grid, "Name"));
             Assert.Equal(new[] { "Name Ascending", "Name Descending", "Dist Ascending" }, sorted.ToArray());
             Assert.Equal(new[] { false, true }, Ui.Run(() => new[] { ((SortableDataGridCustomColumnBase)grid.GetColumnByMapping("Name")).Sorted, ((SortableDataGridCustomColumnBase)grid.GetColumnByMapping("Dist")).Sorted }));
+            // the grid is shown at its full height: its third row can be tapped; its read-only cells take no typing
+            Ui.Click(view, Centre(Ui.Run(() => view.GetCellBounds(2, 0))));
+            Wait(() => view.CurrentRowIndex == 2);
+            Ui.Keys("x", "y", "Return");
+            Assert.Equal("C,b,a", Column(grid, "Name"));
 
             Close(form);
             Ui.AssertNoErrors();
@@ -604,10 +633,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 System.Data.DataTable table = new System.Data.DataTable("Rows");
                 table.Columns.Add("Name", typeof(string));
                 table.Columns.Add("Use", typeof(object)); // Mono's DataColumn keeps an enum-typed column's values as int
-                table.Rows.Add("one", CheckBoxState.CheckBoxUnchecked);
-                table.Rows.Add("two", CheckBoxState.CheckBoxChecked);
+                table.Columns.Add("Code", typeof(string));
+                table.Rows.Add("one", CheckBoxState.CheckBoxUnchecked, "A");
+                table.Rows.Add("two", CheckBoxState.CheckBoxChecked, "B");
+                table.Rows.Add("three", CheckBoxState.CheckBoxUnchecked, "C");
                 grid.AddTextColumn(S("Name"), "Name");
                 grid.AddCheckBoxColumn(S("Use"), "Use", "Use");
+                grid.AddComboBoxColumn(S("Code"), "Code", false);
                 grid.DataSource = table;
                 grid.OnCheckBoxClicked += (s, e) => clicked.Add(e.Row);
             });
@@ -618,6 +650,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Wait(() => clicked.Count == 1);
             Assert.Equal(0, clicked[0]);
             Assert.Equal(CheckBoxState.CheckBoxChecked, Ui.Run(() => (CheckBoxState)view[0, 1]));
+            // shown at its full height: the third row (below 80 px) can be tapped
+            Ui.Click(view, Centre(Ui.Run(() => view.GetCellBounds(2, 1))));
+            Wait(() => clicked.Count == 2);
+            Assert.Equal(2, clicked[1]);
+            // the combo editor is placed over the tapped cell of the editable column, showing its value
+            Rectangle code = Ui.Run(() => view.GetCellBounds(1, 2));
+            Ui.Click(view, Centre(code));
+            Wait(() => view.Controls.OfType<ComboBox>().Any(c => c.Visible));
+            ComboBox editor = Ui.Run(() => view.Controls.OfType<ComboBox>().First());
+            Assert.Equal(new[] { code.X, code.Y, code.Width }, Ui.Run(() => new[] { editor.Left, editor.Top, editor.Width })); // its height is the combo's own
+            Assert.Equal("B", Ui.Run(() => editor.Text));
 
             Close(form);
             Ui.AssertNoErrors();

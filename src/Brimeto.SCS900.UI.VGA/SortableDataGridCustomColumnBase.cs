@@ -191,7 +191,7 @@ namespace Brimeto.SCS900.UI.VGA
         }
 
 
-        public virtual bool ReadOnly
+        public override bool ReadOnly
         {
             get
             {

@@ -419,11 +419,11 @@ namespace Brimeto.SCS900.UI.VGA
             }
             else 
             {
-                base.Height = this.m_dataGrid.Height;
                 if (this.m_dataGrid.Height != num)
                 {
                     this.m_dataGrid.Height = num;
                 }
+                base.Height = this.m_dataGrid.Height;
             }
         }
 

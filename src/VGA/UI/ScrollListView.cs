@@ -121,7 +121,7 @@ namespace Brimeto.SCS900.UI.VGA
 					//We call SendMessage to force the list view to refresh the columns
 					Type type = GetType().BaseType;
 					MethodInfo methodInfo = type.GetMethod(@"SendMessage");
-					if (methodInfo == null) break; // Mono's ListView has no CE header SendMessage: it lays its columns out itself
+					if (methodInfo == null) { AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent); break; } // Mono's ListView has no CE header SendMessage: sized to content, as asked with header style none (LVSCW_AUTOSIZE)
 
 					Type hhs = typeof(ColumnHeaderStyle).Assembly.GetType(@"Microsoft.WindowsCE.Forms.HeaderStyle");
 					Object obj = hhs.GetField(@"none").GetValue(hhs);

@@ -901,11 +901,11 @@ namespace Brimeto.SCS900.UI.VGA
       }
       else
       {
-        base.Height = this.grid.Height;
         if (this.grid.Height != 200)
         {
           this.grid.Height = 200;
         }
+        base.Height = this.grid.Height;
       }
     }
 

@@ -226,7 +226,7 @@ namespace Brimeto.SCS900.UI.VGA
                 {
                     if (item == value)
                     {
-                        listView.Items[checkItemIndex].Selected = true;
+                        SelectedIndex = checkItemIndex;
                         break;
                     }
                     checkItemIndex++;

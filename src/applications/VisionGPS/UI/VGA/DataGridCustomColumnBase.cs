@@ -286,8 +286,6 @@ namespace Brimeto.SCS900.UI.VGA
             object value = PropertyDescriptor.GetValue(source.List[rowNum]);
             RectangleF bnds = new RectangleF(bounds.X, bounds.Y, bounds.Width, bounds.Height);
             g.DrawString(FormatText(value), Owner.Font, foreBrush, bnds, this.StringFormat);
-
-            updateHostedControl(rowNum);
         }
 
         /// <summary>
