@@ -121,7 +121,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Directory.CreateDirectory(Path.Combine(m_dir, "beta"));
             Directory.CreateDirectory(Path.Combine(m_dir, "Alpha"));
             MakeFile("small.txt", 10);
-            MakeFile("plan.dxf", 3000);
+            MakeFile("plan.DXF", 3000); // the filter's extension in another case: the device's file system matched without case
             MakeFile("skip.log", 5);
             MakeFile(Path.Combine("beta", "inner.txt"), 2 * 1048576 + 7);
             List<FileControlSelectType> events = new List<FileControlSelectType>();
@@ -136,7 +136,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             ListView list = ListOf(fc);
             Ui.AssertNoErrors();
 
-            Assert.Equal(new[] { "Alpha", "beta", "small.txt", "plan.dxf" }, Names(list));
+            Assert.Equal(new[] { "Alpha", "beta", "small.txt", "plan.DXF" }, Names(list));
             Assert.Equal(new[] { "", "", "10 bytes", "2 KB" }, Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray()));
 
             Ui.Click(list, Ui.Run(() => Middle(list.Items[2].Bounds)));
@@ -212,6 +212,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
             Ui.Click(list, Header(list, 0));
             Assert.Equal(new[] { "A", "b" }, Names(list));
+            // each header names what is under it: the name first, the folder's date under "Modified", drawn on screen
+            string[] headers = Ui.Run(() => list.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray());
+            int modified = Array.IndexOf(headers, SCS900Strings.Col_ModifiedDate.ToString());
+            Assert.Equal(SCS900Strings.Col_Filename.ToString(), headers[0]);
+            Assert.Equal(Directory.GetLastWriteTime(Path.Combine(m_dir, "A")).ToString(), Ui.Run(() => list.Items[0].SubItems[modified].Text));
+            Rectangle date = Ui.Run(() => new Rectangle(list.Columns.Cast<ColumnHeader>().Take(modified).Sum(c => c.Width), list.Items[0].Bounds.Y, list.Columns[modified].Width, list.Items[0].Bounds.Height));
+            using (Bitmap shot = Ui.Shot(list))
+                Assert.Contains(Enumerable.Range(date.X, date.Width).Where(x => x < shot.Width), x => shot.GetPixel(x, date.Y + date.Height / 2).GetBrightness() < 0.4f);
             Ui.Click(list, Ui.Run(() => Middle(list.Items[0].Bounds)));
             Assert.Equal(FileControlSelectType.VALID_FOLDER, Assert.Single(events));
             DoubleClick(list, Ui.Run(() => Middle(list.Items[0].Bounds)));
@@ -306,6 +314,15 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.True(shown.Width <= client.Width && shown.Height <= client.Height);
             Assert.True(shown.Width == client.Width || shown.Height == client.Height);
             Assert.Equal(640.0 / 480, (double)shown.Width / shown.Height, 1);
+            // the whole picture is shown, fitted: on screen the box's bottom corners show the picture's (the ground)
+            Ui.Pump(200);
+            using (Bitmap screen = Ui.Shot(Ui.Run(() => cam.Controls.OfType<PictureBox>().First())))
+            using (Bitmap picture = new Bitmap(file))
+                foreach (int x in new[] { 2, shown.Width - 3 })
+                {
+                    Color s = screen.GetPixel(x, shown.Height - 3), p = picture.GetPixel(x * 640 / shown.Width, 477);
+                    Assert.True(Math.Abs(s.R - p.R) + Math.Abs(s.G - p.G) + Math.Abs(s.B - p.B) < 60, "preview at " + x + ": " + s + " picture: " + p);
+                }
 
             Assert.True(Ui.Run(() => cam.ExitSnapshotPreviewMode()));
             Assert.False(Ui.Run(() => cam.IsInSnapshotPreviewMode));

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 
 using System.Windows.Forms;
 
@@ -614,7 +615,7 @@ namespace Brimeto.SCS900.UI.VGA
         if (string.IsNullOrEmpty(filter))
           continue;
 
-        string[] files = Directory.GetFiles(s, filter);
+        string[] files = Array.FindAll(Directory.GetFiles(s), x => Regex.IsMatch(Path.GetFileName(x), "^" + Regex.Escape(filter).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase)); // without case, as the device's file system
         for (int n = 0; n < files.Length; n++)
         {
           file = files[n];

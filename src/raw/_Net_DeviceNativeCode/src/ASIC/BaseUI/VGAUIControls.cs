@@ -625,10 +625,11 @@ namespace Brimeto.SCS900.UI.VGA
         private void initializeListView(SmartListView lView)
         {
             lView.Columns.Clear();
+            lView.Columns.Add(SCS900Strings.Col_Filename.ToString(), lView.Width / 2, HorizontalAlignment.Left);
+            lView.Columns.Add(SCS900Strings.Col_FileSize.ToString(), 0, HorizontalAlignment.Left); // a folder has no size: its column is kept hidden
+            lView.Columns.Add(SCS900Strings.Col_FileType.ToString(), lView.Width / 5, HorizontalAlignment.Left);
             lView.Columns.Add(SCS900Strings.Col_ModifiedDate.ToString(), 4 * lView.Width / 15,
                               HorizontalAlignment.Left);
-            lView.Columns.Add(SCS900Strings.Col_FileType.ToString(), lView.Width / 5, HorizontalAlignment.Left);
-            lView.Columns.Add(SCS900Strings.Col_Filename.ToString(), lView.Width / 2, HorizontalAlignment.Left);
         }
 
         private void DisplayFile(ref SmartListView vg, ArrayList dirInfo)
