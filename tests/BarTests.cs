@@ -238,7 +238,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Control bar = (Control)topbar;
                 Assert.Equal("Cut: 5.000", Ui.Run(() => cutFill.Text.ToString()).Replace("m", "").Trim());
 
-                using (Bitmap shot = Ui.Run(() => Draw(bar)))
+                using (Bitmap shot = Ui.Shot(bar))
                 {
                     Rectangle tab = Ui.Run(() => ((Control)cutFillTab).Bounds);
                     Assert.True(Count(shot, tab, c => c.R > 200 && c.G < 60 && c.B < 60) > 50, "red cut tab");
@@ -316,28 +316,35 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             VGAMainForm form = Ui.MainForm;
             BaseUIControlFactory f = Ui.Factory;
             Color expected = Color.FromName(colour);
-            int matching = Ui.Run(() =>
+            IScrollingTopbarControl topbar = null;
+            Control tab = null;
+            Ui.Run(() =>
             {
-                IScrollingTopbarControl topbar = f.CreateScrollingTopbarControl();
+                topbar = f.CreateScrollingTopbarControl();
                 IScrollingTopbarItem item = f.CreateScrollingTopbarItem();
                 item.Text = NLSmartString.FromFixedText("Elev: 102.345 m");
                 item.BackColor = Color.Transparent;
-                Control tab = (Control)topbar.AddDataItem(item);
-                ((Control)topbar).Size = new Size(600, 45);
+                tab = (Control)topbar.AddDataItem(item);
                 f.BlinkGpsOutOfToleranceOn = f.BlinkGpsOutOfToleranceNow = outOfTolerance;
                 f.BlinkActivePlusFreezingModeOn = f.BlinkActivePlusFreezingModeNow = freezing;
-                try
-                {
-                    using (Bitmap shot = Draw((Control)topbar))
-                        return Count(shot, tab.Bounds, c => Math.Abs(c.R - expected.R) < 40 && Math.Abs(c.G - expected.G) < 40 && Math.Abs(c.B - expected.B) < 40);
-                }
-                finally
+                form.AddTopbarControl(topbar);
+                form.RefreshTopBars(true);
+            });
+            int matching;
+            try
+            {
+                Ui.Pump(300);
+                matching = Ui.Count((Control)topbar, Ui.Run(() => tab.Bounds), c => Math.Abs(c.R - expected.R) < 40 && Math.Abs(c.G - expected.G) < 40 && Math.Abs(c.B - expected.B) < 40);
+            }
+            finally
+            {
+                Ui.Run(() =>
                 {
                     f.BlinkGpsOutOfToleranceOn = f.BlinkGpsOutOfToleranceNow = false;
                     f.BlinkActivePlusFreezingModeOn = f.BlinkActivePlusFreezingModeNow = false;
-                    ((Control)topbar).Dispose();
-                }
-            });
+                    form.RemoveTopbarControl(topbar);
+                });
+            }
             Assert.True(matching > 20, colour + " text pixels: " + matching);
             Ui.AssertNoErrors();
         }
@@ -486,7 +493,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.False(Ui.Run(() => a.Pressed));
 
                 // The code shows at most 4 characters; the button has a black border.
-                using (Bitmap shot = Ui.Run(() => Draw(a)))
+                using (Bitmap shot = Ui.Shot(a))
                 {
                     Assert.Equal(Color.Black.ToArgb(), shot.GetPixel(0, shot.Height / 2).ToArgb());
                 }
@@ -577,7 +584,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             {
                 int side = 2 * (int)(BaseUIControlFactory.ScreenWidth * 0.085);   // LightbarDefaults.InsetMiddle on a desktop
                 Assert.Equal(new Size(side, side), Ui.Run(() => ((Control)dashboard).Size));
-                using (Bitmap shot = Ui.Run(() => Draw((Control)dashboard)))
+                using (Bitmap shot = Ui.Shot((Control)dashboard))
                 {
                     Assert.True(Count(shot, new Rectangle(0, 0, side, side / 2), c => c.R < 60 && c.G < 60 && c.B < 60) > 20, "black percent text");
                 }
@@ -627,13 +634,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     Ui.Factory.CreateModeStatusItem(null), Ui.Factory.CreateGPSStatusItem(null), Ui.Factory.CreateBatteryStatusItem(null),
                 });
             });
-        }
-
-        private static Bitmap Draw(Control control)
-        {
-            Bitmap bmp = new Bitmap(control.Width, control.Height);
-            control.DrawToBitmap(bmp, new Rectangle(0, 0, control.Width, control.Height));
-            return bmp;
         }
 
         private static int Count(Image image, Func<Color, bool> match)

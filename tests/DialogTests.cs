@@ -120,45 +120,18 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Begin(() => Factory.ShowMessageBox(T("Delete the point?"), MessageBoxType.YesNo));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
             Ui.Pump(300);
-            int black = Ui.Run(() =>
-            {
-                SmartLabel label = FindLabel(MessageBox, "Delete the point?");
-                Rectangle r = label.RectangleToScreen(label.ClientRectangle);
-                using (Bitmap screen = new Bitmap(r.Width, r.Height))
-                {
-                    using (Graphics g = Graphics.FromImage(screen))
-                        g.CopyFromScreen(r.Location, Point.Empty, r.Size);
-                    int n = 0;
-                    for (int x = 0; x < r.Width; x++)
-                        for (int y = 0; y < r.Height; y++)
-                            if (screen.GetPixel(x, y).ToArgb() == Color.Black.ToArgb()) n++;
-                    return 100 * n / (r.Width * r.Height);
-                }
-            });
+            SmartLabel label = Ui.Run(() => FindLabel(MessageBox, "Delete the point?"));
+            int black = 100 * Ui.Count(label, Rectangle.Empty, c => c.ToArgb() == Color.Black.ToArgb()) / Ui.Run(() => label.Width * label.Height);
             // The title, a line taller than its label, shows clipped; the Yes caption (white) shows on its grey art.
-            int title = Count(Find<SmartLabel>(MessageBox, "titleLabel"), Rectangle.Empty, c => c.GetBrightness() < 0.3f);
+            int title = Ui.Count(Find<SmartLabel>(MessageBox, "titleLabel"), Rectangle.Empty, c => c.GetBrightness() < 0.3f);
             VGABitmapButton yes = Find<VGABitmapButton>(MessageBox, "yesButton");
             Rectangle art = Ui.Run(() => new Rectangle((yes.Width - yes.Image.Width) / 2, (yes.Height - yes.Image.Height) / 2, yes.Image.Width, yes.Image.Height));
-            int caption = Count(yes, art, c => c.GetBrightness() > 0.9f);
+            int caption = Ui.Count(yes, art, c => c.GetBrightness() > 0.9f);
             Ui.Keys(MessageBox, "Escape");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.True(black < 50, black + "% of the message text's area is black");
             Assert.True(title > 20, "no title on the screen");
             Assert.True(caption > 10 && caption < art.Width * art.Height / 2, caption + " caption pixels on the button's art of " + art.Size);
-        }
-
-        /// <summary>How many pixels of the area (all if empty) of the control on the real screen match.</summary>
-        private static int Count(Control control, Rectangle area, Func<Color, bool> match)
-        {
-            using (Bitmap b = Ui.Shot(control))
-            {
-                area = area.IsEmpty ? new Rectangle(Point.Empty, b.Size) : area;
-                int n = 0;
-                for (int x = area.Left; x < area.Right; x++)
-                    for (int y = area.Top; y < area.Bottom; y++)
-                        if (match(b.GetPixel(x, y))) n++;
-                return n;
-            }
         }
 
         private static SmartLabel FindLabel(Control parent, string text)
@@ -454,7 +427,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(300); // shown and settled before the host lays it out
             Ui.Run(() => dlg.RefreshDisplay());
             Ui.Pump(300);
-            Assert.True(Count(Find<SmartLabel>(dlg, "lChild"), Rectangle.Empty, c => c.GetBrightness() < 0.3f) > 20, "no title on the screen");
+            Assert.True(Ui.Count(Find<SmartLabel>(dlg, "lChild"), Rectangle.Empty, c => c.GetBrightness() < 0.3f) > 20, "no title on the screen");
             VScrollBar bar = Find<VScrollBar>(dlg);
             Assert.True(Ui.Run(() => bar.Visible));
             int barLeft = Ui.Run(() => bar.PointToScreen(Point.Empty).X);

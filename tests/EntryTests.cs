@@ -560,8 +560,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             using (Show(labeled, labeledText))
             {
                 // A static text as the value shows black on the screen, not in the labelled control's grey.
-                using (Bitmap b = Ui.Shot(text))
-                    Assert.True(Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).GetBrightness() < 0.3f) > 20, "no black text");
+                Assert.True(Ui.Count(text, Rectangle.Empty, c => c.GetBrightness() < 0.3f) > 20, "no black text");
                 Assert.Same(value, Ui.Run(() => labeled.ValueControl));
                 Assert.True(Ui.Run(() => value.Enabled));
                 VGACheckbox box = Child<VGACheckbox>(labeled);

@@ -137,8 +137,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
             // Its labels, lines taller than the labels, show clipped on the screen.
             foreach (string label in new[] { "mFilenameLabel", "mFilterLabel" })
-                using (Bitmap b = Ui.Shot(Ui.Run(() => fc.Controls.Find(label, true)[0])))
-                    Assert.True(Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).GetBrightness() < 0.4f) > 20, label + " not on the screen");
+                Assert.True(Ui.Count(Ui.Run(() => fc.Controls.Find(label, true)[0]), Rectangle.Empty, c => c.GetBrightness() < 0.4f) > 20, label + " not on the screen");
 
             Assert.Equal(new[] { "Alpha", "beta", "small.txt", "plan.DXF" }, Names(list));
             Assert.Equal(new[] { "", "", "10 bytes", "2 KB" }, Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray()));
@@ -375,19 +374,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             var stake = (VGABitmapControl)Place(() => (VGABitmapControl)Ui.Factory.GetStakeReportBitmapControl(
                 StakeoutSettingArgs.StakeMarkingTypes.OffsetAndCutFill, -0.25, 1.5), 300);
             // the values are drawn in black on the picture
-            int dark = Ui.Run(() =>
-            {
-                using (Bitmap bmp = new Bitmap(stake.Width, stake.Height))
-                {
-                    stake.DrawToBitmap(bmp, new Rectangle(0, 0, stake.Width, stake.Height));
-                    int n = 0;
-                    for (int x = 0; x < bmp.Width; x++)
-                        for (int y = 0; y < bmp.Height; y++)
-                            if (bmp.GetPixel(x, y).GetBrightness() < 0.3f) n++;
-                    return n;
-                }
-            });
-            Assert.True(dark > 20, "no text drawn");
+            Assert.True(Ui.Count(stake, Rectangle.Empty, c => c.GetBrightness() < 0.3f) > 20, "no text drawn");
             Ui.AssertNoErrors();
         }
 
@@ -455,11 +442,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Run(() => inspection[0].Left += inspection[1].Width + 10);
             Ui.Pump(150);
             foreach (Control b in inspection)
-                using (Bitmap shot = Ui.Shot(b))
-                {
-                    int dark = Enumerable.Range(0, shot.Width * shot.Height).Count(p => shot.GetPixel(p % shot.Width, p / shot.Width).GetBrightness() < 0.25);
-                    Assert.InRange(dark, 20, shot.Width * shot.Height / 4);
-                }
+                Assert.InRange(Ui.Count(b, Rectangle.Empty, c => c.GetBrightness() < 0.25), 20, Ui.Run(() => b.Width * b.Height) / 4);
             Ui.AssertNoErrors();
         }
 
@@ -489,24 +472,21 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 ((IGCBitmapButtonControl)button).Click += (s, e) => clicks++;
                 return button;
             });
-            Assert.NotEqual(Color.Gold.ToArgb(), Ui.Run(() => Pixel(b, 2, 2)));
+            Assert.NotEqual(Color.Gold.ToArgb(), Pixel(b, 2, 2));
             Ui.Run(() => b.Pressed = true);
-            Assert.Equal(Color.Gold.ToArgb(), Ui.Run(() => Pixel(b, 2, 2)));
+            Assert.Equal(Color.Gold.ToArgb(), Pixel(b, 2, 2));
             Ui.Click(b, new Point(5, 5));
             Assert.Equal(1, clicks);
             Assert.True(Ui.Run(() => b.Pressed));
             Ui.Run(() => b.Pressed = false);
-            Assert.NotEqual(Color.Gold.ToArgb(), Ui.Run(() => Pixel(b, 2, 2)));
+            Assert.NotEqual(Color.Gold.ToArgb(), Pixel(b, 2, 2));
             Ui.AssertNoErrors();
         }
 
         private static int Pixel(Control c, int x, int y)
         {
-            using (Bitmap bmp = new Bitmap(c.Width, c.Height))
-            {
-                c.DrawToBitmap(bmp, new Rectangle(0, 0, c.Width, c.Height));
+            using (Bitmap bmp = Ui.Shot(c))
                 return bmp.GetPixel(x, y).ToArgb();
-            }
         }
     }
 }

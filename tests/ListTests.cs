@@ -91,20 +91,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
         }
 
-        /// <summary>How many pixels of the area, on the real screen over the control, match the test.</summary>
-        private static int Count(Control c, Rectangle area, Func<Color, bool> test)
-        {
-            using (Bitmap shot = Ui.Shot(c))
-            {
-                int n = 0;
-                area.Intersect(new Rectangle(Point.Empty, shot.Size));
-                for (int x = area.Left; x < area.Right; x++)
-                    for (int y = area.Top; y < area.Bottom; y++)
-                        if (test(shot.GetPixel(x, y))) n++;
-                return n;
-            }
-        }
-
         [Fact]
         public void ListBox_SelectsRowZeroOnShowAndTheTappedRowWithItsTag()
         {
@@ -132,8 +118,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(200);
             Assert.Equal(new[] { 2 }, Ui.Run(() => list.SelectedIndices.Cast<int>().ToArray()));
             Func<Color, bool> highlight = p => p.ToArgb() == SystemColors.Highlight.ToArgb();
-            Assert.Equal(0, Count(list, Ui.Run(() => list.Items[1].Bounds), highlight));
-            Assert.True(Count(list, Ui.Run(() => list.Items[2].Bounds), highlight) > 0);
+            Assert.Equal(0, Ui.Count(list, Ui.Run(() => list.Items[1].Bounds), highlight));
+            Assert.True(Ui.Count(list, Ui.Run(() => list.Items[2].Bounds), highlight) > 0);
 
             Close(dialog);
             Ui.AssertNoErrors();
@@ -161,7 +147,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(2, Ui.Run(() => view.Columns.Count));
             // the columns fit their text: "Code two" reaches past where two columns of the default 60 px end
             Rectangle row = Ui.Run(() => view.Items[1].Bounds);
-            Assert.True(Count(view, new Rectangle(120, row.Y + 2, 200, row.Height - 4), p => p.GetBrightness() < 0.9f) > 0, "second column cut");
+            Assert.True(Ui.Count(view, new Rectangle(120, row.Y + 2, 200, row.Height - 4), p => p.GetBrightness() < 0.9f) > 0, "second column cut");
             Ui.Click(view, Ui.Run(() => Centre(view.Items[2].Bounds)));
             Wait(() => activated.Count > 0);
             Assert.Equal(new[] { 2 }, Ui.Run(() => list.SelectedIndices.ToArray()));

@@ -32,8 +32,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(typeof(VGAMapFrame), kinds.Last());
             // The topbar's tab (no colour of its own) shows its text in black on the screen.
             Ui.Pump(300);
-            using (Bitmap b = Ui.Shot(Ui.Run(() => form.Controls.OfType<VGAScrollingTopbarControl>().First())))
-                Assert.True(Enumerable.Range(0, b.Width * b.Height).Count(i => b.GetPixel(i % b.Width, i / b.Width).GetBrightness() < 0.2f) > 20, "no black text on the topbar");
+            Assert.True(Ui.Count(Ui.Run(() => form.Controls.OfType<VGAScrollingTopbarControl>().First()), Rectangle.Empty, c => c.GetBrightness() < 0.2f) > 20, "no black text on the topbar");
             Ui.AssertNoErrors();
         }
 

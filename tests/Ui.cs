@@ -207,6 +207,20 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
         }
 
+        /// <summary>How many pixels of the area (all if empty), on the real screen over the control, match the test.</summary>
+        public static int Count(Control c, Rectangle area, Func<Color, bool> test)
+        {
+            using (Bitmap shot = Shot(c))
+            {
+                int n = 0;
+                area = area.IsEmpty ? new Rectangle(Point.Empty, shot.Size) : Rectangle.Intersect(area, new Rectangle(Point.Empty, shot.Size));
+                for (int x = area.Left; x < area.Right; x++)
+                    for (int y = area.Top; y < area.Bottom; y++)
+                        if (test(shot.GetPixel(x, y))) n++;
+                return n;
+            }
+        }
+
         /// <summary>Raw xdotool input (e.g. holding a modifier around a click); returns what it prints.</summary>
         public static string XDo(string arguments)
         {
