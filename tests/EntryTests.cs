@@ -17,8 +17,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
     public class EntryTests
     {
         /// <summary>
-        /// Shows the controls laid out one under the other on a plain shown form (the flow-layout dialog
-        /// is being mended by another helper), each given the width and RefreshDisplay a dialog gives.
+        /// Shows the controls laid out one under the other on a plain shown form, each given the width and
+        /// RefreshDisplay a flow-layout dialog gives.
         /// The main form is pushed as the active form, as the host keeps one while a box is read.
         /// </summary>
         private static Shown Show(params IGCUIControl[] controls)
