@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Brimeto.Notelib;
 using Brimeto.SCS900.Framework.Sounds;
 using Brimeto.SCS900.Framework.WorkflowArgs;
+using Brimeto.SCS900.Testing.API;
 using Brimeto.SCS900.UI;
 using Xunit;
 
@@ -282,6 +283,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Control bar = (Control)topbar;
                 int[] widths = Ui.Run(() => tabs.Select(t => ((Control)t).Width).ToArray());
                 Assert.True(widths.Sum() > bar.Width - 80, "the tabs do not all fit, so the bar scrolls");
+                // The test automation finds a tab by the label before its ':'.
+                Assert.Same(tabs[2], Ui.Run(() => ((TestElementReference)Assert.Single(((ITestableElement)tabs[2]).FindMatchingControls("elev"))).Control));
                 Func<int> offset = () => Ui.Run(() => topbar.GetBeginningItem());
 
                 Ui.Click(bar, new Point(bar.Width - 10, bar.Height / 2));     // right arrow: the next tab comes to the left
