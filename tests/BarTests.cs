@@ -249,6 +249,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Rectangle clickableBounds = Ui.Run(() => ((Control)clickable).Bounds);
                 Ui.Click(bar, new Point(clickableBounds.X + clickableBounds.Width / 2, bar.Height / 2));
                 Ui.WaitFor(() => clicks == 1);
+
+                // Wider than its 640-px art at the art's height (as on a 1024x640 screen), its background fills it all:
+                // moved 100 px past the screen's left edge, its part beyond 640 px shows on this 640-px screen.
+                Ui.Run(() => bar.Bounds = new Rectangle(-100, bar.Top, 740, 48));
+                Ui.Pump(300);
+                Control screen = Ui.Run(() => form.Controls.OfType<VGAMapFrame>().First()); // the whole screen, at the form's origin
+                Assert.Equal(0, Ui.Count(screen, Ui.Run(() => new Rectangle(545, bar.Top + 5, 50, 38)), c => c.GetBrightness() > 0.95f));
             }
             finally
             {

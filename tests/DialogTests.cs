@@ -117,21 +117,21 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void MessageBox_TextIsDrawnOnTheScreen()
         {
             Main();
-            Ui.Begin(() => Factory.ShowMessageBox(T("Delete the point?"), MessageBoxType.YesNo));
+            Ui.Begin(() => Factory.ShowMessageBox(T("Delete the point?"), MessageBoxType.YesNo, T("Stop"), T("Reload"), T("Cancel")));
             Ui.WaitFor(() => Factory.IsShowingMessageBox());
             Ui.Pump(300);
             SmartLabel label = Ui.Run(() => FindLabel(MessageBox, "Delete the point?"));
             int black = 100 * Ui.Count(label, Rectangle.Empty, c => c.ToArgb() == Color.Black.ToArgb()) / Ui.Run(() => label.Width * label.Height);
-            // The title, a line taller than its label, shows clipped; the Yes caption (white) shows on its grey art.
+            // The title, a line taller than its label, shows clipped; the Reload caption (white) shows whole on the art behind it.
             int title = Ui.Count(Find<SmartLabel>(MessageBox, "titleLabel"), Rectangle.Empty, c => c.GetBrightness() < 0.3f);
             VGABitmapButton yes = Find<VGABitmapButton>(MessageBox, "yesButton");
-            Rectangle art = Ui.Run(() => new Rectangle((yes.Width - yes.Image.Width) / 2, (yes.Height - yes.Image.Height) / 2, yes.Image.Width, yes.Image.Height));
-            int caption = Ui.Count(yes, art, c => c.GetBrightness() > 0.9f);
+            int caption = Ui.Count(yes, Rectangle.Empty, c => c.GetBrightness() > 0.9f);
+            int area = Ui.Run(() => yes.Width * yes.Height);
             Ui.Keys(MessageBox, "Escape");
             Ui.WaitFor(() => !Factory.IsShowingMessageBox());
             Assert.True(black < 50, black + "% of the message text's area is black");
             Assert.True(title > 20, "no title on the screen");
-            Assert.True(caption > 10 && caption < art.Width * art.Height / 2, caption + " caption pixels on the button's art of " + art.Size);
+            Assert.True(caption > 10 && caption < area / 4, caption + " white pixels on the button of " + area);
         }
 
         private static SmartLabel FindLabel(Control parent, string text)
@@ -243,11 +243,20 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void FloatingMessage_NotClickable_StaysAfterATapAndGrowsWithItsText()
         {
             VGAFlowLayoutDialog dlg = ShowFullSizeDialog();
-            IFloatingMessageBox box = Ui.Run(() => Factory.ShowFloatingMessageBox(T("Busy")));
+            IFloatingMessageBox box = Ui.Run(() => Factory.ShowFloatingMessageBox(T("RTK fixed")));
             double height = Ui.Run(() => { double w, h; box.GetBoxSize(out w, out h); return h; });
+            SmartLabel label = Find<SmartLabel>(Find<VGAUIStaticTextControl>((Control)box, "statusLabel"));
+            Ui.Pump(300);
+            int ink = Ui.Count(label, Rectangle.Empty, c => c.GetBrightness() < 0.5f);
             Ui.Run(() => box.UpdateText(T(string.Join(" ", Enumerable.Repeat("Waiting for the receiver to answer.", 8)))));
             double tallHeight = Ui.Run(() => { double w, h; box.GetBoxSize(out w, out h); return h; });
             Assert.True(tallHeight > height);
+            // Back to the short text: it shows alone, on the label's own background.
+            Ui.Pump(300);
+            Ui.Run(() => box.UpdateText(T("RTK fixed")));
+            Ui.Pump(300);
+            Assert.InRange(Ui.Count(label, Rectangle.Empty, c => c.GetBrightness() < 0.5f), ink * 9 / 10, ink * 11 / 10);
+            Assert.True(Ui.Count(label, Rectangle.Empty, c => c.ToArgb() == Color.WhiteSmoke.ToArgb()) > Ui.Run(() => label.Width * label.Height) / 2, "not on its own background");
             ClickCentre((Control)box);
             Assert.False(Ui.Run(() => box.IsMessageBoxRemoved()));
             Ui.Run(() => box.EndAndDispose());
@@ -420,6 +429,9 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     last = (VGAUIStaticTextControl)text;
                 }
                 dlg.OnOK += (sender, e) => { ok++; dlg.Close(); };
+                dlg.ShowBackButton(true);
+                dlg.SetBackButtonText(T("Back"));
+                dlg.SetOkButtonText(T("Store"));
             });
             DialogResult result = DialogResult.None;
             Ui.Begin(() => result = dlg.ShowDialog(main));
@@ -433,6 +445,16 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             int barLeft = Ui.Run(() => bar.PointToScreen(Point.Empty).X);
             Assert.InRange(Ui.Run(() => combo.PointToScreen(new Point(combo.Width, 0)).X), barLeft - 10, barLeft); // ends at the scroll bar, not under it
             Assert.True(Ui.Run(() => last.Top > dlg.ClientSize.Height));
+            // Back and Store each show their whole caption (white) on their own button, apart from each other.
+            VGABitmapButton back = Find<VGABitmapButton>(dlg, "backButton"), store = Find<VGABitmapButton>(dlg, "okButton");
+            Assert.True(Ui.Run(() => back.Right <= store.Left));
+            foreach (VGABitmapButton button in new[] { back, store })
+            {
+                Size size = Ui.Run(() => button.Size);
+                Func<Color, bool> white = c => c.GetBrightness() > 0.9f;
+                Assert.True(Ui.Count(button, Rectangle.Empty, white) > 10, "no caption");
+                Assert.Equal(0, Ui.Count(button, new Rectangle(0, 0, 2, size.Height), white) + Ui.Count(button, new Rectangle(size.Width - 2, 0, 2, size.Height), white));
+            }
             Ui.Run(() => dlg.ScrollToControl(last));
             Assert.True(Ui.Run(() => bar.Value > 0));
             Ui.Pump(300);

@@ -564,8 +564,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Same(value, Ui.Run(() => labeled.ValueControl));
                 Assert.True(Ui.Run(() => value.Enabled));
                 VGACheckbox box = Child<VGACheckbox>(labeled);
+                Func<int> dark = () => Ui.Count(box, Rectangle.Empty, c => c.GetBrightness() < 0.15f);
+                int ticked = dark();
                 Ui.Click(box, new Point(5, 5));
                 Assert.False(Ui.Run(() => value.Enabled));
+                Ui.Pump(200);
+                Assert.True(Math.Abs(ticked - dark()) > 100, "a ticked box looks as an unticked one"); // its art's shade differs
                 Ui.Pump(600); // not a double click
                 Ui.Click(box, new Point(5, 5));
                 Assert.True(Ui.Run(() => value.Enabled));

@@ -471,6 +471,9 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(200);
             List<VGAFxlStickyButton> buttons = All<VGAFxlStickyButton>(codes);
             Assert.Equal(3, buttons.Count);
+            // The search box is one row beside the list-of-codes button, not a second line under the code buttons' top.
+            VGAWorkflowComboBoxControl search = All<VGAWorkflowComboBoxControl>(codes).Single();
+            Assert.Equal(0, Ui.Run(() => All<ClickableTextBox>(search).Single().Top));
 
             Ui.Click(buttons[1], new Point(10, 10));
             Wait(() => clicks.Count == 1);

@@ -322,7 +322,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                         g.Clear(Color.White);
                         map.DrawOperationsOn(g);
                     }
-                    return Find(b, c => c.R < 128 && c.G < 128 && c.B < 128);
+                    return Find(b, c => c.GetBrightness() < 0.3f);
                 }
             });
         }
@@ -348,7 +348,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             Ui.Pump(200);
             using (Bitmap b = Ui.Shot(frame))
-                Assert.InRange(Find(b, c => c.R < 128 && c.G < 128 && c.B < 128).Width, left.Width - 2, left.Width + 2);
+                Assert.InRange(Find(b, c => c.GetBrightness() < 0.3f).Width, left.Width - 2, left.Width + 2);
             Close(f);
             Ui.AssertNoErrors();
         }

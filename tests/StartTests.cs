@@ -33,6 +33,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             // The topbar's tab (no colour of its own) shows its text in black on the screen.
             Ui.Pump(300);
             Assert.True(Ui.Count(Ui.Run(() => form.Controls.OfType<VGAScrollingTopbarControl>().First()), Rectangle.Empty, c => c.GetBrightness() < 0.2f) > 20, "no black text on the topbar");
+            // Home and the map buttons stand apart from the status bar's grey they lie on.
+            foreach (Control button in Ui.Run(() => new Control[] { form.Controls.OfType<VGABitmapButton>().First(), form.Controls.OfType<VGAMapButtons>().Single() }))
+            {
+                int apart = Ui.Count(button, Rectangle.Empty, c => Math.Abs(c.R - GUISettings.StatusBarControlBackgroundColor.R) > 20);
+                Assert.True(apart > Ui.Run(() => button.Width * button.Height) / 2, button.Name + " is hard to tell from the status bar");
+            }
             Ui.AssertNoErrors();
         }
 

@@ -98,12 +98,18 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			DoubleBuffered = false; // drawn straight to the window, as on the device (Mono's label back buffer breaks on a huge first height)
 			// a line taller than the height left is drawn clipped, as on the device (Mono's label format drops it)
 			((StringFormat)typeof( Label ).GetField( "string_format", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic ).GetValue( this )).FormatFlags &= ~StringFormatFlags.LineLimit;
 			MainUIClass.theLanguageController.ActiveDisplayLanguageChangedPass1 += new LanguageChangedHandler( LanguageChanged );
 		}
 		#endregion // Constructor
+
+		/// <summary>A label sized "as large as it may be" (int.MaxValue) stops at X's largest size: Mono's paint of an
+		/// edge past int.MaxValue overflows, draws nothing and leaves the label's back buffer black.</summary>
+		protected override void SetBoundsCore( int x, int y, int width, int height, BoundsSpecified specified )
+		{
+			base.SetBoundsCore( x, y, Math.Min( width, short.MaxValue ), Math.Min( height, short.MaxValue ), specified );
+		}
 
 		private void LanguageChanged( object sender, ILanguageChangedArgs e )
 		{

@@ -71,7 +71,7 @@ namespace Brimeto.Notelib
                     }
                     else
                     {
-                        g.DrawImage(source.InternalImage, dest, new Rectangle(Point.Empty, source.Size), GraphicsUnit.Pixel);
+                        g.DrawImage(source.InternalImage, dest); // (libgdiplus' source-rectangle overload does not widen a picture kept at its height)
                     }
                 }
             }

@@ -1,7 +1,9 @@
 // Stand-in for Brimeto.SCS900.Resources.SCS900Bitmaps, the host's bitmap resources (not in the repo).
-// The art is missing: each bitmap is a blank (opaque plain mid-grey, so that text drawn on it shows and it
-// shows where it stands) placeholder of a size fitting its use (menu tiles 128x96 with their caption as
-// text area, status-bar icons 40x34, buttons 48x48, ...). The blank
+// The art is missing: each bitmap is a blank (opaque plain dark grey, apart from the status bar's and the
+// controls' greys, so that it shows where it stands and white or black text drawn on it shows) placeholder
+// of a size fitting its use (menu tiles 128x96 with their caption as text area, status-bar icons 40x34,
+// the dialogs' Enter button 129x40, buttons 48x48, ...); the backgrounds buttons stand on (map, workflow,
+// topbar) are a lighter shade, a ticked check box a darker one. The blank
 // art is made once per name and cached; like a resource, each access returns a new NLSmartBitmap (a
 // copy), since callers scale, relabel and dispose what they get. Never null.
 using System;
@@ -24,25 +26,44 @@ namespace Brimeto.SCS900.Resources
         /// <summary>The cached blank art of that name and size.</summary>
         private static Bitmap Art(string name, int width, int height)
         {
+            return Art(name, width, height, Placeholder);
+        }
+
+        private static Bitmap Art(string name, int width, int height, Color shade)
+        {
             lock (s_lock)
             {
                 Bitmap art;
                 if (!s_art.TryGetValue(name, out art))
                 {
-                    art = Blank(width, height);
+                    art = Blank(width, height, shade);
                     s_art[name] = art;
                 }
                 return art;
             }
         }
 
-        /// <summary>A new blank placeholder of that size: opaque plain mid-grey, no drawing (all the stand-in art is this).</summary>
+        /// <summary>The placeholder's plain grey: apart from the status bar's (132,130,132) and the controls' (229,229,229).</summary>
+        private static readonly Color Placeholder = Color.FromArgb(96, 96, 96);
+
+        /// <summary>The shade of the backgrounds buttons stand on (map, workflow dialog, topbar), lighter than the rest.</summary>
+        private static readonly Color Backdrop = Color.FromArgb(176, 176, 176);
+
+        /// <summary>The ticked check box's shade, plainly darker than the unticked one's.</summary>
+        private static readonly Color Ticked = Color.FromArgb(24, 24, 24);
+
+        /// <summary>A new blank placeholder of that size: opaque plain grey, no drawing (all the stand-in art is this).</summary>
         internal static Bitmap Blank(int width, int height)
+        {
+            return Blank(width, height, Placeholder);
+        }
+
+        private static Bitmap Blank(int width, int height, Color shade)
         {
             Bitmap art = new Bitmap(width, height, PixelFormat.Format32bppArgb);
             using (Graphics g = Graphics.FromImage(art))
             {
-                g.Clear(Color.Gray);
+                g.Clear(shade);
             }
             return art;
         }
@@ -50,7 +71,12 @@ namespace Brimeto.SCS900.Resources
         /// <summary>A new smart bitmap showing the cached blank art of that name.</summary>
         private static NLSmartBitmap Get(string name, int width, int height)
         {
-            Bitmap art = Art(name, width, height);
+            return Get(name, width, height, Placeholder);
+        }
+
+        private static NLSmartBitmap Get(string name, int width, int height, Color shade)
+        {
+            Bitmap art = Art(name, width, height, shade);
             lock (s_lock)
             {
                 return new NLSmartBitmap(art, name);
@@ -666,7 +692,7 @@ namespace Brimeto.SCS900.Resources
 
         public static NLSmartBitmap Enter
         {
-            get { return Get("Enter", 40, 34); }
+            get { return Get("Enter", 129, 40); }
         }
 
         public static NLSmartBitmap FXStatus
@@ -741,7 +767,7 @@ namespace Brimeto.SCS900.Resources
 
         public static NLSmartBitmap Pressed_Enter
         {
-            get { return Get("Pressed_Enter", 40, 34); }
+            get { return Get("Pressed_Enter", 129, 40); }
         }
 
         public static NLSmartBitmap RTXstatus
@@ -2103,7 +2129,7 @@ namespace Brimeto.SCS900.Resources
 
         public static NLSmartBitmap Datagrid_Checked
         {
-            get { return Get("Datagrid_Checked", 16, 16); }
+            get { return Get("Datagrid_Checked", 16, 16, Ticked); }
         }
 
         public static NLSmartBitmap Datagrid_Unchecked
@@ -2208,7 +2234,7 @@ namespace Brimeto.SCS900.Resources
 
         public static NLSmartBitmap MapBackground
         {
-            get { return Get("MapBackground", 640, 480); }
+            get { return Get("MapBackground", 640, 480, Backdrop); }
         }
 
         public static NLSmartBitmap MenuBackground
@@ -2353,7 +2379,7 @@ namespace Brimeto.SCS900.Resources
 
         public static NLSmartBitmap ToolBarBacground
         {
-            get { return Get("ToolBarBacground", 640, 48); }
+            get { return Get("ToolBarBacground", 640, 48, Backdrop); }
         }
 
         public static NLSmartBitmap TopbarDivider
@@ -2403,7 +2429,7 @@ namespace Brimeto.SCS900.Resources
 
         public static NLSmartBitmap WorkflowBackground
         {
-            get { return Get("WorkflowBackground", 640, 480); }
+            get { return Get("WorkflowBackground", 640, 480, Backdrop); }
         }
 
         public static NLSmartBitmap car
@@ -2423,7 +2449,7 @@ namespace Brimeto.SCS900.Resources
 
         public static NLSmartBitmap datagrid_checked_gray
         {
-            get { return Get("datagrid_checked_gray", 16, 16); }
+            get { return Get("datagrid_checked_gray", 16, 16, Ticked); }
         }
 
         public static NLSmartBitmap datagrid_unchecked_gray

@@ -108,7 +108,7 @@ namespace Brimeto.SCS900.UI
         TwoThirdsWidth = 3,
         FullWidth = DefaultWidth,
         Full = FullWidth,
-        FULL_SCREEN = FullWidth,
+        FULL_SCREEN = 4,
         ToolbarButtonWidth = 5,
         GCAHelpButtonWidth = 6,
         Narrow = 7,
