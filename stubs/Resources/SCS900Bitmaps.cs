@@ -52,7 +52,7 @@ namespace Brimeto.SCS900.Resources
         /// <summary>The ticked check box's shade, plainly darker than the unticked one's.</summary>
         private static readonly Color Ticked = Color.FromArgb(24, 24, 24);
 
-        /// <summary>A new blank placeholder of that size: opaque plain grey, no drawing (all the stand-in art is this).</summary>
+        /// <summary>A new blank placeholder of that size: opaque plain grey, no drawing (the stand-in art is this or one of its shades).</summary>
         internal static Bitmap Blank(int width, int height)
         {
             return Blank(width, height, Placeholder);

@@ -1,5 +1,5 @@
 // Stand-in for Brimeto.SCS900.Resources.SCS900Icons, the host's icon resources (not in the repo).
-// The art is missing: each icon is a blank (opaque mid-grey, SCS900Bitmaps' blank) placeholder, 16x16
+// The art is missing: each icon is a blank (opaque, SCS900Bitmaps' blank) placeholder, 16x16
 // for the map's point and flag symbols, 32x32 for page icons. The icon file is built once per name and
 // cached; like a resource, each access returns a new Icon (callers dispose what they get). Never null.
 using System;

@@ -1,6 +1,6 @@
 // Stand-in for the status-bar icon resources `Resources.Icons.StatusBar.StatusBar` (a generated resource
-// class in the global namespace; not in the repo). The art is missing: each image is a blank (opaque
-// mid-grey, SCS900Bitmaps' blank) 40x34 status-bar placeholder, made once and cached; each access returns
+// class in the global namespace; not in the repo). The art is missing: each image is a blank (opaque,
+// SCS900Bitmaps' blank) 40x34 status-bar placeholder, made once and cached; each access returns
 // a new Bitmap, as a resource does. Never null.
 using System;
 using System.Collections.Generic;
