@@ -228,6 +228,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(1, made); // the controls attached to that item are made when it is chosen
             Assert.Equal("Cherry", Ui.Run(() => combo.SelectedItem.ToString()));
             Wait(() => All<OwnerDrawnList>(form).Count == 0);
+            // The chosen item stands whole in the combo's text box.
+            ClickableTextBox box = All<ClickableTextBox>(combo).Single();
+            Assert.Equal("Cherry", Ui.Run(() => box.Text));
+            Assert.True(Ui.Run(() => TextRenderer.MeasureText(box.Text, box.Font).Width <= box.ClientSize.Width));
 
             Close(form);
             Ui.AssertNoErrors();

@@ -108,7 +108,8 @@ namespace Brimeto.SCS900.UI
         TwoThirdsWidth = 3,
         FullWidth = DefaultWidth,
         Full = FullWidth,
-        FULL_SCREEN = 4,
+        /// <summary>A combo's width: wide enough for its chosen item, below the full width (else its box always drops to a second line).</summary>
+        FULL_SCREEN = TwoThirdsWidth,
         ToolbarButtonWidth = 5,
         GCAHelpButtonWidth = 6,
         Narrow = 7,
