@@ -597,6 +597,21 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Equal(0, Ui.Run(() => a.Left));
                 Assert.Equal((width - 5) / 2 + 5, Ui.Run(() => b.Left));
                 Assert.Equal((width - 5) / 2, Ui.Run(() => b.Width)); // an empty text keeps its column
+
+                // As a panel listens: a control taken out leaves the others' verification reaching the host.
+                List<string> events = new List<string>();
+                VGAUIEditableTextControl entry = Ui.Run(() =>
+                {
+                    VGAUIEditableTextControl e = (VGAUIEditableTextControl)Ui.Factory.CreateEditableTextControl(true);
+                    compound.AddControl(e);
+                    compound.OnVerifyData += (s, args) => events.Add("verify " + ((SmartTextBox)s).Text);
+                    compound.StartListeningDataVerification();
+                    compound.RemoveControl(a);
+                    compound.RefreshDisplay();
+                    return e;
+                });
+                TypeInto(Child<SmartTextBox>(entry), "5", "Return");
+                Assert.Equal(new[] { "verify 5" }, events);
             }
             Ui.AssertNoErrors();
         }

@@ -204,6 +204,7 @@ namespace Brimeto.SCS900.UI.VGA
                     control_dataVerificationInitiator.OnCancelVerification -= control_dataVerificationInitiator_OnCancelVerification;
                     control_dataVerificationInitiator.OnVerifyDataNeeded -= control_dataVerificationInitiator_OnVerifyDataNeeded;
                     control_dataVerificationInitiator.UserInputProcessHandler -= control_dataVerificationInitiator_UserInputProcessHandler;
+                    control_dataVerificationInitiator.EndListeningDataVerification();
                 }
             }
         }
@@ -316,9 +317,12 @@ namespace Brimeto.SCS900.UI.VGA
             if (dataVerificationInitiator != null)
             {
                 dataVerificationInitiator.OnGoToNextControl -= control_dataVerificationInitiator_OnGoToNextControl;
+                dataVerificationInitiator.OnVerifyData -= control_dataVerificationInitiator_OnVerifyData;
+                dataVerificationInitiator.OnCancelVerification -= control_dataVerificationInitiator_OnCancelVerification;
+                dataVerificationInitiator.OnVerifyDataNeeded -= control_dataVerificationInitiator_OnVerifyDataNeeded;
+                dataVerificationInitiator.UserInputProcessHandler -= control_dataVerificationInitiator_UserInputProcessHandler;
+                dataVerificationInitiator.EndListeningDataVerification();
             }
-
-            EndListeningDataVerification();
 
             control.RemoveFromParentControl(this, Controls);
 
