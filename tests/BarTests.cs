@@ -309,6 +309,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Equal(widths[2] - 60, offset());
                 Ui.XDo("mouseup 1");
                 Ui.WaitFor(() => offset() == 0);
+                // A drag to the right slides on to the right: the last tab comes in again.
+                Ui.XDo("mousemove " + start.X + " " + start.Y + " mousedown 1");
+                Ui.XDo("mousemove " + (start.X + 30) + " " + start.Y);
+                Ui.XDo("mousemove " + (start.X + 60) + " " + start.Y + " mouseup 1");
+                Ui.WaitFor(() => offset() == widths[2]);
             }
             finally
             {

@@ -47,6 +47,10 @@ namespace Brimeto.SCS900.UI.VGA
         /// X position where the mouse button was pressed
         /// </summary>
         private int m_pressPoint = Int32.MinValue;
+        /// <summary>
+        /// Direction of the last drag, kept for the scrolling after the button is released
+        /// </summary>
+        private bool m_scrollRight;
         protected int m_scrollButtonWidth = 40;
         /// <summary>
         /// Items are only laid out while the user is not pressing the topbar
@@ -595,7 +599,7 @@ namespace Brimeto.SCS900.UI.VGA
             int snapDistance = 15;
 
             // Keep scrolling in the direction the user dragged
-            int nScrollRate = (m_pressPoint < m_dragPoint) ? scrollStep : -scrollStep;
+            int nScrollRate = m_scrollRight ? scrollStep : -scrollStep;
             bool bAligned = false;
 
             // Distance to align the lowest visible item with the left scroll button
@@ -916,6 +920,7 @@ namespace Brimeto.SCS900.UI.VGA
             // Update device info for next time
             m_lastMouseEvent = e;
 
+            m_scrollRight = m_pressPoint < m_dragPoint;
             m_timer.Enabled = true;
             m_allowLayout = true;
             m_dragPoint = Int32.MinValue;
