@@ -269,6 +269,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(0, Ui.Run(() => combo.SelectedIndex));
             Ui.Keys("Down", "Down"); // one step each, over the disabled one
             Assert.Equal(3, Ui.Run(() => combo.SelectedIndex));
+            Ui.Keys("c"); // the initial of the disabled item only: no jump
+            Assert.Equal(3, Ui.Run(() => combo.SelectedIndex));
             Ui.Keys("Return");
             Wait(() => changes.Count == 1);
             Assert.Equal(3, changes[0]);
@@ -280,6 +282,14 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Wait(() => All<OwnerDrawnList>(form).Count == 0);
             Assert.Equal(3, Ui.Run(() => combo.SelectedIndex));
             Assert.Single(changes);
+            Close(form);
+
+            // An empty combo's open list takes every key without choosing anything.
+            combo = ShowCombo(changes, out form);
+            Ui.Click(All<SmartPictureBox>(combo)[0], new Point(5, 5));
+            Wait(() => All<OwnerDrawnList>(form).Count == 1);
+            Ui.Keys("End", "Up", "Next", "Down", "Home");
+            Assert.Equal(-1, Ui.Run(() => combo.SelectedIndex));
 
             Close(form);
             Ui.AssertNoErrors();

@@ -304,10 +304,10 @@ namespace Brimeto.SCS900.UI.VGA
                         bmpNew = new Bitmap((ClientSize.Width), ClientSize.Height);
                     }
                 }
-
-                vScroll.Minimum = 0; // an empty list's Maximum of -1 pulled Minimum down to -1: any other key then scrolled to item -1
-                vScroll.Maximum = rawItems.Count - 1;
             }
+
+            vScroll.Maximum = rawItems.Count - 1;
+            vScroll.Minimum = 0; // an empty list's Maximum of -1 pulled Minimum down to -1: any other key then scrolled to item -1
 
             if (bmpNew != null)
             {
@@ -480,8 +480,7 @@ namespace Brimeto.SCS900.UI.VGA
                         break;
                     }
 
-                    SelectedIndex += 1;
-                    newIndex = SelectedIndex;
+                    newIndex = SelectedIndex + 1;
                     if (newIndex > vScroll.Maximum)
                     {
                         newIndex = 0;
@@ -496,8 +495,7 @@ namespace Brimeto.SCS900.UI.VGA
                         break;
                     }
 
-                    SelectedIndex -= 1;
-                    newIndex = SelectedIndex;
+                    newIndex = SelectedIndex - 1;
                     if (newIndex < 0)
                     {
                         newIndex = vScroll.Maximum;
@@ -529,7 +527,7 @@ namespace Brimeto.SCS900.UI.VGA
                     break;
             }
 
-            if (newIndex >= vScroll.Minimum && newIndex <= vScroll.Maximum)
+            if (newIndex >= vScroll.Minimum && newIndex <= vScroll.Maximum && newIndex < rawItems.Count)
             {
                 OnKeyScroll(newIndex, searchDown);
             }
@@ -624,7 +622,7 @@ namespace Brimeto.SCS900.UI.VGA
             for (int q = SelectedIndex + 1; q < Items.Count; q++)
             {
                 string sFirstChar = Items[q].ToString();
-                if ((sFirstChar.Length > 0) && (char.ToLower(sFirstChar[0]) == cLower))
+                if ((sFirstChar.Length > 0) && (char.ToLower(sFirstChar[0]) == cLower) && !lstDisabled.Contains(Items[q]))
                 {
                     return q;
                 }
@@ -634,7 +632,7 @@ namespace Brimeto.SCS900.UI.VGA
             for (int i = 0; i < SelectedIndex; i++)
             {
                 string sItem = Items[i].ToString();
-                if ((sItem.Length > 0) && (char.ToLower(sItem[0]) == cLower))
+                if ((sItem.Length > 0) && (char.ToLower(sItem[0]) == cLower) && !lstDisabled.Contains(Items[i]))
                 {
                     return i;
                 }
