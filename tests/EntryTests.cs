@@ -253,6 +253,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Ui.Click(taskBox, new Point(5, 5));
                 Ui.Keys("a", "Return", "b");
                 Assert.Equal(new[] { "a", "b" }, Ui.Run(() => taskBox.Lines));
+                Ui.Keys("Left", "Return"); // the line break goes in at the caret
+                Assert.Equal(new[] { "a", "", "b" }, Ui.Run(() => taskBox.Lines));
             }
             Ui.AssertNoErrors();
         }

@@ -224,8 +224,9 @@ namespace Brimeto.SCS900.UI.VGA
 				}
 				if (wParam == 13u && Multiline && AcceptsReturn)
 				{
-					Text += Environment.NewLine;
-					base.SelectionStart = Text.Length + 1;
+					int caret = base.SelectionStart;
+					Text = Text.Remove(caret, base.SelectionLength).Insert(caret, Environment.NewLine);
+					base.SelectionStart = caret + Environment.NewLine.Length;
 					ScrollToCaret();
 					handled = true;
 				}
