@@ -109,6 +109,7 @@ protected int topPosition;
             visible = true;
             KeyboardNative.awx(leftPosition, topPosition, PanelWidth, PanelHeight);
             KeyboardNative.awy((int)type);
+            keyboardType = type;
     }
 
     private void OnFormClosing(object sender, CancelEventArgs args)
@@ -192,6 +193,7 @@ protected int topPosition;
 
         visible = true;
         KeyboardNative.awy((int)type);
+        keyboardType = type;
     }
 
     public bool IsCapsKeyOn()
