@@ -402,8 +402,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             // A drag pans the map with the finger; with the zoom window pressed it zooms to the dragged rectangle.
             Point at = Ui.Run(() => frame.PointToScreen(new Point(100, 100)));
             string drag = "mousemove {0} {1} mousedown 1 mousemove {2} {3} mousemove {4} {5} mouseup 1";
+            int redraws = map.RedrawCount;
             Ui.XDo(string.Format(drag, at.X, at.Y, at.X + 20, at.Y + 10, at.X + 40, at.Y + 20));
             Assert.Equal(new[] { -40 * map.Scale, 20 * map.Scale }, new[] { map.Center.x, map.Center.y });
+            Ui.WaitFor(() => map.RedrawCount > redraws); // released, the panned map is drawn anew
             tap("buttonZoomWindow");
             Ui.XDo(string.Format(drag, at.X, at.Y, at.X + 30, at.Y + 20, at.X + 60, at.Y + 40));
             Ui.WaitFor(() => map.Scale < scale);

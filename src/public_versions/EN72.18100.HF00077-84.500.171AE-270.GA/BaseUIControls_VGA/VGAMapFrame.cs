@@ -526,6 +526,10 @@ namespace Brimeto.SCS900.UI.VGA
                 case Gesture.Pending:
                     HandleTap(e.Location, false);
                     break;
+                case Gesture.Panning:
+                    m_map.Redraw();
+                    Invalidate();
+                    break;
             }
         }
 
