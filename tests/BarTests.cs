@@ -1,4 +1,4 @@
-// Status-bar icons, topbars, toolbars, the FXL toolbar, the lightbar and the dashboard (issue 5), each made
+// Status-bar icons, topbars, toolbars, the FXL toolbar, the lightbar and the dashboard, each made
 // through the factory and placed on the main form as the host does, driven by real clicks.
 using System;
 using System.Collections.Generic;

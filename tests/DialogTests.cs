@@ -1,4 +1,4 @@
-// Message boxes and dialogs (issue 4): each made through its factory method as the host makes it,
+// Message boxes and dialogs: each made through its factory method as the host makes it,
 // shown over the main form and driven with real clicks and keys.
 using System;
 using System.Drawing;

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Brimeto.SCS900.UI.VGA.Tests
 {
-    /// <summary>Text and value-entry controls (issue 6), each made by the factory and shown in a flow-layout dialog.</summary>
+    /// <summary>Text and value-entry controls, each made by the factory and shown in a flow-layout dialog.</summary>
     public class EntryTests
     {
         /// <summary>
@@ -142,7 +142,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return Ui.Run(() => box.Text);
         }
 
-        // ---- job 1: static and title text ----
+        // ---- static and title text ----
 
         [Fact]
         public void StaticAndTitleText_WrapToTheMaximumWidthAndClickAtMouseDown()
@@ -182,7 +182,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- job 2: editable text ----
+        // ---- editable text ----
 
         [Fact]
         public void EditableText_EnterAndTabVerifyTabGoesOnEscRestoresTheProgramsValue()
@@ -226,7 +226,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- job 3: log, EULA and task-log boxes ----
+        // ---- log, EULA and task-log boxes ----
 
         [Fact]
         public void TextBoxes_LogIsReadOnlyMultiLineTaskLogTakesLinesUnderItsLabel()
@@ -259,7 +259,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- job 4: slope ----
+        // ---- slope ----
 
         private static VGADropDownMenuControl MethodDropDown(VGAEnterSlopeControl slope)
         {
@@ -381,7 +381,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(shown, text);
         }
 
-        // ---- job 5: station ----
+        // ---- station ----
 
         [Theory]
         [InlineData(true)]
@@ -420,7 +420,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- job 6: temperature and pressure ----
+        // ---- temperature and pressure ----
 
         [Fact]
         public void Temperature_PickingAUnitConvertsTheTypedValueAndAnUnparsableEntryKeepsTheLastGoodValue()
@@ -492,7 +492,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- job 7: height or elevation, bearing or azimuth ----
+        // ---- height or elevation, bearing or azimuth ----
 
         [Fact]
         public void HeightOrElevation_TheDropDownSwitchesBetweenTheTwoStoredValues()
@@ -543,7 +543,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- job 8: labelled value and compound control ----
+        // ---- labelled value and compound control ----
 
         [Fact]
         public void LabeledValue_TheCheckboxEnablesTheValueControl()
@@ -618,7 +618,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- job 9: spacers and new lines ----
+        // ---- spacers and new lines ----
 
         [Fact]
         public void SpacersAndNewLine_LayOutAttachedControlsAsTheFlowLayoutUsesThem()

@@ -113,7 +113,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             return Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
         }
 
-        // ---------------------------------------------------------------- 1. browse for a file
+        // ---------------------------------------------------------------- browse for a file
 
         [Fact]
         public void FileControl_ListsFoldersThenFilteredFiles_TapSelects_DoubleTapOpens()
@@ -195,7 +195,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---------------------------------------------------------------- 2. browse for a folder
+        // ---------------------------------------------------------------- browse for a folder
 
         [Fact]
         public void FolderControl_ListsSubfolders_DoubleTapOpens_UpGoesBack_ADriveChangeListsThatDrive()
@@ -243,7 +243,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---------------------------------------------------------------- 3. select-file field
+        // ---------------------------------------------------------------- select-file field
 
         [Fact]
         public void SelectFileControl_ATapOnTheNameBoxAsksToBrowse_AndTheBoxShowsTheChosenName()
@@ -283,7 +283,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---------------------------------------------------------------- 4. take a picture
+        // ---------------------------------------------------------------- take a picture
 
         [Fact]
         public void CameraControl_TakesARealPicture_PreviewsItFitted_AndGoesBackToTheStream()
@@ -333,7 +333,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---------------------------------------------------------------- 5. view an image
+        // ---------------------------------------------------------------- view an image
 
         [Fact]
         public void ViewImageControl_ShowsThePictureZoomed_AndClears()
@@ -355,7 +355,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---------------------------------------------------------------- 6. bitmap controls
+        // ---------------------------------------------------------------- bitmap controls
 
         [Fact]
         public void BitmapControls_FromTheFactory_ShowTheirPicture_AndTheStakeReportDrawsItsValues()
@@ -405,7 +405,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---------------------------------------------------------------- 7. bitmap buttons
+        // ---------------------------------------------------------------- bitmap buttons
 
         [Fact]
         public void BitmapButtons_FromTheFactory_ShowTheirImage_AndATapRaisesClick()

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Brimeto.SCS900.UI.VGA.Tests
 {
-    /// <summary>What every form shares (issue 3, jobs 6, 7, 8, 10): the on-screen keyboard, the form stack, the
+    /// <summary>What every form shares: the on-screen keyboard, the form stack, the
     /// 500 ms timer, key actions, language repaint, the test-automation surface and the device helpers.</summary>
     public class FormBehaviourTests
     {
@@ -58,7 +58,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(100);
         }
 
-        #region On-screen keyboard (job 6)
+        #region On-screen keyboard
 
         /// <summary>A tap on a text box shows the keyboard host the layout's option picks; the dialog makes room
         /// for it (below or beside), its caps key follows Caps Lock, and KillPopUpKeyboard hides it and gives the room back.</summary>
@@ -148,7 +148,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
         #endregion
 
-        #region Form stack and shared form behaviour (job 7)
+        #region Form stack and shared form behaviour
 
         /// <summary>A dialog shown over the main form is the active form with the main form under it, until it
         /// closes; the harness hears the dialog shown, closed and the main form active again.</summary>
@@ -267,7 +267,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
         #endregion
 
-        #region Test-automation surface (job 8)
+        #region Test-automation surface
 
         /// <summary>FindMatchingControls finds a control by its automation id; the Automation* calls through the
         /// reference reach that control (set, read, focus).</summary>
@@ -452,7 +452,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
         #endregion
 
-        #region Device helpers (job 10)
+        #region Device helpers
 
         /// <summary>TakeSnapshot copies the active form; with only the main form up, that is the main form.</summary>
         [Fact]

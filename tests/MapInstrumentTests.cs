@@ -57,7 +57,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
         private static bool IsRed(Color c) { return c.R > 180 && c.G < 80 && c.B < 80; }
 
-        // ---- 1. total-station control-panel tile ----
+        // ---- total-station control-panel tile ----
         [Fact]
         public void ControlPanelTile_TapRaisesClick()
         {
@@ -92,7 +92,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Close(f);
         }
 
-        // ---- 2. GNSS sky plot ----
+        // ---- GNSS sky plot ----
         private static gpsSvOutputData Sky(int prn, double elevDeg, double aziDeg)
         {
             gpsSvOutputData data = new gpsSvOutputData();
@@ -129,7 +129,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Close(f);
         }
 
-        // ---- 3. total-station level ----
+        // ---- total-station level ----
         [Fact]
         public void Level_TakesTheTiltReadings()
         {
@@ -143,12 +143,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Close(f);
         }
 
-        // ---- 4. GNSS tilt e-bubble ----
+        // ---- GNSS tilt e-bubble ----
         [Fact]
         public void TiltBubble_TapRaisesClickedWithTheTiltThere()
         {
             if (GCDocumentManager.Instance.Application == null)
-                GCDocumentManager.Instance.Application = MainUIClass.Application; // the host's part (asked of P3)
+                GCDocumentManager.Instance.Application = MainUIClass.Application; // the host's part
             GPSInterface.TheReceivers.TiltState.BubbleCalibrated = true;
             IGCTiltBubbleControl control = Ui.Run(() => Ui.Factory.CreateTiltEbubbleControl());
             Control f = Host(control, 200, 200);
@@ -180,7 +180,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void TiltBubbleOnMap_TapsOnItsIconsMinimizeAndRestoreIt()
         {
             if (GCDocumentManager.Instance.Application == null)
-                GCDocumentManager.Instance.Application = MainUIClass.Application; // the host's part (asked of P3)
+                GCDocumentManager.Instance.Application = MainUIClass.Application; // the host's part
             GPSInterface.TheReceivers.TiltState.BubbleCalibrated = true;
             Ui.Run(() =>
             {
@@ -206,7 +206,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- 5. joystick ----
+        // ---- joystick ----
         [Fact]
         public void Joystick_PadTapRaisesItsActionAndSearchCallsItsHandler()
         {
@@ -245,7 +245,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Close(f);
         }
 
-        // ---- 6. GPS receiver soft panel ----
+        // ---- GPS receiver soft panel ----
         [Fact]
         public void SoftPanel_KeyTapRaisesItsKeyAndTheDisplayShowsTheImage()
         {
@@ -294,7 +294,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Close(f);
         }
 
-        // ---- 7. stakeout guide, drawn by the map the panel shows ----
+        // ---- stakeout guide, drawn by the map the panel shows ----
         private static IGCDetailModeDrawOperation Guide(double targetX, double targetY, NLLocation instrument = null)
         {
             IGCDetailModeDrawOperation guide = Ui.Factory.CreateDetailModeDrawOperation(false);
@@ -364,7 +364,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.AssertNoErrors();
         }
 
-        // ---- 8. 2-D map panel ----
+        // ---- 2-D map panel ----
         /// <summary>In a workflow panel, as the host shows it: the zoom buttons, a drag, the zoom window and the
         /// arrow keys (Shift+Up/Down zoom) reach the map; the finalizer's Dispose(false) leaves the frame alone.</summary>
         [Fact]
@@ -461,7 +461,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Close(f);
         }
 
-        // ---- 9. 3-D map panel ----
+        // ---- 3-D map panel ----
         [Fact]
         public void Panel3DMap_HandsItsDataToTheFrameAndPlacesIt()
         {
