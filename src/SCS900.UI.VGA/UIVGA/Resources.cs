@@ -8,7 +8,7 @@ namespace Brimeto.SCS900.UI.VGA.Properties
     internal static class Resources
     {
         /// <summary>The main form's icon (the application icon; the device art was not kept).</summary>
-        internal static Icon ejo
+        internal static Icon MainFormIcon
         {
             get { return new Icon(SystemIcons.Application, 32, 32); }
         }

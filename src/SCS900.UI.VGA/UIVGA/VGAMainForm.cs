@@ -270,7 +270,7 @@ namespace Brimeto.SCS900.UI.VGA
 			{
 				MainUIClass.MainFormDisplayedAction.Invoke(this);
 			}
-			Icon = Properties.Resources.ejo;
+			Icon = Properties.Resources.MainFormIcon;
 		}
 
 		public void AddTopbarControl(IGCToolbar control)

@@ -97,7 +97,7 @@ protected int topPosition;
     {
         form.Closing += new CancelEventHandler(OnFormClosing);
             forms.Add(form);
-            KeyboardNative.aww((int)type, form.Handle, BaseUIControlFactory.WidthScalar, BaseUIControlFactory.HeightScalar, BaseUIControlFactory.Portrait);
+            KeyboardNative.Create((int)type, form.Handle, BaseUIControlFactory.WidthScalar, BaseUIControlFactory.HeightScalar, BaseUIControlFactory.Portrait);
 
             Brimeto.Notelib.NLWinAPI.RECT rect = new NLWinAPI.RECT();
 
@@ -107,8 +107,8 @@ protected int topPosition;
             ApplyScreenMetrics(metrics);
 
             visible = true;
-            KeyboardNative.awx(leftPosition, topPosition, PanelWidth, PanelHeight);
-            KeyboardNative.awy((int)type);
+            KeyboardNative.SetBounds(leftPosition, topPosition, PanelWidth, PanelHeight);
+            KeyboardNative.Show((int)type);
             keyboardType = type;
     }
 
@@ -121,7 +121,7 @@ protected int topPosition;
     public void Hide()
     {
         visible = false;
-        KeyboardNative.awz();
+        KeyboardNative.Hide();
     }
 
     public void Show(KeyboardType type)
@@ -135,7 +135,7 @@ protected int topPosition;
             visible = true;
         }
 
-            KeyboardNative.awy((int)type);
+            KeyboardNative.Show((int)type);
             keyboardType = type;
     }
 
@@ -143,7 +143,7 @@ protected int topPosition;
     {
         forms.Add(form);
         form.Closing += new CancelEventHandler(OnFormClosing);
-        KeyboardNative.axa(form.Handle);
+        KeyboardNative.SetOwner(form.Handle);
         Show(type);
     }
 
@@ -178,10 +178,10 @@ protected int topPosition;
         if (forms.Count == 0)
         {
             visible = false;
-            KeyboardNative.axa(IntPtr.Zero);
+            KeyboardNative.SetOwner(IntPtr.Zero);
             return;
         }
-        KeyboardNative.axa(forms[forms.Count - 1].Handle);
+        KeyboardNative.SetOwner(forms[forms.Count - 1].Handle);
     }
 
     public virtual void Open(KeyboardType type)
@@ -192,18 +192,18 @@ protected int topPosition;
         }
 
         visible = true;
-        KeyboardNative.awy((int)type);
+        KeyboardNative.Show((int)type);
         keyboardType = type;
     }
 
     public bool IsCapsKeyOn()
     {
-        return KeyboardNative.axb();
+        return KeyboardNative.IsCapsOn();
     }
 
     public virtual void ToggleCapsKey()
     {
-            KeyboardNative.axc();
+            KeyboardNative.ToggleCaps();
     }
 
     public void SetToBackground()

@@ -3,7 +3,7 @@ using System;
 namespace Brimeto.SCS900.UI.VGA
 {
     /// <summary>
-    /// The calls into the device's native on-screen keyboard (the names are the obfuscator's).
+    /// The calls into the device's native on-screen keyboard.
     /// There is no native keyboard here: the calls keep the keyboard's state (owner window,
     /// placement, key set, shown, caps) so that the host side reads back what it set.
     /// </summary>
@@ -16,33 +16,33 @@ namespace Brimeto.SCS900.UI.VGA
         static System.Drawing.Rectangle s_bounds;
 
         /// <summary>Creates the keyboard for a window with the screen's scale factors.</summary>
-        public static void aww(int type, IntPtr owner, double widthScalar, double heightScalar, bool portrait)
+        public static void Create(int type, IntPtr owner, double widthScalar, double heightScalar, bool portrait)
         {
             s_type = type;
             s_owner = owner;
         }
 
         /// <summary>Places the keyboard.</summary>
-        public static void awx(int left, int top, int width, int height)
+        public static void SetBounds(int left, int top, int width, int height)
         {
             s_bounds = new System.Drawing.Rectangle(left, top, width, height);
         }
 
         /// <summary>Shows the keyboard with a key set.</summary>
-        public static void awy(int type)
+        public static void Show(int type)
         {
             s_type = type;
             s_shown = true;
         }
 
         /// <summary>Hides the keyboard.</summary>
-        public static void awz()
+        public static void Hide()
         {
             s_shown = false;
         }
 
         /// <summary>Gives the keyboard to another window (IntPtr.Zero: none).</summary>
-        public static void axa(IntPtr owner)
+        public static void SetOwner(IntPtr owner)
         {
             s_owner = owner;
             if (owner == IntPtr.Zero)
@@ -52,13 +52,13 @@ namespace Brimeto.SCS900.UI.VGA
         }
 
         /// <summary>True when the caps key is on.</summary>
-        public static bool axb()
+        public static bool IsCapsOn()
         {
             return s_capsOn;
         }
 
         /// <summary>Toggles the caps key.</summary>
-        public static void axc()
+        public static void ToggleCaps()
         {
             s_capsOn = !s_capsOn;
         }
