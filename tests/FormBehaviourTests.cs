@@ -69,7 +69,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             VGAMainForm main = Ui.MainForm;
             StandInApplication application = (StandInApplication)MainUIClass.Application;
-            FieldInfo[] statics = new[] { "imageCache", "isConfigured", "nativeHandle", "keyboardType" }
+            FieldInfo[] statics = new[] { "keyboardHost", "keyboardAttached", "keyboardFormHandle", "keyboardType" }
                 .Select(n => typeof(BaseUIControlFactory).GetField(n, BindingFlags.NonPublic | BindingFlags.Static)).ToArray();
             object[] saved = statics.Select(f => f.GetValue(null)).ToArray();
             Ui.Run(() =>

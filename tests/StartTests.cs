@@ -58,7 +58,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             VGAMainForm form = Ui.MainForm;
             StandInApplication application = (StandInApplication)MainUIClass.Application;
-            FieldInfo[] statics = new[] { "sharedInstance", "bitmapCache", "controlCache", "imageCache", "isEmulatorUi" }
+            FieldInfo[] statics = new[] { "sharedInstance", "bitmapCache", "controlCache", "keyboardHost", "isEmulatorUi" }
                 .Select(n => typeof(BaseUIControlFactory).GetField(n, BindingFlags.NonPublic | BindingFlags.Static)).ToArray();
             object[] saved = statics.Select(f => f.GetValue(null)).ToArray();
             IGCMapManager maps = Ui.Factory.GetMapManager();

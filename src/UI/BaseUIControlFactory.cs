@@ -21,7 +21,7 @@ namespace Brimeto.SCS900.UI.VGA
         private void CacheBitmap(string key,
                                  NLSmartBitmap bitmap)
         {
-            bitmapCache2[key] = GUISettings.ScaleBitmap(bitmap);
+            cachedBitmaps[key] = GUISettings.ScaleBitmap(bitmap);
         }
         
         /// <summary>
@@ -35,7 +35,7 @@ namespace Brimeto.SCS900.UI.VGA
                 _mainForm = null;
             }
 
-            foreach (NLSmartBitmap bitmap in bitmapCache2.Values)
+            foreach (NLSmartBitmap bitmap in cachedBitmaps.Values)
             {
                 bitmap.Dispose();
             }
@@ -242,42 +242,42 @@ namespace Brimeto.SCS900.UI.VGA
 
         public static bool IsKeyboardCapsKeyOn()
         {
-            return imageCache.IsCapsKeyOn();
+            return keyboardHost.IsCapsKeyOn();
         }
 
         public static void ToggleKeyboardCapsKey()
         {
-            imageCache.ToggleCapsKey();
+            keyboardHost.ToggleCapsKey();
         }
 
         #region Keyboard related
 
 		
-        public static int FixedKeyboardWidth => imageCache.ReservedWidth;
+        public static int FixedKeyboardWidth => keyboardHost.ReservedWidth;
 
-        public static int FixedKeyboardHeight => imageCache.ContentHeight;
+        public static int FixedKeyboardHeight => keyboardHost.ContentHeight;
 
-        public static int KeyboardWidth => imageCache.VisibleWidth;
+        public static int KeyboardWidth => keyboardHost.VisibleWidth;
 
-        public static int KeyboardHeight => imageCache.VisibleHeight;
+        public static int KeyboardHeight => keyboardHost.VisibleHeight;
 
-        public static int KeyboardTop => imageCache.KeyboardTop;
+        public static int KeyboardTop => keyboardHost.KeyboardTop;
 
-        public static bool ShowingKeyboard => imageCache.IsVisible;
+        public static bool ShowingKeyboard => keyboardHost.IsVisible;
 
         public static void SetKeyboardToBackground()
         {
-            imageCache.SetToBackground();
+            keyboardHost.SetToBackground();
         }
 
         public static void SetKeyboardToForeground()
         {
-            imageCache.SetToForeground();
+            keyboardHost.SetToForeground();
         }
 
         public void KillKeyboard()
         {
-            if (imageCache.IsEnabled)
+            if (keyboardHost.IsEnabled)
             {
                 KillPopUpKeyboard();
             }
@@ -289,14 +289,14 @@ namespace Brimeto.SCS900.UI.VGA
         /// <returns>Returns true if the pop-up keyboard is available.</returns>
         public static bool KillPopUpKeyboard()
         {
-            if(imageCache.IsEnabled)
+            if(keyboardHost.IsEnabled)
             {
                 keyboardType = KeyboardType.None;
-                nativeHandle = IntPtr.Zero;
+                keyboardFormHandle = IntPtr.Zero;
 
-                if (imageCache.IsVisible)
+                if (keyboardHost.IsVisible)
                 {
-                    imageCache.Hide();
+                    keyboardHost.Hide();
 
                     if (Instance.GetActiveForm() != null)
                     {
@@ -315,9 +315,9 @@ namespace Brimeto.SCS900.UI.VGA
         /// </summary>
         public static void HideKeyboard(VGABaseForm form)
         {
-            if (imageCache.IsEnabled && imageCache.IsVisible && (form == null || !form.ForceKeyboardDisplay))
+            if (keyboardHost.IsEnabled && keyboardHost.IsVisible && (form == null || !form.ForceKeyboardDisplay))
             {
-                imageCache.Hide();
+                keyboardHost.Hide();
 
                 if (form != null)
                 {
@@ -332,27 +332,27 @@ namespace Brimeto.SCS900.UI.VGA
         /// <param name="form">The VGABaseForm that has focus.</param>
         public static void TempShowKeyboard(VGABaseForm form, KeyboardType type)
         {
-            if (imageCache.IsEnabled)
+            if (keyboardHost.IsEnabled)
             {
                 if (form != null)
                 {
-                    if (!isConfigured)
+                    if (!keyboardAttached)
                     {
-                        imageCache.Attach(type, bitmapCache, form);
+                        keyboardHost.Attach(type, bitmapCache, form);
 
-                        nativeHandle = form.Handle;
-                        isConfigured = true;
+                        keyboardFormHandle = form.Handle;
+                        keyboardAttached = true;
                     }
 
-                    if (nativeHandle != form.Handle)
+                    if (keyboardFormHandle != form.Handle)
                     {
-                        imageCache.PushForm(type, form);
+                        keyboardHost.PushForm(type, form);
 
-                        nativeHandle = form.Handle;
+                        keyboardFormHandle = form.Handle;
                     }
 
                     keyboardType = type;
-                    imageCache.Open(keyboardType);
+                    keyboardHost.Open(keyboardType);
                     form.SyncCapsLockState();
 
                     if (!form.ForceKeyboardDisplay || form.InvokeRefreshNeededForForceKeyboardDisplay)

@@ -322,17 +322,17 @@ namespace Brimeto.SCS900.UI.VGA
 
         private NLSmartBitmap ResolveMenuBitmap(string imageURI, NLSmartString imageText)
         {
-            if (!this.bitmapCache2.ContainsKey(imageURI))
+            if (!this.cachedBitmaps.ContainsKey(imageURI))
             {
                 NLSmartBitmap newImage = SCS900Bitmaps.PlaceHolder;
                 newImage.Strings[0].StringValue = imageText;
-                this.bitmapCache2[imageURI] = newImage;
+                this.cachedBitmaps[imageURI] = newImage;
                 return newImage;
             }
 
-            lastMenuBitmap = this.bitmapCache2[imageURI] as NLSmartBitmap;
+            lastMenuBitmap = this.cachedBitmaps[imageURI] as NLSmartBitmap;
 
-            return this.bitmapCache2[imageURI] as NLSmartBitmap;
+            return this.cachedBitmaps[imageURI] as NLSmartBitmap;
         }
 
         /// <summary>

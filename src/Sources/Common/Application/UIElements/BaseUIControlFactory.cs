@@ -16,14 +16,14 @@ namespace Brimeto.SCS900.UI.VGA
     {
         static BitmapCache bitmapCache;
         static ControlCache controlCache;
-        static IKeyboardHost imageCache;
+        static IKeyboardHost keyboardHost;
         private IGCMapManager mapManager;
         static BaseUIControlFactory sharedInstance;
         internal Timer refreshTimer;
 
         protected static NLSmartString m_dataRoot;
 
-        private Hashtable bitmapCache2 = new Hashtable();
+        private Hashtable cachedBitmaps = new Hashtable();
         private List<IGCForm> activeForms = new List<IGCForm>();
 
 
@@ -32,13 +32,13 @@ namespace Brimeto.SCS900.UI.VGA
         [DllImport("kernel32.dll", EntryPoint = "GetDriveType")]
         public static extern DriveType GetDriveType([MarshalAs(UnmanagedType.LPStr)]string lpRootPathName);
 
-        static bool isConfigured;
+        static bool keyboardAttached;
 
         static bool isEmulatorUi = false;
 
         static KeyboardType keyboardType;
 
-        static IntPtr nativeHandle;
+        static IntPtr keyboardFormHandle;
         static Brimeto.Notelib.NLSmartBitmap lastMenuBitmap;
 
         static CreateProgressBar progressBarCreator = null;
@@ -98,47 +98,47 @@ namespace Brimeto.SCS900.UI.VGA
 
                 if (MainUIClass.Application.IsOptionInstalled("GEO-XR5") || (width == 1280 && height == 800))
                 {
-                    imageCache = new TallKeyboardHost();
+                    keyboardHost = new TallKeyboardHost();
                     return;
                 }
 
                 if (MainUIClass.Application.IsOptionInstalled(StringLookup.Decrypt("", 60909)) || (width == 1024 && height == 640))
                 {
-                    imageCache = new MediumKeyboardHost();
+                    keyboardHost = new MediumKeyboardHost();
                     return;
                 }
 
                 if (MainUIClass.Application.IsOptionInstalled(StringLookup.Decrypt("", 61149)) || (width == 720 && height == 1280))
                 {
-                    imageCache = new SideKeyboardHost();
+                    keyboardHost = new SideKeyboardHost();
                     return;
                 }
 
                 if (MainUIClass.Application.IsOptionInstalled(StringLookup.Decrypt("", 63516)) || (width == 360 && height == 640))
                 {
-                    imageCache = new CompactKeyboardHost();
+                    keyboardHost = new CompactKeyboardHost();
                     return;
                 }
 
                 if (MainUIClass.Application.IsOptionInstalled(StringLookup.Decrypt("", 57455)) || (width == 411 && height == 731))
                 {
-                    imageCache = new NarrowKeyboardHost();
+                    keyboardHost = new NarrowKeyboardHost();
                     return;
                 }
 
                 if (MainUIClass.Application.IsOptionInstalled("GEO-XR5"))
                 {
-                    imageCache = new LargeKeyboardHost();
+                    keyboardHost = new LargeKeyboardHost();
                     return;
                 }
 
                 if (MainUIClass.Application.IsOptionInstalled("GEO-XH4"))
                 {
-                    imageCache = new KeyboardFormHost();
+                    keyboardHost = new KeyboardFormHost();
                     return;
                 }
 
-                imageCache = new KeyboardDefault();
+                keyboardHost = new KeyboardDefault();
         }
         bool blinkGpsOutOfToleranceOn = false;
         public bool BlinkGpsOutOfToleranceOn { get => blinkGpsOutOfToleranceOn; set => blinkGpsOutOfToleranceOn = value; }
