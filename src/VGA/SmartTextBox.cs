@@ -195,7 +195,7 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			if (this.ShouldHandleKeyPress())
 			{
-				if (wParam == 13u)
+				if (wParam == (uint)Keys.Return)
 				{
 					handled = true;
 				}
@@ -207,10 +207,10 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			if (this.ShouldHandleKeyPress())
 			{
-				if (wParam == 9u)
+				if (wParam == (uint)Keys.Tab)
 				{
 					KeyEventArgs e2;
-					if (NLWinAPI.GetKeyState(16u) >= 0)
+					if (NLWinAPI.GetKeyState((uint)Keys.ShiftKey) >= 0)
 					{
 						e2 = new KeyEventArgs(Keys.Tab);
 					}
@@ -222,7 +222,7 @@ namespace Brimeto.SCS900.UI.VGA
 					handled = true;
 					tabKeyPending = true;
 				}
-				if (wParam == 13u && Multiline && AcceptsReturn)
+				if (wParam == (uint)Keys.Return && Multiline && AcceptsReturn)
 				{
 					int caret = base.SelectionStart;
 					Text = Text.Remove(caret, base.SelectionLength).Insert(caret, Environment.NewLine);
@@ -237,10 +237,10 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			if (this.ShouldHandleKeyPress())
 			{
-				if (this.tabKeyPending && wParam == 9u)
+				if (this.tabKeyPending && wParam == (uint)Keys.Tab)
 				{
 					KeyEventArgs keyEventArgs;
-					if (NLWinAPI.GetKeyState(16u) >= 0)
+					if (NLWinAPI.GetKeyState((uint)Keys.ShiftKey) >= 0)
 					{
 						keyEventArgs = new KeyEventArgs(Keys.Tab);
 					}

@@ -12,7 +12,7 @@ namespace Microsoft.Drawing
     {
         public const string Gdi32 = "Gdi32.dll";
 
-        [DllImport("Gdi32.dll")]
+        [DllImport(Gdi32)]
         public static extern bool BitBlt(IntPtr hObject, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hObjSource, int nXSrc, int nYSrc, NLWinAPI.TernaryRasterOperations dwRop);
         public static void DrawAlpha(Graphics gx, Bitmap image, byte transp, int x, int y)
         {
