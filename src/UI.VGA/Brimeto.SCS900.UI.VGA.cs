@@ -370,8 +370,7 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 if (flag)
                 {
-                    int selectedIndex = dropdown.PreviousIndex2;
-                    SelectedIndex = selectedIndex;
+                    SelectedIndex = dropdown.PreviousIndex2;
                 }
                 m_parentComboBox.Focus();
                 base.HidePopup(flag);
@@ -493,8 +492,7 @@ namespace Brimeto.SCS900.UI.VGA
 
                     Font = BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.EIGHTEEN_POINT_FONT);
                     ItemHeight = BaseUIControlFactory.Instance.UISettings.GetTextLineHeight(GUISettings.FontRole.EIGHTEEN_POINT_FONT);
-                    bool sb = true;
-                    ShowScrollbar = sb;
+                    ShowScrollbar = true;
                     NLWndProcHooker.HookWndProc(this, new NLWndProcHooker.WndProcCallback(HandleKeyDownMessage), WM_KEYDOWN);
                     NLWndProcHooker.HookWndProc(this, new NLWndProcHooker.WndProcCallback(HandleKeyUpMessage), WM_KEYUP);
                 }

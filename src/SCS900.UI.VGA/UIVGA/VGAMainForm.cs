@@ -282,7 +282,7 @@ namespace Brimeto.SCS900.UI.VGA
 			{
 				if (m_topbars[i] == null)
 				{
-					((IGCUIControl)(object)control).Bounds = new Rectangle(m_iMarginLeft, VGAMapBaseForm.m_iMarginTop + (i * TopbarHeight), num, TopbarHeight);
+					control.Bounds = new Rectangle(m_iMarginLeft, VGAMapBaseForm.m_iMarginTop + (i * TopbarHeight), num, TopbarHeight);
 					topbars = m_topbars;
 					topbars[i] = control;
 					isTopRow = true;
@@ -295,11 +295,11 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 			if (control.GetType() == typeof(VGAFixedTopbarControl))
 			{
-				((IFixedTopbarControl)(object)control).ShouldShowDivider = true;
+				((IFixedTopbarControl)control).ShouldShowDivider = true;
 			}
-			m_controlsToRemove.Add((IGCUIControl)(object)control);
-			((IGCUIControl)(object)control).AddToParentControl(this, base.Controls);
-			((IGCUIControl)(object)control).RefreshDisplay();
+			m_controlsToRemove.Add(control);
+			control.AddToParentControl(this, base.Controls);
+			control.RefreshDisplay();
 		}
 
 		protected override void EnsureVGAResolution()
@@ -404,9 +404,9 @@ namespace Brimeto.SCS900.UI.VGA
 						break;
 					}
 				}
-				if (((object)m_leftbars[i]).GetType() == typeof(VGALightbarToolbar))
+				if (m_leftbars[i].GetType() == typeof(VGALightbarToolbar))
 				{
-					((VGALightbarToolbar)(object)m_leftbars[i]).DestroyLightBarControls();
+					((VGALightbarToolbar)m_leftbars[i]).DestroyLightBarControls();
 				}
 			}
 			mLastLightbar = null;
@@ -484,11 +484,11 @@ namespace Brimeto.SCS900.UI.VGA
 
 		public override void AddStatusBarItem(IGCStatusBarItem item)
 		{
-			bool visible = ((IGCUIControl)(object)item).Visible;
-			((IGCUIControl)(object)item).Visible = false;
-			((IGCUIControl)(object)item).AddToParentControl(this, base.Controls);
+			bool visible = item.Visible;
+			item.Visible = false;
+			item.AddToParentControl(this, base.Controls);
 			m_statusbarItems.Add(item);
-			((IGCUIControl)(object)item).BringToFront();
+			item.BringToFront();
 			StatusItemType itemType = item.GetItemType();
 			int statusbarHeight = BaseUIControlFactory.StatusbarHeight;
 			int num = BaseUIControlFactory.StatusbarDefaultWidth;
@@ -532,12 +532,12 @@ namespace Brimeto.SCS900.UI.VGA
 				left = -1;
 				break;
 			}
-			((IGCUIControl)(object)item).Location = new Point(left, num2);
-			((IGCUIControl)(object)item).Size = new Size(num, statusbarHeight);
-			Rectangle bounds = ((IGCUIControl)(object)item).ClientRectangle;
-			bounds.Location = ((IGCUIControl)(object)item).Location;
+			item.Location = new Point(left, num2);
+			item.Size = new Size(num, statusbarHeight);
+			Rectangle bounds = item.ClientRectangle;
+			bounds.Location = item.Location;
 			item.AdjustSize(num, statusbarHeight, VGAMapFrame.CreateMapBorderBackgroundImage(bounds));
-			((IGCUIControl)(object)item).Visible = visible;
+			item.Visible = visible;
 		}
 
 		public override void AddStatusBarItems(IGCStatusBarItem[] items)
@@ -559,12 +559,12 @@ namespace Brimeto.SCS900.UI.VGA
 				IGCToolbar iGCToolbar = m_topbars[i];
 				if (iGCToolbar != null)
 				{
-					((IGCUIControl)(object)iGCToolbar).Bounds = new Rectangle(m_iMarginLeft, num, BaseUIControlFactory.ScreenWidth - (m_iMarginLeft + VGAMapBaseForm.m_iMarginRight) - BaseUIControlFactory.KeyboardWidth, ((IGCUIControl)(object)iGCToolbar).Height);
+					iGCToolbar.Bounds = new Rectangle(m_iMarginLeft, num, BaseUIControlFactory.ScreenWidth - (m_iMarginLeft + VGAMapBaseForm.m_iMarginRight) - BaseUIControlFactory.KeyboardWidth, iGCToolbar.Height);
 					((IGCUIControl)iGCToolbar).RefreshDisplay();
-					num += ((IGCUIControl)(object)iGCToolbar).Height;
+					num += iGCToolbar.Height;
 					if (bBringToFrontNow)
 					{
-						((IGCUIControl)(object)iGCToolbar).BringToFront();
+						iGCToolbar.BringToFront();
 					}
 				}
 			}
@@ -577,7 +577,7 @@ namespace Brimeto.SCS900.UI.VGA
 			{
 				if (iGCToolbar != null)
 				{
-					((IGCUIControl)(object)iGCToolbar).Invalidate(((IGCUIControl)(object)iGCToolbar).ClientRectangle);
+					iGCToolbar.Invalidate(iGCToolbar.ClientRectangle);
 				}
 			}
 		}
@@ -588,7 +588,7 @@ namespace Brimeto.SCS900.UI.VGA
 			RefreshTopBars(bBringToFrontNow: false);
 			foreach (IGCStatusBarItem statusbarItem in m_statusbarItems)
 			{
-				((IGCUIControl)(object)statusbarItem).BringToFront();
+				statusbarItem.BringToFront();
 			}
 			base.RefreshDisplay();
 		}
@@ -609,7 +609,7 @@ namespace Brimeto.SCS900.UI.VGA
 				IGCToolbar[] topbars = m_topbars;
 				for (int j = 0; j < topbars.Length; j++)
 				{
-					VGAUIBaseControl topbar = (VGAUIBaseControl)(object)topbars[j];
+					VGAUIBaseControl topbar = (VGAUIBaseControl)topbars[j];
 					if (topbar != null && action(topbar))
 					{
 						return true;
@@ -628,7 +628,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 			foreach (IGCStatusBarItem m_statusbarItem in m_statusbarItems)
 			{
-				if (action((VGAUIBaseControl)(object)m_statusbarItem))
+				if (action((VGAUIBaseControl)m_statusbarItem))
 				{
 					return true;
 				}
@@ -640,7 +640,7 @@ namespace Brimeto.SCS900.UI.VGA
 					if (current.Visible)
 					{
 						bool flag = current is VGAUIBaseControl;
-						if (flag && (action((VGAUIBaseControl)(object)current)))
+						if (flag && (action((VGAUIBaseControl)current)))
 						{
 							return true;
 						}
@@ -663,9 +663,9 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 			for (int j = 0; j < m_leftbars.Count; j++)
 			{
-				if (((object)m_leftbars[j]).GetType() == typeof(VGALightbarToolbar))
+				if (m_leftbars[j].GetType() == typeof(VGALightbarToolbar))
 				{
-					((VGALightbarToolbar)(object)m_leftbars[j]).DestroyLightBarControls();
+					((VGALightbarToolbar)m_leftbars[j]).DestroyLightBarControls();
 					break;
 				}
 			}
@@ -758,12 +758,12 @@ namespace Brimeto.SCS900.UI.VGA
 						{
 							num = BaseUIControlFactory.TopMargin;
 						}
-						num += ((IGCUIControl)(object)iGCToolbar).Size.Height;
+						num += iGCToolbar.Size.Height;
 					}
 				}
 				if (BaseUIControlFactory.Portrait)
 				{
-					num += ((Control)(object)m_vgaMapButtons).Height;
+					num += m_vgaMapButtons.Height;
 				}
 				return num;
 			}

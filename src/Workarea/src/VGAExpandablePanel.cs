@@ -1115,7 +1115,7 @@ namespace Brimeto.SCS900.UI.VGA
 			if (ctrlTextBox == null)
 				return false;
 			
-			if (ctrlTextBox.ReadOnly == false && ((bool)ctrlTextBox.Enabled) == true)
+			if (ctrlTextBox.ReadOnly == false && ctrlTextBox.Enabled == true)
 				return ctrlTextBox.Visible;
 			else
 				return false;

@@ -216,8 +216,7 @@ namespace Brimeto.SCS900.UI.VGA
             ShouldClearMapFrameInDispose = false;
             m_initialMapExtents = null;
             InitializeComponent();
-            VGAMapFrame mapFrame = m_mapframe;
-            mapFrame.SetConverter(Converters.Instance);
+            m_mapframe.SetConverter(Converters.Instance);
         }
         #endregion
 
@@ -454,12 +453,10 @@ namespace Brimeto.SCS900.UI.VGA
             this.Width = buttonWidth;
 
             m_mapframe.Size = new Size(this.Width, this.Height);
-            VGAMapFrame map = m_mapframe;
             int topEdge = BaseUIControlFactory.Portrait ? m_buttons.Height : 0;
-            map.SetTopEdge(topEdge);
-            VGAMapFrame mapFrame = m_mapframe;
+            m_mapframe.SetTopEdge(topEdge);
             int leftEdge = BaseUIControlFactory.Portrait ? 0 : m_leftbars.Count * m_buttons.Width;
-            mapFrame.SetLeftEdge(leftEdge);
+            m_mapframe.SetLeftEdge(leftEdge);
             m_mapframe.SetRightEdge(BaseUIControlFactory.Portrait ? 0 : m_buttons.Width);
             m_mapframe.Map.SetWindowControl(m_mapframe, m_mapframe.Size.Width, m_mapframe.Size.Height);
             m_mapframe.Map.Redraw();

@@ -638,8 +638,7 @@ namespace Brimeto.SCS900.UI.VGA
         {
             RemoveTextFitReports();
             #region Update joystick bitmap
-            VGAJoystickControl c = this;           
-            c.m_joyStickBitmap = m_joyStickHomeBitmap;
+            m_joyStickBitmap = m_joyStickHomeBitmap;
             #endregion
 
             #region Paint graphics

@@ -39,7 +39,7 @@ namespace Brimeto.SCS900.UI.VGA
 
             InitializeComponent();
 
-            (m_checkBoxList as List<VGACheckbox>).Add(m_checkBoxControl);
+            m_checkBoxList.Add(m_checkBoxControl);
             m_checkBoxSizeProportionTable[0] = 100;
         }
 
@@ -53,7 +53,7 @@ namespace Brimeto.SCS900.UI.VGA
 
             InitializeComponent();
 
-            (m_checkBoxList as List<VGACheckbox>).Add(m_checkBoxControl);
+            m_checkBoxList.Add(m_checkBoxControl);
             m_checkBoxSizeProportionTable[0] = 100;
         }
 
@@ -65,7 +65,7 @@ namespace Brimeto.SCS900.UI.VGA
             m_checkBoxSizeProportionTable = new Dictionary<int, int>(controlCahce);
             InitializeComponent();
 
-            (m_checkBoxList as List<VGACheckbox>).Add(m_checkBoxControl);
+            m_checkBoxList.Add(m_checkBoxControl);
             m_checkBoxSizeProportionTable[0] = 100;
 
             //初始化缓存
