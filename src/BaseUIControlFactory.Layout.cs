@@ -75,168 +75,168 @@ namespace Brimeto.SCS900.UI.VGA
             10;
 
         public static int ScreenHeight =>
-            bitmapCache.ClientWidth;
+            bitmapCache.ScreenHeight;
 
         #endregion
 
         #region Public properties
 
         public static int ScreenWidth =>
-            bitmapCache.ClientHeight;
+            bitmapCache.ScreenWidth;
 
         public static int FXLButtonWidth =>
-    bitmapCache.SpacingLarge;
+    bitmapCache.FXLButtonWidth;
 
         public static int MapToolbarButtonHeight =>
-            bitmapCache.PanelHeight;
+            bitmapCache.MapToolbarButtonHeight;
 
         public static int MapToolbarButtonWidth =>
-            bitmapCache.PanelWidth;
+            bitmapCache.MapToolbarButtonWidth;
 
         public static int MapDetailedModeOffset =>
-            bitmapCache.OriginX;
+            bitmapCache.MapDetailedModeOffset;
 
         public static int MapTextBuffer =>
-            bitmapCache.BorderWidth;
+            bitmapCache.MapTextBuffer;
 
         public static int MaxToolbarHeight =>
-            bitmapCache.ListTop;
+            bitmapCache.MaxToolbarHeight;
 
         public static int MaxToolbarWidth =>
-            bitmapCache.FooterTop;
+            bitmapCache.MaxToolbarWidth;
 
         public static int ToolbarHeightAdjustment =>
-            bitmapCache.ScaleMode;
+            bitmapCache.ToolbarHeightAdjustment;
 
         public static Size FxlWindowSize =>
-            bitmapCache.BaseSize;
+            bitmapCache.FxlWindowSize;
 
         public static int FxlWindowLeft =>
-            bitmapCache.MarginSmall;
+            bitmapCache.FxlWindowLeft;
 
         public static int FxlComboWidth =>
-            bitmapCache.ContentTop;
+            bitmapCache.FxlComboWidth;
 
         public static int FxlWindowOffset =>
-            bitmapCache.LabelWidth;
+            bitmapCache.FxlWindowOffset;
 
 
 
         public static int BottomMargin =>
-            bitmapCache.FieldHeight;
+            bitmapCache.BottomMargin;
 
         public static int SplashScreenLeft =>
-            bitmapCache.ButtonHeight;
+            bitmapCache.SplashScreenLeft;
 
         public static int SplashScreenTextTop =>
-            bitmapCache.ColumnTwoLeft;
+            bitmapCache.SplashScreenTextTop;
 
         public static int SplashScreenCopyTop =>
-            bitmapCache.PageWidth;
+            bitmapCache.SplashScreenCopyTop;
 
         public static int SplashScreenCopyWidth =>
-            bitmapCache.PageHeight;
+            bitmapCache.SplashScreenCopyWidth;
 
         public static int SplashScreenCopyHeight =>
-            bitmapCache.DetailHeight;
+            bitmapCache.SplashScreenCopyHeight;
 
         public static int StatusbarHeight =>
-            bitmapCache.HeaderHeight;
+            bitmapCache.StatusbarHeight;
 
         public static int StatusbarDefaultWidth =>
-            bitmapCache.RowHeight;
+            bitmapCache.StatusbarDefaultWidth;
 
         public static int StatusbarBatteryWidth =>
-            bitmapCache.ToolbarHeight;
+            bitmapCache.StatusbarBatteryWidth;
 
         public static int StatusbarConnectionWidth =>
-            bitmapCache.PanelTop;
+            bitmapCache.StatusbarConnectionWidth;
 
         public static int StatusbarTop =>
-            bitmapCache.MaxHeight;
+            bitmapCache.StatusbarTop;
 
         public static int StatusbarTextOffset =>
-            bitmapCache.ZeroOffset;
+            bitmapCache.StatusbarTextOffset;
 
         #region StatusBar
 
         public static int StatusbarModeLeft =>
-            bitmapCache.IconSize;
+            bitmapCache.StatusbarModeLeft;
 
         public static int StatusbarConnectionLeft =>
-            bitmapCache.PanelBottom;
+            bitmapCache.StatusbarConnectionLeft;
 
         public static int StatusbarBatteryLeft =>
-            bitmapCache.GridTop;
+            bitmapCache.StatusbarBatteryLeft;
 
         public static int StatusbarWanLeft =>
-            bitmapCache.GridBottom;
+            bitmapCache.StatusbarWanLeft;
 
         public static int StatusbarFeatureLeft =>
-            bitmapCache.FooterRowTop;
+            bitmapCache.StatusbarFeatureLeft;
 
         public static int StatusbarFeature1Left =>
-            bitmapCache.StatusRowTop;
+            bitmapCache.StatusbarFeature1Left;
 
         public static int FlowlayoutMargin =>
-            bitmapCache.PaddingSmall;
+            bitmapCache.FlowlayoutMargin;
 
         public static int FlowlayoutBottomMargin =>
-            bitmapCache.ColumnWidth;
+            bitmapCache.FlowlayoutBottomMargin;
 
         public static int FlowlayoutScrollWidth =>
-            bitmapCache.ButtonGap;
+            bitmapCache.FlowlayoutScrollWidth;
 
-        public static int MainformMarginTop => bitmapCache.SpacingSmall;
-        public static int MainformMarginLeft => bitmapCache.SpacingMedium;
-        public static int MainformMarginBottom => bitmapCache.FontHeight;
-        public static int MainformMarginRight => bitmapCache.LineHeight;
-        public static int MainformHorizontalInterval => bitmapCache.BorderThin;
-        public static int MainformVerticalInterval => bitmapCache.BorderThick;
+        public static int MainformMarginTop => bitmapCache.MainformMarginTop;
+        public static int MainformMarginLeft => bitmapCache.MainformMarginLeft;
+        public static int MainformMarginBottom => bitmapCache.MainformMarginBottom;
+        public static int MainformMarginRight => bitmapCache.MainformMarginRight;
+        public static int MainformHorizontalInterval => bitmapCache.MainformHorizontalInterval;
+        public static int MainformVerticalInterval => bitmapCache.MainformVerticalInterval;
 
         public static int MainMenuItemsPerRow(int count)
         {
             return bitmapCache.GetColumnSpan(count);
         }
 
-        public static int FeatureMenuItemsPerRow => bitmapCache.BorderSmall;
-        public static double WidthScalar => bitmapCache.ScaleHeight;
-        public static double HeightScalar => bitmapCache.ScaleWidth;
-        public static double TextScalar => bitmapCache.ScaleHalf;
-        public static double GPSIconScalar => bitmapCache.ScaleThreeHalf;
-        public static double DropDownScalar => bitmapCache.ScaleNormal;
-        public static int LeftBarYOffset => bitmapCache.MinimumHeight;
+        public static int FeatureMenuItemsPerRow => bitmapCache.FeatureMenuItemsPerRow;
+        public static double WidthScalar => bitmapCache.WidthScalar;
+        public static double HeightScalar => bitmapCache.HeightScalar;
+        public static double TextScalar => bitmapCache.TextScalar;
+        public static double GPSIconScalar => bitmapCache.GPSIconScalar;
+        public static double DropDownScalar => bitmapCache.DropDownScalar;
+        public static int LeftBarYOffset => bitmapCache.LeftBarYOffset;
 
-        public static int ViewTextOffset => bitmapCache.OffsetZero;
+        public static int ViewTextOffset => bitmapCache.ViewTextOffset;
 
-        public static bool ShrinkStatusBarText => bitmapCache.ShowGrid;
+        public static bool ShrinkStatusBarText => bitmapCache.ShrinkStatusBarText;
 
-        public static double NorthArrowScale => bitmapCache.AspectRatio;
+        public static double NorthArrowScale => bitmapCache.NorthArrowScale;
 
-        public static int LevelBubbleX => bitmapCache.ContentWidth;
+        public static int LevelBubbleX => bitmapCache.LevelBubbleX;
 
-        public static int LevelBubbleY => bitmapCache.ContentHeightLarge;
+        public static int LevelBubbleY => bitmapCache.LevelBubbleY;
 
-        public static Point FileComboLocation => bitmapCache.HelpLocation;
+        public static Point FileComboLocation => bitmapCache.FileComboLocation;
 
-        public static Size FileTypeLabelSize => bitmapCache.SmallButtonSize;
+        public static Size FileTypeLabelSize => bitmapCache.FileTypeLabelSize;
 
-        public static Size FileComboSize => bitmapCache.ButtonSize;
+        public static Size FileComboSize => bitmapCache.FileComboSize;
 
-        public static Point FileNameLocation => bitmapCache.CloseLocation;
-        public static Point FileTypeLabelLocation => bitmapCache.CancelLocation;
+        public static Point FileNameLocation => bitmapCache.FileNameLocation;
+        public static Point FileTypeLabelLocation => bitmapCache.FileTypeLabelLocation;
 
-        public static Point FileNameLabelLocation => bitmapCache.OkLocation;
+        public static Point FileNameLabelLocation => bitmapCache.FileNameLabelLocation;
 
-        public static Size FileListSize => bitmapCache.FormSize;
+        public static Size FileListSize => bitmapCache.FileListSize;
 
-        public static Size FileListControlSize => bitmapCache.FormSizeTall;
+        public static Size FileListControlSize => bitmapCache.FileListControlSize;
 
         #endregion
 
-        public static bool Portrait => bitmapCache.IsResizable;
+        public static bool Portrait => bitmapCache.Portrait;
 
-        public bool IsPortrait => bitmapCache.IsResizable;
+        public bool IsPortrait => bitmapCache.Portrait;
 
         public bool SupportsTS => controlCache.SupportsTS;
 

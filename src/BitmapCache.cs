@@ -4,136 +4,136 @@ namespace Brimeto.SCS900.UI.VGA
 {
     /// <summary>
     /// The screen-layout contract: the numbers of one screen size (Layout*, *ScreenMetrics) that
-    /// BaseUIControlFactory publishes as its static metrics. Each member is named as most of its
-    /// implementers name it; the summary gives the factory metric it stands for.
+    /// BaseUIControlFactory publishes as its static metrics. Each member is named for the factory
+    /// metric it gives.
     /// </summary>
     internal interface BitmapCache
     {
         /// <summary>BaseUIControlFactory.ScreenHeight: Height of the layout's screen (read by the keyboard hosts too).</summary>
-        int ClientWidth { get; }
+        int ScreenHeight { get; }
         /// <summary>BaseUIControlFactory.ScreenWidth: Width of the layout's screen (read by the keyboard hosts too).</summary>
-        int ClientHeight { get; }
+        int ScreenWidth { get; }
         /// <summary>BaseUIControlFactory.FXLButtonWidth.</summary>
-        int SpacingLarge { get; }
+        int FXLButtonWidth { get; }
         /// <summary>BaseUIControlFactory.MapToolbarButtonHeight.</summary>
-        int PanelHeight { get; }
+        int MapToolbarButtonHeight { get; }
         /// <summary>BaseUIControlFactory.MapToolbarButtonWidth.</summary>
-        int PanelWidth { get; }
+        int MapToolbarButtonWidth { get; }
         /// <summary>BaseUIControlFactory.MapDetailedModeOffset.</summary>
-        int OriginX { get; }
+        int MapDetailedModeOffset { get; }
         /// <summary>BaseUIControlFactory.MapTextBuffer.</summary>
-        int BorderWidth { get; }
+        int MapTextBuffer { get; }
         /// <summary>BaseUIControlFactory.MaxToolbarHeight.</summary>
-        int ListTop { get; }
+        int MaxToolbarHeight { get; }
         /// <summary>BaseUIControlFactory.MaxToolbarWidth.</summary>
-        int FooterTop { get; }
+        int MaxToolbarWidth { get; }
         /// <summary>BaseUIControlFactory.ToolbarHeightAdjustment.</summary>
-        int ScaleMode { get; }
+        int ToolbarHeightAdjustment { get; }
         /// <summary>BaseUIControlFactory.FxlWindowSize.</summary>
-        Size BaseSize { get; }
+        Size FxlWindowSize { get; }
         /// <summary>BaseUIControlFactory.FxlWindowLeft.</summary>
-        int MarginSmall { get; }
+        int FxlWindowLeft { get; }
         /// <summary>BaseUIControlFactory.FxlComboWidth.</summary>
-        int ContentTop { get; }
+        int FxlComboWidth { get; }
         /// <summary>BaseUIControlFactory.FxlWindowOffset.</summary>
-        int LabelWidth { get; }
+        int FxlWindowOffset { get; }
         /// <summary>BaseUIControlFactory.BottomMargin: Strip at the bottom of the map kept free for the status bar; bottom-docked keyboards sit above it.</summary>
-        int FieldHeight { get; }
+        int BottomMargin { get; }
         /// <summary>BaseUIControlFactory.SplashScreenLeft.</summary>
-        int ButtonHeight { get; }
+        int SplashScreenLeft { get; }
         /// <summary>BaseUIControlFactory.SplashScreenTextTop.</summary>
-        int ColumnTwoLeft { get; }
+        int SplashScreenTextTop { get; }
         /// <summary>BaseUIControlFactory.SplashScreenCopyTop.</summary>
-        int PageWidth { get; }
+        int SplashScreenCopyTop { get; }
         /// <summary>BaseUIControlFactory.SplashScreenCopyWidth.</summary>
-        int PageHeight { get; }
+        int SplashScreenCopyWidth { get; }
         /// <summary>BaseUIControlFactory.SplashScreenCopyHeight.</summary>
-        int DetailHeight { get; }
+        int SplashScreenCopyHeight { get; }
         /// <summary>BaseUIControlFactory.StatusbarHeight.</summary>
-        int HeaderHeight { get; }
+        int StatusbarHeight { get; }
         /// <summary>BaseUIControlFactory.StatusbarDefaultWidth.</summary>
-        int RowHeight { get; }
+        int StatusbarDefaultWidth { get; }
         /// <summary>BaseUIControlFactory.StatusbarBatteryWidth.</summary>
-        int ToolbarHeight { get; }
+        int StatusbarBatteryWidth { get; }
         /// <summary>BaseUIControlFactory.StatusbarConnectionWidth.</summary>
-        int PanelTop { get; }
+        int StatusbarConnectionWidth { get; }
         /// <summary>BaseUIControlFactory.StatusbarTop.</summary>
-        int MaxHeight { get; }
+        int StatusbarTop { get; }
         /// <summary>BaseUIControlFactory.StatusbarTextOffset.</summary>
-        int ZeroOffset { get; }
+        int StatusbarTextOffset { get; }
         /// <summary>BaseUIControlFactory.StatusbarModeLeft.</summary>
-        int IconSize { get; }
+        int StatusbarModeLeft { get; }
         /// <summary>BaseUIControlFactory.StatusbarConnectionLeft.</summary>
-        int PanelBottom { get; }
+        int StatusbarConnectionLeft { get; }
         /// <summary>BaseUIControlFactory.StatusbarBatteryLeft.</summary>
-        int GridTop { get; }
+        int StatusbarBatteryLeft { get; }
         /// <summary>BaseUIControlFactory.StatusbarWanLeft.</summary>
-        int GridBottom { get; }
+        int StatusbarWanLeft { get; }
         /// <summary>BaseUIControlFactory.StatusbarFeatureLeft.</summary>
-        int FooterRowTop { get; }
+        int StatusbarFeatureLeft { get; }
         /// <summary>BaseUIControlFactory.StatusbarFeature1Left.</summary>
-        int StatusRowTop { get; }
+        int StatusbarFeature1Left { get; }
         /// <summary>BaseUIControlFactory.FlowlayoutMargin.</summary>
-        int PaddingSmall { get; }
+        int FlowlayoutMargin { get; }
         /// <summary>BaseUIControlFactory.FlowlayoutBottomMargin.</summary>
-        int ColumnWidth { get; }
+        int FlowlayoutBottomMargin { get; }
         /// <summary>BaseUIControlFactory.FlowlayoutScrollWidth.</summary>
-        int ButtonGap { get; }
+        int FlowlayoutScrollWidth { get; }
         /// <summary>BaseUIControlFactory.MainformMarginTop: Top margin of the main form; right-docked keyboards start here.</summary>
-        int SpacingSmall { get; }
+        int MainformMarginTop { get; }
         /// <summary>BaseUIControlFactory.MainformMarginLeft.</summary>
-        int SpacingMedium { get; }
+        int MainformMarginLeft { get; }
         /// <summary>BaseUIControlFactory.MainformMarginBottom.</summary>
-        int FontHeight { get; }
+        int MainformMarginBottom { get; }
         /// <summary>BaseUIControlFactory.MainformMarginRight.</summary>
-        int LineHeight { get; }
+        int MainformMarginRight { get; }
         /// <summary>BaseUIControlFactory.MainformHorizontalInterval.</summary>
-        int BorderThin { get; }
+        int MainformHorizontalInterval { get; }
         /// <summary>BaseUIControlFactory.MainformVerticalInterval.</summary>
-        int BorderThick { get; }
+        int MainformVerticalInterval { get; }
         /// <summary>BaseUIControlFactory.MainMenuItemsPerRow: Main-menu items per row for the given number of items.</summary>
         int GetColumnSpan(int count);
         /// <summary>BaseUIControlFactory.FeatureMenuItemsPerRow.</summary>
-        int BorderSmall { get; }
+        int FeatureMenuItemsPerRow { get; }
         /// <summary>BaseUIControlFactory.WidthScalar.</summary>
-        double ScaleHeight { get; }
+        double WidthScalar { get; }
         /// <summary>BaseUIControlFactory.HeightScalar.</summary>
-        double ScaleWidth { get; }
+        double HeightScalar { get; }
         /// <summary>BaseUIControlFactory.TextScalar.</summary>
-        double ScaleHalf { get; }
+        double TextScalar { get; }
         /// <summary>BaseUIControlFactory.GPSIconScalar.</summary>
-        double ScaleThreeHalf { get; }
+        double GPSIconScalar { get; }
         /// <summary>BaseUIControlFactory.DropDownScalar.</summary>
-        double ScaleNormal { get; }
+        double DropDownScalar { get; }
         /// <summary>BaseUIControlFactory.LeftBarYOffset.</summary>
-        int MinimumHeight { get; }
+        int LeftBarYOffset { get; }
         /// <summary>BaseUIControlFactory.ViewTextOffset.</summary>
-        int OffsetZero { get; }
+        int ViewTextOffset { get; }
         /// <summary>BaseUIControlFactory.ShrinkStatusBarText.</summary>
-        bool ShowGrid { get; }
+        bool ShrinkStatusBarText { get; }
         /// <summary>BaseUIControlFactory.NorthArrowScale.</summary>
-        double AspectRatio { get; }
+        double NorthArrowScale { get; }
         /// <summary>BaseUIControlFactory.LevelBubbleX.</summary>
-        int ContentWidth { get; }
+        int LevelBubbleX { get; }
         /// <summary>BaseUIControlFactory.LevelBubbleY.</summary>
-        int ContentHeightLarge { get; }
+        int LevelBubbleY { get; }
         /// <summary>BaseUIControlFactory.FileComboLocation.</summary>
-        Point HelpLocation { get; }
+        Point FileComboLocation { get; }
         /// <summary>BaseUIControlFactory.FileTypeLabelSize.</summary>
-        Size SmallButtonSize { get; }
+        Size FileTypeLabelSize { get; }
         /// <summary>BaseUIControlFactory.FileComboSize.</summary>
-        Size ButtonSize { get; }
+        Size FileComboSize { get; }
         /// <summary>BaseUIControlFactory.FileNameLocation.</summary>
-        Point CloseLocation { get; }
+        Point FileNameLocation { get; }
         /// <summary>BaseUIControlFactory.FileTypeLabelLocation.</summary>
-        Point CancelLocation { get; }
+        Point FileTypeLabelLocation { get; }
         /// <summary>BaseUIControlFactory.FileNameLabelLocation.</summary>
-        Point OkLocation { get; }
+        Point FileNameLabelLocation { get; }
         /// <summary>BaseUIControlFactory.FileListSize.</summary>
-        Size FormSize { get; }
+        Size FileListSize { get; }
         /// <summary>BaseUIControlFactory.FileListControlSize.</summary>
-        Size FormSizeTall { get; }
+        Size FileListControlSize { get; }
         /// <summary>BaseUIControlFactory.Portrait.</summary>
-        bool IsResizable { get; }
+        bool Portrait { get; }
     }
 }

@@ -10,7 +10,7 @@ class CompactKeyboardHost : KeyboardFormHost
 	public override void ApplyScreenMetrics(BitmapCache metrics)
 	{
 		base.ApplyScreenMetrics(metrics);
-		this.topPosition = metrics.ClientWidth - metrics.FieldHeight - PanelHeight - CompactKeyboardHost.bottomMargin;
+		this.topPosition = metrics.ScreenHeight - metrics.BottomMargin - PanelHeight - CompactKeyboardHost.bottomMargin;
 	}
 
 	public override void Attach(KeyboardType type, BitmapCache metrics, Form form)

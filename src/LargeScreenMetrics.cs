@@ -7,312 +7,312 @@ class LargeScreenMetrics : BitmapCache
 
 	public static int DesignWidth = 800;
 
-	public int ClientWidth
+	public int ScreenHeight
 	{
 		get { return 800; }
 	}
 
-	public int ClientHeight
+	public int ScreenWidth
 	{
 		get { return 1280; }
 	}
 
-	public bool IsResizable
+	public bool Portrait
 	{
 		get { return false; }
 	}
 
-	public int BorderWidth
+	public int MapTextBuffer
 	{
 		get { return 23; }
 	}
 
-	public int SpacingLarge
+	public int FXLButtonWidth
 	{
 		get { return 75; }
 	}
 
-	public int PanelHeight
+	public int MapToolbarButtonHeight
 	{
-		get { return PanelWidth; }
+		get { return MapToolbarButtonWidth; }
 	}
 
-	public int PanelWidth
-	{
-		get { return 81; }
-	}
-
-	public int OriginX
+	public int MapToolbarButtonWidth
 	{
 		get { return 81; }
 	}
 
-	public int ScaleMode
+	public int MapDetailedModeOffset
+	{
+		get { return 81; }
+	}
+
+	public int ToolbarHeightAdjustment
 	{
 		get { return 2; }
 	}
 
-	public int FooterTop
+	public int MaxToolbarWidth
 	{
 		get { return int.MaxValue; }
 	}
 
-	public int ListTop
+	public int MaxToolbarHeight
 	{
 		get { return 565; }
 	}
 
-	public Size BaseSize
+	public Size FxlWindowSize
 	{
 		get { return referenceSize; }
 	}
 
-	public int MarginSmall
+	public int FxlWindowLeft
 	{
 		get { return 100; }
 	}
 
-	public int ContentTop
+	public int FxlComboWidth
 	{
 		get { return 519; }
 	}
 
-	public int LabelWidth
+	public int FxlWindowOffset
 	{
 		get { return 0; }
 	}
 
-	public int FieldHeight
+	public int BottomMargin
 	{
 		get { return 113; }
 	}
 
-	public int ButtonHeight
+	public int SplashScreenLeft
 	{
 		get { return 469; }
 	}
 
-	public int ColumnTwoLeft
+	public int SplashScreenTextTop
 	{
 		get { return 293; }
 	}
 
-	public int PageWidth
+	public int SplashScreenCopyTop
 	{
 		get { return 437; }
 	}
 
-	public int PageHeight
+	public int SplashScreenCopyWidth
 	{
 		get { return 540; }
 	}
 
-	public int DetailHeight
+	public int SplashScreenCopyHeight
 	{
 		get { return 360; }
 	}
 
-	public int HeaderHeight
+	public int StatusbarHeight
 	{
 		get { return 44; }
 	}
 
-	public int RowHeight
+	public int StatusbarDefaultWidth
 	{
 		get { return 58; }
 	}
 
-	public int ToolbarHeight
+	public int StatusbarBatteryWidth
 	{
 		get { return 80; }
 	}
 
-	public int PanelTop
+	public int StatusbarConnectionWidth
 	{
 		get { return 115; }
 	}
 
-	public int MaxHeight
+	public int StatusbarTop
 	{
-		get { return ClientWidth - (HeaderHeight + 20); }
+		get { return ScreenHeight - (StatusbarHeight + 20); }
 	}
 
-	public int ZeroOffset
+	public int StatusbarTextOffset
 	{
 		get { return 20; }
 	}
 
-	public int IconSize
+	public int StatusbarModeLeft
 	{
 		get { return 300; }
 	}
 
-	public int PanelBottom
+	public int StatusbarConnectionLeft
 	{
 		get { return 419; }
 	}
 
-	public int GridTop
+	public int StatusbarBatteryLeft
 	{
 		get { return 588; }
 	}
 
-	public int GridBottom
+	public int StatusbarWanLeft
 	{
 		get { return 700; }
 	}
 
-	public int FooterRowTop
+	public int StatusbarFeatureLeft
 	{
 		get { return 800; }
 	}
 
-	public int StatusRowTop
+	public int StatusbarFeature1Left
 	{
 		get { return 900; }
 	}
 
-	public int PaddingSmall
+	public int FlowlayoutMargin
 	{
 		get { return 20; }
 	}
 
-	public int ColumnWidth
+	public int FlowlayoutBottomMargin
 	{
 		get { return 106; }
 	}
 
-	public int ButtonGap
+	public int FlowlayoutScrollWidth
 	{
 		get { return 30; }
 	}
 
-	public int SpacingSmall
+	public int MainformMarginTop
 	{
 		get { return 10; }
 	}
 
-	public int SpacingMedium
+	public int MainformMarginLeft
 	{
 		get { return 14; }
 	}
 
-	public int FontHeight
+	public int MainformMarginBottom
 	{
 		get { return 14; }
 	}
 
-	public int LineHeight
+	public int MainformMarginRight
 	{
 		get { return 16; }
 	}
 
-	public int BorderThin
+	public int MainformHorizontalInterval
 	{
 		get { return 3; }
 	}
 
-	public int BorderThick
+	public int MainformVerticalInterval
 	{
 		get { return 21; }
 	}
 
-	public int BorderSmall
+	public int FeatureMenuItemsPerRow
 	{
 		get { return 4; }
 	}
 
-	public double ScaleHeight
+	public double WidthScalar
 	{
 		get { return 1.25; }
 	}
 
-	public double ScaleWidth
+	public double HeightScalar
 	{
 		get { return 1.35; }
 	}
 
-	public double ScaleHalf
+	public double TextScalar
 	{
 		get { return 1.25; }
 	}
 
-	public double ScaleThreeHalf
+	public double GPSIconScalar
 	{
 		get { return 1.25; }
 	}
 
-	public double ScaleNormal
+	public double DropDownScalar
 	{
 		get { return 1; }
 	}
 
-	public int MinimumHeight
+	public int LeftBarYOffset
 	{
 		get { return 129; }
 	}
 
-	public int OffsetZero
+	public int ViewTextOffset
 	{
 		get { return 20; }
 	}
 
-	public bool ShowGrid
+	public bool ShrinkStatusBarText
 	{
 		get { return false; }
 	}
 
-	public double AspectRatio
+	public double NorthArrowScale
 	{
 		get { return 1.25; }
 	}
 
-	public int ContentWidth
+	public int LevelBubbleX
 	{
 		get { return 1025; }
 	}
 
-	public int ContentHeightLarge
+	public int LevelBubbleY
 	{
 		get { return 525; }
 	}
 
-	public Point HelpLocation
+	public Point FileComboLocation
 	{
 		get { return new Point(371, 407); }
 	}
 
-	public Size ButtonSize
+	public Size FileComboSize
 	{
 		get { return new Size(356, 55); }
 	}
 
-	public Point CloseLocation
+	public Point FileNameLocation
 	{
 		get { return new Point(4, 407); }
 	}
 
-	public Size SmallButtonSize
+	public Size FileTypeLabelSize
 	{
 		get { return new Size(356, 41); }
 	}
 
-	public Point CancelLocation
+	public Point FileTypeLabelLocation
 	{
 		get { return new Point(371, 361); }
 	}
 
-	public Point OkLocation
+	public Point FileNameLabelLocation
 	{
 		get { return new Point(4, 361); }
 	}
 
-	public Size FormSize
+	public Size FileListSize
 	{
 		get { return new Size(726, 271); }
 	}
 
-	public Size FormSizeTall
+	public Size FileListControlSize
 	{
 		get { return new Size(731, 461); }
 	}

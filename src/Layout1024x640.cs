@@ -5,68 +5,68 @@ namespace Brimeto.SCS900.UI.VGA
 {
     internal class Layout1024x640 : BitmapCache
     {
-       public int ClientWidth { get { return 640; } }
-       public int ClientHeight { get { return 1024; } }
-       public bool IsResizable { get { return false; } }
-       public int BorderWidth { get { return 18; } }
-       public int SpacingLarge { get { return 60; } }
-       public int PanelHeight { get { return PanelWidth; } }
-       public int PanelWidth { get { return 65; } }
-       public int OriginX { get { return 0; } }
-       public int ScaleMode { get { return 2; } }
-       public int FooterTop { get { return int.MaxValue; } }
-       public int ListTop { get { return 454; } }
-       public System.Drawing.Size BaseSize { get { return MessageFormSize; } }
-       public int MarginSmall { get { return 45; } }
-       public int ContentTop { get { return 415; } }
-       public int LabelWidth { get { return 0; } }
-       public int FieldHeight { get { return 85; } }
-       public int ButtonHeight { get { return 375; } }
-       public int ColumnTwoLeft { get { return 225; } }
-       public int PageWidth { get { return 350; } }
-       public int PageHeight { get { return 360; } }
-       public int DetailHeight { get { return 240; } }
-       public int HeaderHeight { get { return 34; } }
-       public int RowHeight { get { return 46; } }
-       public int ToolbarHeight { get { return 64; } }
-       public int PanelTop { get { return 92; } }
-       public int MaxHeight { get { return ClientWidth - (HeaderHeight + 20); } }
-       public int ZeroOffset { get { return 0; } }
-       public int IconSize { get { return 240; } }
-       public int PanelBottom { get { return 335; } }
-       public int GridTop { get { return 470; } }
-       public int GridBottom { get { return 560; } }
-       public int FooterRowTop { get { return 640; } }
-       public int StatusRowTop { get { return 720; } }
-       public int PaddingSmall { get { return 20; } }
-       public int ColumnWidth { get { return 80; } }
-       public int ButtonGap { get { return 30; } }
-       public int SpacingSmall { get { return 10; } }
-       public int SpacingMedium { get { return 14; } }
-       public int FontHeight { get { return 14; } }
-       public int LineHeight { get { return 16; } }
-       public int BorderThin { get { return 2; } }
-       public int BorderThick { get { return 16; } }
-       public int BorderSmall { get { return 4; } }
-       public double ScaleHeight { get { return 1.0; } }
-       public double ScaleWidth { get { return 1.07; } }
-       public double ScaleHalf { get { return 1; } }
-       public double ScaleThreeHalf { get { return 1; } }
-       public double ScaleNormal { get { return 1; } }
-       public int MinimumHeight { get { return 129; } }
-       public int OffsetZero { get { return 0; } }
-       public bool ShowGrid { get { return false; } }
-       public double AspectRatio { get { return 1.2; } }
-       public int ContentWidth { get { return 578 + 207; } }
-       public int ContentHeightLarge { get { return 405; } }
-       public Point HelpLocation { get { return new Point(297, 305); } }
-       public Size ButtonSize { get { return new Size(285, 41); } }
-       public Point CloseLocation { get { return new Point(3, 305); } }
-       public Size SmallButtonSize { get { return new Size(285, 31); } }
-       public Point CancelLocation { get { return new Point(297, 271); } }
-       public Point OkLocation { get { return new Point(3, 271); } }
-       public Size FormSize { get { return new Size(581, 203); } }
-       public Size FormSizeTall { get { return new Size(585, 346); } }
+       public int ScreenHeight { get { return 640; } }
+       public int ScreenWidth { get { return 1024; } }
+       public bool Portrait { get { return false; } }
+       public int MapTextBuffer { get { return 18; } }
+       public int FXLButtonWidth { get { return 60; } }
+       public int MapToolbarButtonHeight { get { return MapToolbarButtonWidth; } }
+       public int MapToolbarButtonWidth { get { return 65; } }
+       public int MapDetailedModeOffset { get { return 0; } }
+       public int ToolbarHeightAdjustment { get { return 2; } }
+       public int MaxToolbarWidth { get { return int.MaxValue; } }
+       public int MaxToolbarHeight { get { return 454; } }
+       public System.Drawing.Size FxlWindowSize { get { return MessageFormSize; } }
+       public int FxlWindowLeft { get { return 45; } }
+       public int FxlComboWidth { get { return 415; } }
+       public int FxlWindowOffset { get { return 0; } }
+       public int BottomMargin { get { return 85; } }
+       public int SplashScreenLeft { get { return 375; } }
+       public int SplashScreenTextTop { get { return 225; } }
+       public int SplashScreenCopyTop { get { return 350; } }
+       public int SplashScreenCopyWidth { get { return 360; } }
+       public int SplashScreenCopyHeight { get { return 240; } }
+       public int StatusbarHeight { get { return 34; } }
+       public int StatusbarDefaultWidth { get { return 46; } }
+       public int StatusbarBatteryWidth { get { return 64; } }
+       public int StatusbarConnectionWidth { get { return 92; } }
+       public int StatusbarTop { get { return ScreenHeight - (StatusbarHeight + 20); } }
+       public int StatusbarTextOffset { get { return 0; } }
+       public int StatusbarModeLeft { get { return 240; } }
+       public int StatusbarConnectionLeft { get { return 335; } }
+       public int StatusbarBatteryLeft { get { return 470; } }
+       public int StatusbarWanLeft { get { return 560; } }
+       public int StatusbarFeatureLeft { get { return 640; } }
+       public int StatusbarFeature1Left { get { return 720; } }
+       public int FlowlayoutMargin { get { return 20; } }
+       public int FlowlayoutBottomMargin { get { return 80; } }
+       public int FlowlayoutScrollWidth { get { return 30; } }
+       public int MainformMarginTop { get { return 10; } }
+       public int MainformMarginLeft { get { return 14; } }
+       public int MainformMarginBottom { get { return 14; } }
+       public int MainformMarginRight { get { return 16; } }
+       public int MainformHorizontalInterval { get { return 2; } }
+       public int MainformVerticalInterval { get { return 16; } }
+       public int FeatureMenuItemsPerRow { get { return 4; } }
+       public double WidthScalar { get { return 1.0; } }
+       public double HeightScalar { get { return 1.07; } }
+       public double TextScalar { get { return 1; } }
+       public double GPSIconScalar { get { return 1; } }
+       public double DropDownScalar { get { return 1; } }
+       public int LeftBarYOffset { get { return 129; } }
+       public int ViewTextOffset { get { return 0; } }
+       public bool ShrinkStatusBarText { get { return false; } }
+       public double NorthArrowScale { get { return 1.2; } }
+       public int LevelBubbleX { get { return 578 + 207; } }
+       public int LevelBubbleY { get { return 405; } }
+       public Point FileComboLocation { get { return new Point(297, 305); } }
+       public Size FileComboSize { get { return new Size(285, 41); } }
+       public Point FileNameLocation { get { return new Point(3, 305); } }
+       public Size FileTypeLabelSize { get { return new Size(285, 31); } }
+       public Point FileTypeLabelLocation { get { return new Point(297, 271); } }
+       public Point FileNameLabelLocation { get { return new Point(3, 271); } }
+       public Size FileListSize { get { return new Size(581, 203); } }
+       public Size FileListControlSize { get { return new Size(585, 346); } }
 
       public int GetColumnSpan(int value)
       {

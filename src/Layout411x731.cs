@@ -4,70 +4,70 @@ namespace Brimeto.SCS900.UI.VGA
 {
     internal class Layout411x731 : BitmapCache
     {
-       public int ClientWidth { get { return 731; } }
-       public int ClientHeight { get { return 411; } }
-       public bool IsResizable { get { return true; } }
-       public int DefaultSpacing { get { return SpacingLarge; } }
-       public int SpacingLarge { get { return 67; } }
-       public int PanelWidth { get { return 50; } }
-       public int OriginX { get { return 0; } }
-       public int BorderWidth { get { return 8; } }
-       public int PanelHeight { get { return 50; } }
-       public int ScaleMode { get { return 1; } }
-       public int ListTop { get { return (int)(322d*ScaleWidth); } }
-       public int FooterTop { get { return (int)(459d*ScaleHeight); } }
-       public System.Drawing.Size BaseSize { get { return MessageFormSize; } }
-       public int MarginSmall { get { return (int)(8d*ScaleHeight); } }
-       public int ContentTop { get { return (int)(330d*ScaleHeight); } }
-       public int LabelWidth { get { return (int)(105d*ScaleHeight); } }
-       public int FieldHeight { get { return (int)(98d*ScaleWidth); } }
-       public int ButtonHeight { get { return (int)(60d*ScaleHeight); } }
-       public int ColumnTwoLeft { get { return (int)(286d*ScaleWidth); } }
-       public int PageWidth { get { return (int)(590d*ScaleWidth); } }
-       public int PageHeight { get { return (int)(360d*ScaleHeight); } }
-       public int DetailHeight { get { return (int)(240d*ScaleWidth); } }
-       public int HeaderHeight { get { return (int)(34d*ScaleWidth); } }
-       public int RowHeight { get { return (int)(46d*ScaleHeight); } }
-       public int ToolbarHeight { get { return (int)(46d*ScaleHeight); } }
-       public int PanelTop { get { return (int)(92d*ScaleHeight); } }
-       public int MaxHeight { get { return (int)(715d*ScaleWidth); } }
-       public int ZeroOffset { get { return 0; } }
-       public int IconSize { get { return (int)(20d*ScaleHeight); } }
-       public int PanelBottom { get { return (int)(92d*ScaleHeight); } }
-       public int GridTop { get { return (int)(220d*ScaleHeight); } }
-       public int GridBottom { get { return (int)(290d*ScaleHeight); } }
-       public int FooterRowTop { get { return (int)(350d*ScaleHeight); } }
-       public int StatusRowTop { get { return (int)(410d*ScaleHeight); } }
-       public int PaddingSmall { get { return (int)(12d*ScaleHeight); } }
-       public int ColumnWidth { get { return (int)(103d*ScaleWidth); } }
-       public int ButtonGap { get { return (int)(30d*ScaleHeight); } }
-       public int SpacingSmall { get { return (int)(10d*ScaleWidth); } }
-       public int SpacingMedium { get { return (int)(10d*ScaleHeight); } }
-       public int FontHeight { get { return (int)(9d*ScaleWidth); } }
-       public int LineHeight { get { return (int)(10d*ScaleHeight); } }
-       public int BorderThin { get { return 2; } }
-       public int BorderThick { get { return 4; } }
-       public int BorderSmall { get { return 3; } }
+       public int ScreenHeight { get { return 731; } }
+       public int ScreenWidth { get { return 411; } }
+       public bool Portrait { get { return true; } }
+       public int DefaultSpacing { get { return FXLButtonWidth; } }
+       public int FXLButtonWidth { get { return 67; } }
+       public int MapToolbarButtonWidth { get { return 50; } }
+       public int MapDetailedModeOffset { get { return 0; } }
+       public int MapTextBuffer { get { return 8; } }
+       public int MapToolbarButtonHeight { get { return 50; } }
+       public int ToolbarHeightAdjustment { get { return 1; } }
+       public int MaxToolbarHeight { get { return (int)(322d*HeightScalar); } }
+       public int MaxToolbarWidth { get { return (int)(459d*WidthScalar); } }
+       public System.Drawing.Size FxlWindowSize { get { return MessageFormSize; } }
+       public int FxlWindowLeft { get { return (int)(8d*WidthScalar); } }
+       public int FxlComboWidth { get { return (int)(330d*WidthScalar); } }
+       public int FxlWindowOffset { get { return (int)(105d*WidthScalar); } }
+       public int BottomMargin { get { return (int)(98d*HeightScalar); } }
+       public int SplashScreenLeft { get { return (int)(60d*WidthScalar); } }
+       public int SplashScreenTextTop { get { return (int)(286d*HeightScalar); } }
+       public int SplashScreenCopyTop { get { return (int)(590d*HeightScalar); } }
+       public int SplashScreenCopyWidth { get { return (int)(360d*WidthScalar); } }
+       public int SplashScreenCopyHeight { get { return (int)(240d*HeightScalar); } }
+       public int StatusbarHeight { get { return (int)(34d*HeightScalar); } }
+       public int StatusbarDefaultWidth { get { return (int)(46d*WidthScalar); } }
+       public int StatusbarBatteryWidth { get { return (int)(46d*WidthScalar); } }
+       public int StatusbarConnectionWidth { get { return (int)(92d*WidthScalar); } }
+       public int StatusbarTop { get { return (int)(715d*HeightScalar); } }
+       public int StatusbarTextOffset { get { return 0; } }
+       public int StatusbarModeLeft { get { return (int)(20d*WidthScalar); } }
+       public int StatusbarConnectionLeft { get { return (int)(92d*WidthScalar); } }
+       public int StatusbarBatteryLeft { get { return (int)(220d*WidthScalar); } }
+       public int StatusbarWanLeft { get { return (int)(290d*WidthScalar); } }
+       public int StatusbarFeatureLeft { get { return (int)(350d*WidthScalar); } }
+       public int StatusbarFeature1Left { get { return (int)(410d*WidthScalar); } }
+       public int FlowlayoutMargin { get { return (int)(12d*WidthScalar); } }
+       public int FlowlayoutBottomMargin { get { return (int)(103d*HeightScalar); } }
+       public int FlowlayoutScrollWidth { get { return (int)(30d*WidthScalar); } }
+       public int MainformMarginTop { get { return (int)(10d*HeightScalar); } }
+       public int MainformMarginLeft { get { return (int)(10d*WidthScalar); } }
+       public int MainformMarginBottom { get { return (int)(9d*HeightScalar); } }
+       public int MainformMarginRight { get { return (int)(10d*WidthScalar); } }
+       public int MainformHorizontalInterval { get { return 2; } }
+       public int MainformVerticalInterval { get { return 4; } }
+       public int FeatureMenuItemsPerRow { get { return 3; } }
        public int BorderMedium { get { return 3; } }
-       public double ScaleHeight { get { return 0.86; } }
-       public double ScaleWidth { get { return 0.91; } }
-       public double ScaleHalf { get { return 0.86; } }
-       public double ScaleThreeHalf { get { return 0.75; } }
-       public double ScaleNormal { get { return 0.86; } }
-       public int MinimumHeight { get { return 90; } }
-       public int OffsetZero { get { return 0; } }
-       public bool ShowGrid { get { return true; } }
-       public double AspectRatio { get { return 0.9; } }
-       public int ContentWidth { get { return 250; } }
-       public int ContentHeightLarge { get { return 430; } }
-       public Point OkLocation { get { return new Point((int)(4d*ScaleHeight), (int)(356d*ScaleWidth)); } }
-       public Point CancelLocation { get { return new Point((int)(282d*ScaleHeight), (int)(356d*ScaleWidth)); } }
-       public Point HelpLocation { get { return new Point((int)(282d*ScaleHeight), (int)(386d*ScaleWidth)); } }
-       public Point CloseLocation { get { return new Point((int)(4d*ScaleHeight), (int)(386d*ScaleWidth)); } }
-       public Size ButtonSize { get { return new Size((int)(160d*ScaleHeight), (int)(41d*ScaleWidth)); } }
-       public Size SmallButtonSize { get { return new Size((int)(160d*ScaleHeight), (int)(31d*ScaleWidth)); } }
-       public Size FormSize { get { return new Size((int)(440d*ScaleHeight), (int)(280d*ScaleWidth)); } }
-       public Size FormSizeTall { get { return new Size((int)(440d*ScaleHeight), (int)(420d*ScaleWidth)); } }
+       public double WidthScalar { get { return 0.86; } }
+       public double HeightScalar { get { return 0.91; } }
+       public double TextScalar { get { return 0.86; } }
+       public double GPSIconScalar { get { return 0.75; } }
+       public double DropDownScalar { get { return 0.86; } }
+       public int LeftBarYOffset { get { return 90; } }
+       public int ViewTextOffset { get { return 0; } }
+       public bool ShrinkStatusBarText { get { return true; } }
+       public double NorthArrowScale { get { return 0.9; } }
+       public int LevelBubbleX { get { return 250; } }
+       public int LevelBubbleY { get { return 430; } }
+       public Point FileNameLabelLocation { get { return new Point((int)(4d*WidthScalar), (int)(356d*HeightScalar)); } }
+       public Point FileTypeLabelLocation { get { return new Point((int)(282d*WidthScalar), (int)(356d*HeightScalar)); } }
+       public Point FileComboLocation { get { return new Point((int)(282d*WidthScalar), (int)(386d*HeightScalar)); } }
+       public Point FileNameLocation { get { return new Point((int)(4d*WidthScalar), (int)(386d*HeightScalar)); } }
+       public Size FileComboSize { get { return new Size((int)(160d*WidthScalar), (int)(41d*HeightScalar)); } }
+       public Size FileTypeLabelSize { get { return new Size((int)(160d*WidthScalar), (int)(31d*HeightScalar)); } }
+       public Size FileListSize { get { return new Size((int)(440d*WidthScalar), (int)(280d*HeightScalar)); } }
+       public Size FileListControlSize { get { return new Size((int)(440d*WidthScalar), (int)(420d*HeightScalar)); } }
 
       public int GetColumnSpan(int value)
       {

@@ -5,70 +5,70 @@ namespace Brimeto.SCS900.UI.VGA
 {
     internal class LayoutAlternate : BitmapCache
     {
-       public int ClientWidth { get { return 800; } }
-       public int ClientHeight { get { return 480; } }
-       public bool IsResizable { get { return true; } }
-       public int DefaultSpacing { get { return SpacingLarge; } }
-       public int SpacingLarge { get { return 67; } }
-       public int PanelWidth { get { return 48; } }
-       public int OriginX { get { return 0; } }
-       public int BorderWidth { get { return 8; } }
-       public int PanelHeight { get { return 48; } }
-       public int ScaleMode { get { return 1; } }
-       public int ListTop { get { return 322; } }
-       public int FooterTop { get { return 459; } }
-       public System.Drawing.Size BaseSize { get { return MessageFormSize; } }
-       public int MarginSmall { get { return 8; } }
-       public int ContentTop { get { return 367; } }
-       public int LabelWidth { get { return 105; } }
-       public int FieldHeight { get { return 98; } }
-       public int ButtonHeight { get { return 60; } }
-       public int ColumnTwoLeft { get { return 286; } }
-       public int PageWidth { get { return 590; } }
-       public int PageHeight { get { return 360; } }
-       public int DetailHeight { get { return 240; } }
-       public int HeaderHeight { get { return 34; } }
-       public int RowHeight { get { return 46; } }
-       public int ToolbarHeight { get { return 46; } }
-       public int PanelTop { get { return 92; } }
-       public int MaxHeight { get { return 710; } }
-       public int ZeroOffset { get { return 0; } }
-       public int IconSize { get { return 20; } }
-       public int PanelBottom { get { return 92; } }
-       public int GridTop { get { return 220; } }
-       public int GridBottom { get { return 290; } }
-       public int FooterRowTop { get { return 350; } }
-       public int StatusRowTop { get { return 410; } }
-       public int PaddingSmall { get { return 12; } }
-       public int ColumnWidth { get { return 103; } }
-       public int ButtonGap { get { return 30; } }
-       public int SpacingSmall { get { return 10; } }
-       public int SpacingMedium { get { return 10; } }
-       public int FontHeight { get { return 9; } }
-       public int LineHeight { get { return 10; } }
-       public int BorderThin { get { return 2; } }
-       public int BorderThick { get { return 4; } }
-       public int BorderSmall { get { return 3; } }
+       public int ScreenHeight { get { return 800; } }
+       public int ScreenWidth { get { return 480; } }
+       public bool Portrait { get { return true; } }
+       public int DefaultSpacing { get { return FXLButtonWidth; } }
+       public int FXLButtonWidth { get { return 67; } }
+       public int MapToolbarButtonWidth { get { return 48; } }
+       public int MapDetailedModeOffset { get { return 0; } }
+       public int MapTextBuffer { get { return 8; } }
+       public int MapToolbarButtonHeight { get { return 48; } }
+       public int ToolbarHeightAdjustment { get { return 1; } }
+       public int MaxToolbarHeight { get { return 322; } }
+       public int MaxToolbarWidth { get { return 459; } }
+       public System.Drawing.Size FxlWindowSize { get { return MessageFormSize; } }
+       public int FxlWindowLeft { get { return 8; } }
+       public int FxlComboWidth { get { return 367; } }
+       public int FxlWindowOffset { get { return 105; } }
+       public int BottomMargin { get { return 98; } }
+       public int SplashScreenLeft { get { return 60; } }
+       public int SplashScreenTextTop { get { return 286; } }
+       public int SplashScreenCopyTop { get { return 590; } }
+       public int SplashScreenCopyWidth { get { return 360; } }
+       public int SplashScreenCopyHeight { get { return 240; } }
+       public int StatusbarHeight { get { return 34; } }
+       public int StatusbarDefaultWidth { get { return 46; } }
+       public int StatusbarBatteryWidth { get { return 46; } }
+       public int StatusbarConnectionWidth { get { return 92; } }
+       public int StatusbarTop { get { return 710; } }
+       public int StatusbarTextOffset { get { return 0; } }
+       public int StatusbarModeLeft { get { return 20; } }
+       public int StatusbarConnectionLeft { get { return 92; } }
+       public int StatusbarBatteryLeft { get { return 220; } }
+       public int StatusbarWanLeft { get { return 290; } }
+       public int StatusbarFeatureLeft { get { return 350; } }
+       public int StatusbarFeature1Left { get { return 410; } }
+       public int FlowlayoutMargin { get { return 12; } }
+       public int FlowlayoutBottomMargin { get { return 103; } }
+       public int FlowlayoutScrollWidth { get { return 30; } }
+       public int MainformMarginTop { get { return 10; } }
+       public int MainformMarginLeft { get { return 10; } }
+       public int MainformMarginBottom { get { return 9; } }
+       public int MainformMarginRight { get { return 10; } }
+       public int MainformHorizontalInterval { get { return 2; } }
+       public int MainformVerticalInterval { get { return 4; } }
+       public int FeatureMenuItemsPerRow { get { return 3; } }
        public int BorderMedium { get { return 3; } }
-       public double ScaleHeight { get { return 1; } }
-       public double ScaleWidth { get { return 1; } }
-       public double ScaleHalf { get { return 1; } }
-       public double ScaleThreeHalf { get { return 1; } }
-       public double ScaleNormal { get { return 1; } }
-       public int MinimumHeight { get { return 100; } }
-       public int OffsetZero { get { return 0; } }
-       public bool ShowGrid { get { return false; } }
-       public double AspectRatio { get { return 1; } }
-       public int ContentWidth { get { return 315; } }
-       public int ContentHeightLarge { get { return 545; } }
-       public Point OkLocation { get { return new Point(4, 346); } }
-       public Point CancelLocation { get { return new Point(282, 346); } }
-       public Point HelpLocation { get { return new Point(282, 376); } }
-       public Point CloseLocation { get { return new Point(4, 376); } }
-       public Size ButtonSize { get { return new Size(160, 41); } }
-       public Size SmallButtonSize { get { return new Size(160, 31); } }
-       public Size FormSize { get { return new Size(440, 280); } }
-       public Size FormSizeTall { get { return new Size(440, 420); } }
+       public double WidthScalar { get { return 1; } }
+       public double HeightScalar { get { return 1; } }
+       public double TextScalar { get { return 1; } }
+       public double GPSIconScalar { get { return 1; } }
+       public double DropDownScalar { get { return 1; } }
+       public int LeftBarYOffset { get { return 100; } }
+       public int ViewTextOffset { get { return 0; } }
+       public bool ShrinkStatusBarText { get { return false; } }
+       public double NorthArrowScale { get { return 1; } }
+       public int LevelBubbleX { get { return 315; } }
+       public int LevelBubbleY { get { return 545; } }
+       public Point FileNameLabelLocation { get { return new Point(4, 346); } }
+       public Point FileTypeLabelLocation { get { return new Point(282, 346); } }
+       public Point FileComboLocation { get { return new Point(282, 376); } }
+       public Point FileNameLocation { get { return new Point(4, 376); } }
+       public Size FileComboSize { get { return new Size(160, 41); } }
+       public Size FileTypeLabelSize { get { return new Size(160, 31); } }
+       public Size FileListSize { get { return new Size(440, 280); } }
+       public Size FileListControlSize { get { return new Size(440, 420); } }
 
     public int GetColumnSpan(int value)
     {

@@ -18,8 +18,8 @@ class MediumKeyboardHost : KeyboardFormHost
 	public override void ApplyScreenMetrics(BitmapCache metrics)
 	{
 		base.ApplyScreenMetrics(metrics);
-		this.topPosition = metrics.SpacingSmall;
-		this.leftPosition = metrics.ClientHeight - PanelWidth - rightMargin;
+		this.topPosition = metrics.MainformMarginTop;
+		this.leftPosition = metrics.ScreenWidth - PanelWidth - rightMargin;
 	}
 
 	public override void Attach(KeyboardType type, BitmapCache metrics, Form form)

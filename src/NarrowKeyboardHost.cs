@@ -10,7 +10,7 @@ class NarrowKeyboardHost : KeyboardFormHost
 	public override void ApplyScreenMetrics(BitmapCache metrics)
 	{
 		base.ApplyScreenMetrics(metrics);
-		this.topPosition = metrics.ClientWidth - metrics.FieldHeight - PanelHeight - NarrowKeyboardHost.bottomMargin;
+		this.topPosition = metrics.ScreenHeight - metrics.BottomMargin - PanelHeight - NarrowKeyboardHost.bottomMargin;
 	}
 
 	public override void Attach(KeyboardType type, BitmapCache metrics, Form form)

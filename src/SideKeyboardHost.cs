@@ -10,7 +10,7 @@ class SideKeyboardHost : KeyboardFormHost
 	public override void ApplyScreenMetrics(BitmapCache metrics)
 	{
 		base.ApplyScreenMetrics(metrics);
-		this.topPosition = metrics.ClientWidth - metrics.FieldHeight - PanelHeight - SideKeyboardHost.bottomMargin;
+		this.topPosition = metrics.ScreenHeight - metrics.BottomMargin - PanelHeight - SideKeyboardHost.bottomMargin;
 	}
 
 	public override void Attach(KeyboardType type, BitmapCache metrics, Form form)

@@ -7,312 +7,312 @@ class SmallScreenMetrics : BitmapCache
 
 	public static int DesignWidth = 600;
 
-	public int ClientWidth
+	public int ScreenHeight
 	{
 		get { return 600; }
 	}
 
-	public int ClientHeight
+	public int ScreenWidth
 	{
 		get { return 1024; }
 	}
 
-	public bool IsResizable
+	public bool Portrait
 	{
 		get { return false; }
 	}
 
-	public int BorderWidth
+	public int MapTextBuffer
 	{
 		get { return 18; }
 	}
 
-	public int SpacingLarge
+	public int FXLButtonWidth
 	{
 		get { return 60; }
 	}
 
-	public int PanelHeight
+	public int MapToolbarButtonHeight
 	{
-		get { return PanelWidth; }
+		get { return MapToolbarButtonWidth; }
 	}
 
-	public int PanelWidth
+	public int MapToolbarButtonWidth
 	{
 		get { return 61; }
 	}
 
-	public int OriginX
+	public int MapDetailedModeOffset
 	{
 		get { return 0; }
 	}
 
-	public int ScaleMode
+	public int ToolbarHeightAdjustment
 	{
 		get { return 2; }
 	}
 
-	public int FooterTop
+	public int MaxToolbarWidth
 	{
 		get { return int.MaxValue; }
 	}
 
-	public int ListTop
+	public int MaxToolbarHeight
 	{
 		get { return 424; }
 	}
 
-	public Size BaseSize
+	public Size FxlWindowSize
 	{
 		get { return referenceSize; }
 	}
 
-	public int MarginSmall
+	public int FxlWindowLeft
 	{
 		get { return 45; }
 	}
 
-	public int ContentTop
+	public int FxlComboWidth
 	{
 		get { return 415; }
 	}
 
-	public int LabelWidth
+	public int FxlWindowOffset
 	{
 		get { return 0; }
 	}
 
-	public int FieldHeight
+	public int BottomMargin
 	{
 		get { return 85; }
 	}
 
-	public int ButtonHeight
+	public int SplashScreenLeft
 	{
 		get { return 375; }
 	}
 
-	public int ColumnTwoLeft
+	public int SplashScreenTextTop
 	{
 		get { return 225; }
 	}
 
-	public int PageWidth
+	public int SplashScreenCopyTop
 	{
 		get { return 350; }
 	}
 
-	public int PageHeight
+	public int SplashScreenCopyWidth
 	{
 		get { return 360; }
 	}
 
-	public int DetailHeight
+	public int SplashScreenCopyHeight
 	{
 		get { return 240; }
 	}
 
-	public int HeaderHeight
+	public int StatusbarHeight
 	{
 		get { return 34; }
 	}
 
-	public int RowHeight
+	public int StatusbarDefaultWidth
 	{
 		get { return 46; }
 	}
 
-	public int ToolbarHeight
+	public int StatusbarBatteryWidth
 	{
 		get { return 64; }
 	}
 
-	public int PanelTop
+	public int StatusbarConnectionWidth
 	{
 		get { return 92; }
 	}
 
-	public int MaxHeight
+	public int StatusbarTop
 	{
-		get { return ClientWidth - (HeaderHeight + 20); }
+		get { return ScreenHeight - (StatusbarHeight + 20); }
 	}
 
-	public int ZeroOffset
+	public int StatusbarTextOffset
 	{
 		get { return 0; }
 	}
 
-	public int IconSize
+	public int StatusbarModeLeft
 	{
 		get { return 240; }
 	}
 
-	public int PanelBottom
+	public int StatusbarConnectionLeft
 	{
 		get { return 335; }
 	}
 
-	public int GridTop
+	public int StatusbarBatteryLeft
 	{
 		get { return 470; }
 	}
 
-	public int GridBottom
+	public int StatusbarWanLeft
 	{
 		get { return 560; }
 	}
 
-	public int FooterRowTop
+	public int StatusbarFeatureLeft
 	{
 		get { return 640; }
 	}
 
-	public int StatusRowTop
+	public int StatusbarFeature1Left
 	{
 		get { return 720; }
 	}
 
-	public int PaddingSmall
+	public int FlowlayoutMargin
 	{
 		get { return 20; }
 	}
 
-	public int ColumnWidth
+	public int FlowlayoutBottomMargin
 	{
 		get { return 80; }
 	}
 
-	public int ButtonGap
+	public int FlowlayoutScrollWidth
 	{
 		get { return 30; }
 	}
 
-	public int SpacingSmall
+	public int MainformMarginTop
 	{
 		get { return 10; }
 	}
 
-	public int SpacingMedium
+	public int MainformMarginLeft
 	{
 		get { return 14; }
 	}
 
-	public int FontHeight
+	public int MainformMarginBottom
 	{
 		get { return 14; }
 	}
 
-	public int LineHeight
+	public int MainformMarginRight
 	{
 		get { return 16; }
 	}
 
-	public int BorderThin
+	public int MainformHorizontalInterval
 	{
 		get { return 2; }
 	}
 
-	public int BorderThick
+	public int MainformVerticalInterval
 	{
 		get { return 16; }
 	}
 
-	public int BorderSmall
+	public int FeatureMenuItemsPerRow
 	{
 		get { return 4; }
 	}
 
-	public double ScaleHeight
+	public double WidthScalar
 	{
 		get { return 1; }
 	}
 
-	public double ScaleWidth
+	public double HeightScalar
 	{
 		get { return 1; }
 	}
 
-	public double ScaleHalf
+	public double TextScalar
 	{
 		get { return 1; }
 	}
 
-	public double ScaleThreeHalf
+	public double GPSIconScalar
 	{
 		get { return 1; }
 	}
 
-	public double ScaleNormal
+	public double DropDownScalar
 	{
 		get { return 1; }
 	}
 
-	public int MinimumHeight
+	public int LeftBarYOffset
 	{
 		get { return 129; }
 	}
 
-	public int OffsetZero
+	public int ViewTextOffset
 	{
 		get { return 0; }
 	}
 
-	public bool ShowGrid
+	public bool ShrinkStatusBarText
 	{
 		get { return false; }
 	}
 
-	public double AspectRatio
+	public double NorthArrowScale
 	{
 		get { return 1.2; }
 	}
 
-	public int ContentWidth
+	public int LevelBubbleX
 	{
 		get { return 790; }
 	}
 
-	public int ContentHeightLarge
+	public int LevelBubbleY
 	{
 		get { return 370; }
 	}
 
-	public Point HelpLocation
+	public Point FileComboLocation
 	{
 		get { return new Point(297, 305); }
 	}
 
-	public Size ButtonSize
+	public Size FileComboSize
 	{
 		get { return new Size(285, 41); }
 	}
 
-	public Point CloseLocation
+	public Point FileNameLocation
 	{
 		get { return new Point(3, 305); }
 	}
 
-	public Size SmallButtonSize
+	public Size FileTypeLabelSize
 	{
 		get { return new Size(285, 31); }
 	}
 
-	public Point CancelLocation
+	public Point FileTypeLabelLocation
 	{
 		get { return new Point(297, 271); }
 	}
 
-	public Point OkLocation
+	public Point FileNameLabelLocation
 	{
 		get { return new Point(3, 271); }
 	}
 
-	public Size FormSize
+	public Size FileListSize
 	{
 		get { return new Size(581, 203); }
 	}
 
-	public Size FormSizeTall
+	public Size FileListControlSize
 	{
 		get { return new Size(585, 346); }
 	}

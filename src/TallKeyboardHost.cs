@@ -18,8 +18,8 @@ class TallKeyboardHost : KeyboardFormHost
 	public override void ApplyScreenMetrics(BitmapCache metrics)
 	{
 		base.ApplyScreenMetrics(metrics);
-		this.leftPosition = metrics.ClientHeight - PanelWidth - TallKeyboardHost.rightMargin;
-		this.topPosition = metrics.SpacingSmall;
+		this.leftPosition = metrics.ScreenWidth - PanelWidth - TallKeyboardHost.rightMargin;
+		this.topPosition = metrics.MainformMarginTop;
 	}
 
 	public override void Attach(KeyboardType type, BitmapCache metrics, Form form)
