@@ -276,9 +276,9 @@ namespace Brimeto.SCS900.UI.VGA
         /// <summary>
         /// This method restores the parent control back to normal.
         /// </summary>
-        /// <param name="flag">Indicates whether we're hiding it from a mouse down (true) or
+        /// <param name="fromMouseDown">Indicates whether we're hiding it from a mouse down (true) or
         /// imediately (false).</param>
-        public virtual void HidePopup(bool flag)
+        public virtual void HidePopup(bool fromMouseDown)
         {
             this.SendToBack();
 

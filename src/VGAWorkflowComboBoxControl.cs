@@ -153,14 +153,14 @@ namespace Brimeto.SCS900.UI.VGA
 
             public bool FavoriteEnabled
             {
-                get { return dropdown.FavoriteEnabled2; }
-                set { dropdown.FavoriteEnabled2 = value; }
+                get { return dropdown.FavoriteEnabled; }
+                set { dropdown.FavoriteEnabled = value; }
             }
 
             public bool LinkEnabled
             {
-                get { return dropdown.LinkEnabled2; }
-                set { dropdown.LinkEnabled2 = value; }
+                get { return dropdown.LinkEnabled; }
+                set { dropdown.LinkEnabled = value; }
             }
 
             public ArrayList LinkItems
@@ -184,8 +184,8 @@ namespace Brimeto.SCS900.UI.VGA
             /// </summary>
             public int PreviousIndex
             {
-                get { return dropdown.PreviousIndex2; }
-                set { dropdown.PreviousIndex2 = value; }
+                get { return dropdown.PreviousIndex; }
+                set { dropdown.PreviousIndex = value; }
             }
 
             /// <summary>
@@ -366,14 +366,14 @@ namespace Brimeto.SCS900.UI.VGA
                     : null);
             }
 
-            public override void HidePopup(bool flag)
+            public override void HidePopup(bool fromMouseDown)
             {
-                if (flag)
+                if (fromMouseDown)
                 {
-                    SelectedIndex = dropdown.PreviousIndex2;
+                    SelectedIndex = dropdown.PreviousIndex;
                 }
                 m_parentComboBox.Focus();
-                base.HidePopup(flag);
+                base.HidePopup(fromMouseDown);
                 if (BaseUIControlFactory.Portrait == true && m_bCapture == true)
                 {
                     BaseUIControlFactory.SetKeyboardToForeground();
@@ -442,7 +442,7 @@ namespace Brimeto.SCS900.UI.VGA
                 /// <summary>
                 /// Whether the Favorite Item is Enabled.
                 /// </summary>
-                public bool FavoriteEnabled2
+                public bool FavoriteEnabled
                 {
                     get { return favoriteEnabled; }
                     set { favoriteEnabled = value; }
@@ -451,7 +451,7 @@ namespace Brimeto.SCS900.UI.VGA
                 /// <summary>
                 /// Whether the LinkItem Feature is Enabled.
                 /// </summary>
-                public bool LinkEnabled2
+                public bool LinkEnabled
                 {
                     get { return linkEnabled; }
                     set { linkEnabled = value; }
@@ -460,7 +460,7 @@ namespace Brimeto.SCS900.UI.VGA
                 /// <summary>
                 /// Stores the index of the dropdown list selection prior to showing the dropdown list.
                 /// </summary>
-                public int PreviousIndex2
+                public int PreviousIndex
                 {
                     get { return m_iPreviousIndex; }
                     set { m_iPreviousIndex = value; }
@@ -477,9 +477,9 @@ namespace Brimeto.SCS900.UI.VGA
                 /// <summary>
                 /// Constructor.
                 /// </summary>
-                public DropdownListBox(ComboBoxListControl b)
+                public DropdownListBox(ComboBoxListControl parentList)
                 {
-                    ParentList = b;
+                    ParentList = parentList;
 
                     FavoriteList = new ArrayList();
                     LinkList = new ArrayList();
@@ -567,7 +567,7 @@ namespace Brimeto.SCS900.UI.VGA
                 /// </summary>
                 public override void OnInit()
                 {
-                    PreviousIndex2 = SelectedIndex;
+                    PreviousIndex = SelectedIndex;
                 }
 
                 //Method to process the forwarded keys received from the spinner box.
@@ -583,7 +583,7 @@ namespace Brimeto.SCS900.UI.VGA
                     }
                     else if (e.KeyCode == Keys.Escape)
                     {
-                        SelectedIndex = this.PreviousIndex2;
+                        SelectedIndex = this.PreviousIndex;
                         ParentList.HidePopup(false);
                     }
                     else
@@ -1078,8 +1078,8 @@ namespace Brimeto.SCS900.UI.VGA
 
         private void HandleOnKeyDown(object sender, KeyEventArgs args)
         {
-            bool flag = Brimeto.Notelib.NLPlatform.Current.IsHardwareKey(Brimeto.Notelib.NLPlatform.HardwareKeys.Enter, args.KeyCode);
-            if (!flag)
+            bool isEnterKey = Brimeto.Notelib.NLPlatform.Current.IsHardwareKey(Brimeto.Notelib.NLPlatform.HardwareKeys.Enter, args.KeyCode);
+            if (!isEnterKey)
                 return;
 
             this.HandleOnBeforeDropdown(true);
@@ -1507,8 +1507,8 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 if (m_attachedDelegatesAreCreated.ContainsKey(SelectedIndex) && m_attachedDelegatesAreCreated[SelectedIndex] == false)
                 {
-                    AttachControlDelegate tmp = this.m_attachedControlDelegates[SelectedIndex];
-                    IGCUIControl[] comboControls = tmp();
+                    AttachControlDelegate createControls = this.m_attachedControlDelegates[SelectedIndex];
+                    IGCUIControl[] comboControls = createControls();
                     AttachControls(this.SelectedIndex, comboControls);
                     m_attachedDelegatesAreCreated[SelectedIndex] = true;
                 }
@@ -1556,8 +1556,8 @@ namespace Brimeto.SCS900.UI.VGA
         {
             for (int iIndex = 0; iIndex < m_listControl.Items.Count; ++iIndex)
             {
-                INLFormattableSmartString fss = m_listControl.Items[iIndex];
-                if (string.Compare(fss.ToSmartString().ToUSEnglish(), itemInEnglish, true,
+                INLFormattableSmartString item = m_listControl.Items[iIndex];
+                if (string.Compare(item.ToSmartString().ToUSEnglish(), itemInEnglish, true,
                     System.Globalization.CultureInfo.InvariantCulture) == 0)
                 {
                     NotifyStartEditingEventHandlers(this,
@@ -1591,8 +1591,8 @@ namespace Brimeto.SCS900.UI.VGA
             //Compare the item in English with the list of selection in English
             for (int iIndex = 0; iIndex < m_listControl.Items.Count; ++iIndex)
             {
-                INLFormattableSmartString fss = m_listControl.Items[iIndex];
-                if (string.Compare(fss.ToSmartString().ToUSEnglish(), itemInEnglish, true,
+                INLFormattableSmartString item = m_listControl.Items[iIndex];
+                if (string.Compare(item.ToSmartString().ToUSEnglish(), itemInEnglish, true,
                     System.Globalization.CultureInfo.InvariantCulture) == 0)
                     return false;
             }
