@@ -30,7 +30,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 		private IToolbar mLastLightbar;
 
-		private int mTop;
+		private int leftbarTop;
 
 		private System.ComponentModel.IContainer components;
 
@@ -40,16 +40,15 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			get
 			{
-				int num = 0;
-				IGCToolbar[] topbars = m_topbars;
-				foreach (IGCToolbar iGCToolbar in topbars)
+				int height = 0;
+				foreach (IGCToolbar iGCToolbar in m_topbars)
 				{
 					if (iGCToolbar != null)
 					{
-						num += ((IGCUIControl)iGCToolbar).Height;
+						height += iGCToolbar.Height;
 					}
 				}
-				return num;
+				return height;
 			}
 		}
 
@@ -275,21 +274,19 @@ namespace Brimeto.SCS900.UI.VGA
 
 		public void AddTopbarControl(IGCToolbar control)
 		{
-			int num = BaseUIControlFactory.ScreenWidth - (m_iMarginLeft + VGAMapBaseForm.m_iMarginRight);
-			bool isTopRow = false;
-			IGCToolbar[] topbars;
+			int width = BaseUIControlFactory.ScreenWidth - (m_iMarginLeft + VGAMapBaseForm.m_iMarginRight);
+			bool added = false;
 			for (int i = 0; i < m_topbars.Length; i++)
 			{
 				if (m_topbars[i] == null)
 				{
-					control.Bounds = new Rectangle(m_iMarginLeft, VGAMapBaseForm.m_iMarginTop + (i * TopbarHeight), num, TopbarHeight);
-					topbars = m_topbars;
-					topbars[i] = control;
-					isTopRow = true;
+					control.Bounds = new Rectangle(m_iMarginLeft, VGAMapBaseForm.m_iMarginTop + (i * TopbarHeight), width, TopbarHeight);
+					m_topbars[i] = control;
+					added = true;
 					break;
 				}
 			}
-			if (!isTopRow)
+			if (!added)
 			{
 				return;
 			}
@@ -311,51 +308,50 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			get
 			{
-				int num = 0;
-				while (num < m_topbars.Length)
+				int index = 0;
+				while (index < m_topbars.Length)
 				{
-					if (m_topbars[num] == null)
+					if (m_topbars[index] == null)
 					{
 						break;
 					}
-					num++;
+					index++;
 				}
-				return num;
+				return index;
 			}
 		}
 
 		public void AddLeftbar(IToolbar leftbar)
 		{
-			IToolbar toolbar = leftbar;
-			while (toolbar != null)
+			while (leftbar != null)
 			{
-				bool visible = toolbar.Visible;
+				bool visible = leftbar.Visible;
 				if (visible)
 				{
-					toolbar.Visible = false;
+					leftbar.Visible = false;
 				}
-				int num = m_iMarginLeft;
-				toolbar.RefreshDisplay();
-				int keyboardHeight = (BaseUIControlFactory.ShowingKeyboard ? BaseUIControlFactory.KeyboardHeight : 0) + toolbar.Height;
-				int num2 = (BaseUIControlFactory.Portrait ? (base.Height - keyboardHeight - BaseUIControlFactory.LeftBarYOffset) : (HeightOfTopbars + VGAMapBaseForm.m_iMarginTop));
+				int left = m_iMarginLeft;
+				leftbar.RefreshDisplay();
+				int heightBelow = (BaseUIControlFactory.ShowingKeyboard ? BaseUIControlFactory.KeyboardHeight : 0) + leftbar.Height;
+				int top = (BaseUIControlFactory.Portrait ? (base.Height - heightBelow - BaseUIControlFactory.LeftBarYOffset) : (HeightOfTopbars + VGAMapBaseForm.m_iMarginTop));
 				if (m_leftbars.Count > 0 && !BaseUIControlFactory.Portrait)
 				{
-					num = m_leftbars[m_leftbars.Count - 1].Location.X + m_leftbars[m_leftbars.Count - 1].Width;
+					left = m_leftbars[m_leftbars.Count - 1].Location.X + m_leftbars[m_leftbars.Count - 1].Width;
 				}
 				else if (m_leftbars.Count > 0 && m_leftbars[m_leftbars.Count - 1] != mLastLightbar)
 				{
-					num2 = m_leftbars[m_leftbars.Count - 1].Location.Y - toolbar.Height;
+					top = m_leftbars[m_leftbars.Count - 1].Location.Y - leftbar.Height;
 				}
-				m_leftbars.Add(toolbar);
-				toolbar.Location = new Point(num, num2);
-				mTop = num2;
-				m_controlsToRemove.Add(toolbar);
-				toolbar.AddToParentControl(this, base.Controls);
-				toolbar.BringToFront();
-				toolbar.RefreshDisplay();
+				m_leftbars.Add(leftbar);
+				leftbar.Location = new Point(left, top);
+				leftbarTop = top;
+				m_controlsToRemove.Add(leftbar);
+				leftbar.AddToParentControl(this, base.Controls);
+				leftbar.BringToFront();
+				leftbar.RefreshDisplay();
 				if (visible)
 				{
-					toolbar.Visible = true;
+					leftbar.Visible = true;
 				}
 				break;
 			}
@@ -363,7 +359,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 		public int GetLeftbarTop()
 		{
-			return mTop;
+			return leftbarTop;
 		}
 
 		public void AddLightbar(IToolbar leftbar)
@@ -377,8 +373,8 @@ namespace Brimeto.SCS900.UI.VGA
 				}
 				m_leftbars.Add(leftbar);
 				mLastLightbar = leftbar;
-				int num = (BaseUIControlFactory.Portrait ? (HeightOfTopbars + VGAMapBaseForm.m_iMarginTop + BaseUIControlFactory.MapToolbarButtonHeight) : (HeightOfTopbars + VGAMapBaseForm.m_iMarginTop));
-				leftbar.Location = new Point(m_iMarginLeft, num);
+				int top = (BaseUIControlFactory.Portrait ? (HeightOfTopbars + VGAMapBaseForm.m_iMarginTop + BaseUIControlFactory.MapToolbarButtonHeight) : (HeightOfTopbars + VGAMapBaseForm.m_iMarginTop));
+				leftbar.Location = new Point(m_iMarginLeft, top);
 				m_controlsToRemove.Add(leftbar);
 				leftbar.AddToParentControl(this, base.Controls);
 				leftbar.BringToFront();
@@ -411,7 +407,7 @@ namespace Brimeto.SCS900.UI.VGA
 			}
 			mLastLightbar = null;
 			m_leftbars.Clear();
-			mTop = 0;
+			leftbarTop = 0;
 		}
 
 		public void RemoveTopbarControl(IGCToolbar control)
@@ -491,20 +487,20 @@ namespace Brimeto.SCS900.UI.VGA
 			item.BringToFront();
 			StatusItemType itemType = item.GetItemType();
 			int statusbarHeight = BaseUIControlFactory.StatusbarHeight;
-			int num = BaseUIControlFactory.StatusbarDefaultWidth;
+			int width = BaseUIControlFactory.StatusbarDefaultWidth;
 			switch (itemType)
 			{
 			case StatusItemType.Connection:
-				num = BaseUIControlFactory.StatusbarConnectionWidth;
+				width = BaseUIControlFactory.StatusbarConnectionWidth;
 				break;
 			case StatusItemType.AutoZoom:
-				num = BaseUIControlFactory.StatusbarDefaultWidth;
+				width = BaseUIControlFactory.StatusbarDefaultWidth;
 				break;
 			default:
-				num = ((itemType == StatusItemType.WAN || itemType == StatusItemType.Battery || itemType == StatusItemType.Charging) ? BaseUIControlFactory.StatusbarBatteryWidth : num);
+				width = ((itemType == StatusItemType.WAN || itemType == StatusItemType.Battery || itemType == StatusItemType.Charging) ? BaseUIControlFactory.StatusbarBatteryWidth : width);
 				break;
 			}
-			int num2 = BaseUIControlFactory.StatusbarTop;
+			int top = BaseUIControlFactory.StatusbarTop;
 			int left;
 			switch (itemType)
 			{
@@ -532,11 +528,11 @@ namespace Brimeto.SCS900.UI.VGA
 				left = -1;
 				break;
 			}
-			item.Location = new Point(left, num2);
-			item.Size = new Size(num, statusbarHeight);
+			item.Location = new Point(left, top);
+			item.Size = new Size(width, statusbarHeight);
 			Rectangle bounds = item.ClientRectangle;
 			bounds.Location = item.Location;
-			item.AdjustSize(num, statusbarHeight, VGAMapFrame.CreateMapBorderBackgroundImage(bounds));
+			item.AdjustSize(width, statusbarHeight, VGAMapFrame.CreateMapBorderBackgroundImage(bounds));
 			item.Visible = visible;
 		}
 
@@ -553,15 +549,15 @@ namespace Brimeto.SCS900.UI.VGA
 
 		public void RefreshTopBars(bool bBringToFrontNow)
 		{
-			int num = VGAMapBaseForm.m_iMarginTop;
+			int top = VGAMapBaseForm.m_iMarginTop;
 			for (int i = 0; i < m_topbars.Length; i++)
 			{
 				IGCToolbar iGCToolbar = m_topbars[i];
 				if (iGCToolbar != null)
 				{
-					iGCToolbar.Bounds = new Rectangle(m_iMarginLeft, num, BaseUIControlFactory.ScreenWidth - (m_iMarginLeft + VGAMapBaseForm.m_iMarginRight) - BaseUIControlFactory.KeyboardWidth, iGCToolbar.Height);
-					((IGCUIControl)iGCToolbar).RefreshDisplay();
-					num += iGCToolbar.Height;
+					iGCToolbar.Bounds = new Rectangle(m_iMarginLeft, top, BaseUIControlFactory.ScreenWidth - (m_iMarginLeft + VGAMapBaseForm.m_iMarginRight) - BaseUIControlFactory.KeyboardWidth, iGCToolbar.Height);
+					iGCToolbar.RefreshDisplay();
+					top += iGCToolbar.Height;
 					if (bBringToFrontNow)
 					{
 						iGCToolbar.BringToFront();
@@ -572,8 +568,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 		public void InvalidateTopBars()
 		{
-			IGCToolbar[] topbars = m_topbars;
-			foreach (IGCToolbar iGCToolbar in topbars)
+			foreach (IGCToolbar iGCToolbar in m_topbars)
 			{
 				if (iGCToolbar != null)
 				{
@@ -606,10 +601,9 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			if (!HasMenus())
 			{
-				IGCToolbar[] topbars = m_topbars;
-				for (int j = 0; j < topbars.Length; j++)
+				for (int j = 0; j < m_topbars.Length; j++)
 				{
-					VGAUIBaseControl topbar = (VGAUIBaseControl)topbars[j];
+					VGAUIBaseControl topbar = (VGAUIBaseControl)m_topbars[j];
 					if (topbar != null && action(topbar))
 					{
 						return true;
@@ -670,30 +664,29 @@ namespace Brimeto.SCS900.UI.VGA
 				}
 			}
 			m_leftbars.Clear();
-			mTop = 0;
+			leftbarTop = 0;
 		}
 
 		public void AddMenuButtons(IGCUIControl[] menuButtons)
 		{
-			int num = VGAMapBaseForm.m_verticalInterval;
-			int num2 = 0;
-			IGCUIControl[] menuButtons2 = menuButtons;
-			for (int i = 0; i < menuButtons2.Length; i++)
+			int left = VGAMapBaseForm.m_verticalInterval;
+			int buttonIndex = 0;
+			for (int i = 0; i < menuButtons.Length; i++)
 			{
-				IGCUIControl iGCUIControl = menuButtons2[i];
+				IGCUIControl iGCUIControl = menuButtons[i];
 				if (iGCUIControl == null)
 				{
 					continue;
 				}
-				if (num2 == m_menuButtons.Length)
+				if (buttonIndex == m_menuButtons.Length)
 				{
 					return;
 				}
-				iGCUIControl.Location = new Point(num, BaseUIControlFactory.ScreenHeight - (VGAMapBaseForm.m_iMarginBottom + iGCUIControl.Height));
+				iGCUIControl.Location = new Point(left, BaseUIControlFactory.ScreenHeight - (VGAMapBaseForm.m_iMarginBottom + iGCUIControl.Height));
 				m_controlsToRemove.Add(iGCUIControl);
 				iGCUIControl.AddToParentControl(this, base.Controls);
-				m_menuButtons[num2++] = iGCUIControl;
-				num += iGCUIControl.Width + VGAMapBaseForm.m_verticalInterval;
+				m_menuButtons[buttonIndex++] = iGCUIControl;
+				left += iGCUIControl.Width + VGAMapBaseForm.m_verticalInterval;
 			}
 		}
 
@@ -748,24 +741,23 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			get
 			{
-				int num = 0;
-				IGCToolbar[] topbars = m_topbars;
-				foreach (IGCToolbar iGCToolbar in topbars)
+				int height = 0;
+				foreach (IGCToolbar iGCToolbar in m_topbars)
 				{
 					if (iGCToolbar != null)
 					{
-						if (num == 0)
+						if (height == 0)
 						{
-							num = BaseUIControlFactory.TopMargin;
+							height = BaseUIControlFactory.TopMargin;
 						}
-						num += iGCToolbar.Size.Height;
+						height += iGCToolbar.Size.Height;
 					}
 				}
 				if (BaseUIControlFactory.Portrait)
 				{
-					num += m_vgaMapButtons.Height;
+					height += m_vgaMapButtons.Height;
 				}
-				return num;
+				return height;
 			}
 		}
 
