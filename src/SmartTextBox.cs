@@ -209,16 +209,16 @@ namespace Brimeto.SCS900.UI.VGA
 			{
 				if (wParam == (uint)Keys.Tab)
 				{
-					KeyEventArgs e2;
+					KeyEventArgs tabArgs;
 					if (NLWinAPI.GetKeyState((uint)Keys.ShiftKey) >= 0)
 					{
-						e2 = new KeyEventArgs(Keys.Tab);
+						tabArgs = new KeyEventArgs(Keys.Tab);
 					}
 					else
 					{
-						e2 = new KeyEventArgs(Keys.Tab | Keys.Shift);
+						tabArgs = new KeyEventArgs(Keys.Tab | Keys.Shift);
 					}
-					this.OnKeyDown(e2);
+					this.OnKeyDown(tabArgs);
 					handled = true;
 					tabKeyPending = true;
 				}
@@ -262,13 +262,13 @@ namespace Brimeto.SCS900.UI.VGA
 				return;
 			}
 			this.suppressKeyPress = false;
-			DataVerificationEventArgs e2 = null;
+			DataVerificationEventArgs verifyArgs = null;
 			if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
 			{
 				if (this.OnVerifyData != null)
 				{
-					e2 = new DataVerificationEventArgs(e);
-					this.OnVerifyData(this, e2);
+					verifyArgs = new DataVerificationEventArgs(e);
+					this.OnVerifyData(this, verifyArgs);
 					this.suppressKeyPress = true;
 					e.Handled = true;
 				}
@@ -285,7 +285,7 @@ namespace Brimeto.SCS900.UI.VGA
 					}
 				}
 			}
-			if (e2 == null || e2.IsSucceeded)
+			if (verifyArgs == null || verifyArgs.IsSucceeded)
 			{
 				if (e.KeyCode == Keys.Tab || (e.KeyCode == Keys.Enter && this.ShouldTreatEnterKeyAsTab))
 				{

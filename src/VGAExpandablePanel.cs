@@ -724,7 +724,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 			// If this happens to be main control, we need to remove subscription for keyboard notification.
 			if (control == MainControl)
-				MainControl.UserInputProcessHandler -= new UserInputProcessEventHandler(provessUserInput);
+				MainControl.UserInputProcessHandler -= new UserInputProcessEventHandler(processUserInput);
 		}
 
 		/// <summary>
@@ -790,7 +790,7 @@ namespace Brimeto.SCS900.UI.VGA
 				controlBase.OnVerifyData += new DataVerificationEventHandler(eventHandler_VerifyData);
 				controlBase.OnCancelVerification += new CancelVerificationEventHandler(eventHandler_CancelVerification);
 				controlBase.OnVerifyDataNeeded += new EventHandler(eventHandler_VerifyDataNeeded);
-				controlBase.UserInputProcessHandler += new UserInputProcessEventHandler(provessUserInput);
+				controlBase.UserInputProcessHandler += new UserInputProcessEventHandler(processUserInput);
 				controlBase.StartListeningDataVerification();
 			}
 
@@ -810,7 +810,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 			controlBase.EndListeningDataVerification();
 			controlBase.OnVerifyData -= new DataVerificationEventHandler(eventHandler_VerifyData);
-			controlBase.UserInputProcessHandler -= new UserInputProcessEventHandler(provessUserInput);
+			controlBase.UserInputProcessHandler -= new UserInputProcessEventHandler(processUserInput);
 			controlBase.OnCancelVerification -= new CancelVerificationEventHandler(eventHandler_CancelVerification);
 			controlBase.OnGoToNextControl -= new NextControlEventHandler(eventHandler_GoToNextControl);
 			controlBase.OnVerifyDataNeeded -= new EventHandler(eventHandler_VerifyDataNeeded);
@@ -1530,7 +1530,7 @@ namespace Brimeto.SCS900.UI.VGA
 				return;
 
 			if (MainControl != null)
-				MainControl.UserInputProcessHandler -= new UserInputProcessEventHandler(provessUserInput);
+				MainControl.UserInputProcessHandler -= new UserInputProcessEventHandler(processUserInput);
 
 			MainControl = mainControl;
 
@@ -1538,7 +1538,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 			MainControl.MarginRow = iMarginRow;
 
-			MainControl.UserInputProcessHandler += new UserInputProcessEventHandler(provessUserInput);
+			MainControl.UserInputProcessHandler += new UserInputProcessEventHandler(processUserInput);
 		}
 
 		/// <summary>
@@ -1546,7 +1546,7 @@ namespace Brimeto.SCS900.UI.VGA
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void provessUserInput(object sender, UserInputProcessEventArgs e)
+		private void processUserInput(object sender, UserInputProcessEventArgs e)
 		{
 			if (IsDataValidated)
 				return;
