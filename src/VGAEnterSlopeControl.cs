@@ -348,10 +348,10 @@ namespace Brimeto.SCS900.UI.VGA
 					break;
 			}
 
-			int num = this.IndexOfSlopeMethod(this.slopeMethod);
-			if (num != -1)
+			int methodIndex = this.IndexOfSlopeMethod(this.slopeMethod);
+			if (methodIndex != -1)
 			{
-				this.methodDropDown.SelectedIndex = num;
+				this.methodDropDown.SelectedIndex = methodIndex;
 			}
 			else
 			{
@@ -509,8 +509,8 @@ namespace Brimeto.SCS900.UI.VGA
 
 			set
 			{
-				int num = this.IndexOfSlopeMethod(value);
-				if (num == -1)
+				int methodIndex = this.IndexOfSlopeMethod(value);
+				if (methodIndex == -1)
 				{
 					return;
 				}
@@ -734,21 +734,21 @@ namespace Brimeto.SCS900.UI.VGA
 
 					case SlopeMethod.RiseToRun:
 						{
-							double num;
-							double num2;
-							this.SlopeToRatio(this.slope, out num, out num2);
-							this.riseTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(num, true, false);
-							this.runTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(num2, true, false);
+							double rise;
+							double run;
+							this.SlopeToRatio(this.slope, out rise, out run);
+							this.riseTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(rise, true, false);
+							this.runTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(run, true, false);
 							return;
 						}
 
 					case SlopeMethod.RunToRise:
 						{
-							double num;
-							double num2;
-							this.SlopeToRatio(this.slope, out num, out num2);
-							this.runTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(num2, true, false);
-							this.riseTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(num, true, false);
+							double rise;
+							double run;
+							this.SlopeToRatio(this.slope, out rise, out run);
+							this.runTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(run, true, false);
+							this.riseTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).ToString(rise, true, false);
 							return;
 						}
 
@@ -759,8 +759,8 @@ namespace Brimeto.SCS900.UI.VGA
 						}
 						else
 						{
-							double num3 = Math.Atan(this.slope);
-							this.valueTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.Degree).ToString(num3, true);
+							double angle = Math.Atan(this.slope);
+							this.valueTextBox.SmartText = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.Degree).ToString(angle, true);
 						}
 						break;
 				}
@@ -779,9 +779,8 @@ namespace Brimeto.SCS900.UI.VGA
 
 		private bool ParseSlope(bool forTies)
 		{
-			bool flag = true;
-			double c;
-			double num3;
+			bool isValid = true;
+			double newSlope;
 			bool result;
 			try
 			{
@@ -791,11 +790,11 @@ namespace Brimeto.SCS900.UI.VGA
 					default:
 						if (this.valueTextBox.Text.Length <= 0 || this.valueTextBox.Text.Equals(""))
 						{
-							c = -9.99e27;
+							newSlope = -9.99e27;
 						}
 						else
 						{
-							c = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.Percentage).FromString(this.valueTextBox.Text);
+							newSlope = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.Percentage).FromString(this.valueTextBox.Text);
 						}
 						break;
 
@@ -803,44 +802,44 @@ namespace Brimeto.SCS900.UI.VGA
 					case SlopeMethod.RunToRise:
 						if (this.riseTextBox.Text.Length <= 0 || this.riseTextBox.Text.Equals("") || this.runTextBox.Text.Length <= 0 || this.runTextBox.Text.Equals(""))
 						{
-							c = -9.99e27;
+							newSlope = -9.99e27;
 						}
 						else
 						{
-							num3 = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).FromString(this.riseTextBox.Text);
-							double a = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).FromString(this.runTextBox.Text);
-							this.Divide(num3, a, out c);
+							double rise = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).FromString(this.riseTextBox.Text);
+							double run = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.RatioValueAngleType).FromString(this.runTextBox.Text);
+							this.Divide(rise, run, out newSlope);
 						}
 						break;
 
 					case SlopeMethod.Degree:
 						if (this.valueTextBox.Text.Length <= 0 || this.valueTextBox.Text.Equals(""))
 						{
-							c = -9.99e27;
+							newSlope = -9.99e27;
 						}
 						else
 						{
-							num3 = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.Degree).FromString(this.valueTextBox.Text);
-							double num4 = NLMath.Mod2PI(num3);
-							if (NLMath.IsZeroAngle(num4 - NLMath.DEG2RAD(90d)) || NLMath.IsZeroAngle(num4 - NLMath.DEG2RAD(270d)))
+							double angle = Formatters.Instance.GetDoubleFormatter(DoubleFormatTypes.Degree).FromString(this.valueTextBox.Text);
+							double normalizedAngle = NLMath.Mod2PI(angle);
+							if (NLMath.IsZeroAngle(normalizedAngle - NLMath.DEG2RAD(90d)) || NLMath.IsZeroAngle(normalizedAngle - NLMath.DEG2RAD(270d)))
 							{
-								flag = false;
+								isValid = false;
 							}
 							if (forTies)
 							{
-								double num5 = Math.Abs(num3);
-								if (num5 > NLMath.DEG2RAD(89.9) || NLMath.IsZeroAngle(num3))
+								double absAngle = Math.Abs(angle);
+								if (absAngle > NLMath.DEG2RAD(89.9) || NLMath.IsZeroAngle(angle))
 								{
-									flag = false;
+									isValid = false;
 								}
 							}
-							if (flag)
+							if (isValid)
 							{
-								c = Math.Tan(num3);
+								newSlope = Math.Tan(angle);
 							}
 							else
 							{
-								c = -9.99e27;
+								newSlope = -9.99e27;
 							}
 						}
 						break;
@@ -883,29 +882,29 @@ namespace Brimeto.SCS900.UI.VGA
 				result = false;
 				return result;
 			}
-			if (!this.allowNegativeSlopes && c < 0.0)
+			if (!this.allowNegativeSlopes && newSlope < 0.0)
 			{
 				return false;
 			}
-			this.Slope = c;
+			this.Slope = newSlope;
 			return true;
 		}
 
 		private int GetFieldsWidth()
 		{
-			int num = 0;
+			int width = 0;
 			switch (this.slopeMethod)
 			{
 				case SlopeMethod.RiseToRun:
 				case SlopeMethod.RunToRise:
-					num += this.runTextBox.Width + this.XInterval;
-					num += this.riseTextBox.Width + this.XInterval;
-					num += this.separatorLabel.Width;
+					width += this.runTextBox.Width + this.XInterval;
+					width += this.riseTextBox.Width + this.XInterval;
+					width += this.separatorLabel.Width;
 					break;
 
 				case SlopeMethod.RefSurface:
 				case SlopeMethod.TwoD:
-					num += this.infoLabel.Width;
+					width += this.infoLabel.Width;
 					break;
 
 				case SlopeMethod.Percent:
@@ -913,11 +912,11 @@ namespace Brimeto.SCS900.UI.VGA
 				case SlopeMethod.VDistance:
 				case SlopeMethod.Elevation:
 				default:
-					num += this.valueTextBox.Width;
+					width += this.valueTextBox.Width;
 					break;
 			}
-			num += 2 + this.methodDropDown.Width;
-			return num;
+			width += 2 + this.methodDropDown.Width;
+			return width;
 		}
 		
 		private void PlaceFields(int x, int y)
