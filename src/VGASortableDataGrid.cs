@@ -535,10 +535,10 @@ namespace Brimeto.SCS900.UI.VGA
 
     private void ToggleColumnSort(int columnIndex)
     {
-      bool flag = false;
+      bool showWaitIndicator = false;
       if (BindingSource.Count > 2500)
       {
-        flag = true;
+        showWaitIndicator = true;
       }
       ActionRunner.PerformAction(delegate
       {
@@ -567,7 +567,7 @@ namespace Brimeto.SCS900.UI.VGA
           sortableDataGridCustomColumnBase.SortOrder = GCSortOrders.Ascending;
           this.InternalSetSortColumn(sortableDataGridCustomColumnBase);
         }
-      }, flag);
+      }, showWaitIndicator);
     }
 
     public void SetSortColumn(string mappingName, GCSortOrders sortOrder)
@@ -680,10 +680,10 @@ namespace Brimeto.SCS900.UI.VGA
 
     protected int RecalculateColumnWidth(ref List<int> columnWidthList)
     {
-      int num = 0;
+      int totalWidth = 0;
       for (int i = 0; i < this.tableStyle.GridColumnStyles.Count; i++)
       {
-        int num2 = 0;
+        int columnWidth = 0;
         DataGridColumnStyle dataGridColumnStyle = this.tableStyle.GridColumnStyles[i];
         if (!this.HideColumnHeadings)
         {
@@ -700,37 +700,37 @@ namespace Brimeto.SCS900.UI.VGA
               graphics.Dispose();
             }
           }
-          num2 = Math.Max(num2, gcsize.Width + this.XMargin);
+          columnWidth = Math.Max(columnWidth, gcsize.Width + this.XMargin);
         }
         if (dataGridColumnStyle is SortableDataGridCustomDrawnColumn)
         {
           SortableDataGridCustomDrawnColumn sortableDataGridCustomDrawnColumn = dataGridColumnStyle as SortableDataGridCustomDrawnColumn;
-          num2 = Math.Max(num2, sortableDataGridCustomDrawnColumn.MinimumColumnWidth);
+          columnWidth = Math.Max(columnWidth, sortableDataGridCustomDrawnColumn.MinimumColumnWidth);
         }
         else if (dataGridColumnStyle is SortableDataGridCustomCheckBoxColumn)
         {
-          num2 = Math.Max(num2, checkedBitmap.Width + this.XMargin);
+          columnWidth = Math.Max(columnWidth, checkedBitmap.Width + this.XMargin);
           for (int j = 0; j < BindingSource.Count; j++)
           {
             Size gcsize2 = new Size(0, 0);
-            num2 = Math.Max(num2, gcsize2.Width + checkedBitmap.Width + this.XMargin);
+            columnWidth = Math.Max(columnWidth, gcsize2.Width + checkedBitmap.Width + this.XMargin);
           }
         }
         else
         {
           int val = this.CalcMaxWidthFromMappingName(i, dataGridColumnStyle);
-          num2 = Math.Max(num2, val + this.XMargin);
+          columnWidth = Math.Max(columnWidth, val + this.XMargin);
         }
-        this.tableStyle.GridColumnStyles[i].Width = num2;
-        columnWidthList.Add(num2);
-        num += num2;
+        this.tableStyle.GridColumnStyles[i].Width = columnWidth;
+        columnWidthList.Add(columnWidth);
+        totalWidth += columnWidth;
       }
-      return num;
+      return totalWidth;
     }
 
     private int CalcMaxWidthFromMappingName(int iCol, DataGridColumnStyle gridStyle)
     {
-      string text = string.Empty;
+      string longestText = string.Empty;
       for (int i = 0; i < this.BindingSource.Count; i++)
       {
         object value = this.grid[i, iCol];
@@ -738,26 +738,26 @@ namespace Brimeto.SCS900.UI.VGA
         {
           continue;
         }
-        string text2;
+        string cellText;
         SortableDataGridCustomDistanceColumn sortableDataGridCustomDistanceColumn;
         SortableDataGridCustomElevationColumn sortableDataGridCustomElevationColumn;
         if (gridStyle is SortableDataGridCustomDistanceColumn)
         {
           sortableDataGridCustomDistanceColumn = (gridStyle as SortableDataGridCustomDistanceColumn);
-          text2 = sortableDataGridCustomDistanceColumn.FormatText(value);
+          cellText = sortableDataGridCustomDistanceColumn.FormatText(value);
         }
         else if (gridStyle is SortableDataGridCustomElevationColumn)
         {
           sortableDataGridCustomElevationColumn = (gridStyle as SortableDataGridCustomElevationColumn);
-          text2 = sortableDataGridCustomElevationColumn.FormatText(value);
+          cellText = sortableDataGridCustomElevationColumn.FormatText(value);
         }
         else
         {
-          text2 = value.ToString();
+          cellText = value.ToString();
         }
-        if (text2.Length > text.Length)
+        if (cellText.Length > longestText.Length)
         {
-          text = text2;
+          longestText = cellText;
         }
       }
       if (gridStyle is SortableDataGridCustomDistanceColumn || gridStyle is SortableDataGridCustomElevationColumn)
@@ -766,7 +766,7 @@ namespace Brimeto.SCS900.UI.VGA
         Size gcsize;
         try
         {
-          gcsize = CFString.MeasureString(graphics, false, base.Font, text, Rectangle.Empty, false);
+          gcsize = CFString.MeasureString(graphics, false, base.Font, longestText, Rectangle.Empty, false);
         }
         finally
         {
@@ -778,21 +778,21 @@ namespace Brimeto.SCS900.UI.VGA
         return gcsize.Width;
       }
       Graphics graphics2 = base.CreateGraphics();
-      Size gcsize2;
-      Size gcsize3;
-      Size gcsize4;
+      Size textSize;
+      Size dotsSize;
+      Size zerosSize;
       try
       {
-        gcsize2 = CFString.MeasureString(graphics2, false, this.Font, text, Rectangle.Empty, false);
-        string text3 = string.Empty;
-        string text4 = string.Empty;
-        for (int j = 0; j < text.Length; j++)
+        textSize = CFString.MeasureString(graphics2, false, this.Font, longestText, Rectangle.Empty, false);
+        string zeros = string.Empty;
+        string dots = string.Empty;
+        for (int j = 0; j < longestText.Length; j++)
         {
-          text3 += "0";
-          text4 += ".";
+          zeros += "0";
+          dots += ".";
         }
-        gcsize3 = CFString.MeasureString(graphics2, false, this.Font, text4, Rectangle.Empty, false);
-        gcsize4 = CFString.MeasureString(graphics2, false, this.Font, text3, Rectangle.Empty, false);
+        dotsSize = CFString.MeasureString(graphics2, false, this.Font, dots, Rectangle.Empty, false);
+        zerosSize = CFString.MeasureString(graphics2, false, this.Font, zeros, Rectangle.Empty, false);
       }
       finally
       {
@@ -801,8 +801,8 @@ namespace Brimeto.SCS900.UI.VGA
           graphics2.Dispose();
         }
       }
-      int num = Math.Max(gcsize2.Width, gcsize3.Width);
-      return Math.Max(num, gcsize4.Width);
+      int width = Math.Max(textSize.Width, dotsSize.Width);
+      return Math.Max(width, zerosSize.Width);
     }
 
     public override void RefreshDisplay()
@@ -842,43 +842,43 @@ namespace Brimeto.SCS900.UI.VGA
       {
         this.grid.Height = this.CustomHeight;
       }
-      int num = this.grid.Width;
-      const string text = "vert_scrollbar"; // Mono's name of the DataGrid's vertical scroll bar
+      int availableWidth = this.grid.Width;
+      const string scrollBarFieldName = "vert_scrollbar"; // Mono's name of the DataGrid's vertical scroll bar
       const BindingFlags bindingAttr = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField;
-      FieldInfo field = typeof(System.Windows.Forms.DataGrid).GetField(text, bindingAttr);
+      FieldInfo field = typeof(System.Windows.Forms.DataGrid).GetField(scrollBarFieldName, bindingAttr);
       var scrollBar = (ScrollBar)field.GetValue(this.grid);
       scrollBar.Width = 31;
-      num -= (scrollBar.Visible) ? (scrollBar.Width + 4) : 11;
+      availableWidth -= (scrollBar.Visible) ? (scrollBar.Width + 4) : 11;
       List<int> list = new List<int>();
-      int num2 = this.RecalculateColumnWidth(ref list);
-      if (this.ShouldColumnsUseAvgWidthWhenPossible && num > num2)
+      int columnsWidth = this.RecalculateColumnWidth(ref list);
+      if (this.ShouldColumnsUseAvgWidthWhenPossible && availableWidth > columnsWidth)
       {
-        num += 7;
-        int num3 = 0;
-        int num4 = num / list.Count;
+        availableWidth += 7;
+        int widthBeforeLast = 0;
+        int averageWidth = availableWidth / list.Count;
         for (int i = 0; i < list.Count - 1; i++)
         {
-          num3 += Math.Max(list[i], num4);
+          widthBeforeLast += Math.Max(list[i], averageWidth);
         }
-        if (num - num3 > list[list.Count - 1])
+        if (availableWidth - widthBeforeLast > list[list.Count - 1])
         {
-          num2 = 0;
+          columnsWidth = 0;
           for (int i = 0; i < list.Count - 1; i++)
           {
-            tableStyle.GridColumnStyles[i].Width = Math.Max(list[i], num4);
-            num2 += tableStyle.GridColumnStyles[i].Width;
+            tableStyle.GridColumnStyles[i].Width = Math.Max(list[i], averageWidth);
+            columnsWidth += tableStyle.GridColumnStyles[i].Width;
           }
         }
         else
         {
-          num2 = 0;
+          columnsWidth = 0;
           for (int i = 0; i < list.Count - 1; i++)
           {
             tableStyle.GridColumnStyles[i].Width = list[i];
-            num2 += tableStyle.GridColumnStyles[i].Width;
+            columnsWidth += tableStyle.GridColumnStyles[i].Width;
           }
         }
-        tableStyle.GridColumnStyles[list.Count - 1].Width = num - num2;
+        tableStyle.GridColumnStyles[list.Count - 1].Width = availableWidth - columnsWidth;
       }
       else
       {
@@ -886,9 +886,9 @@ namespace Brimeto.SCS900.UI.VGA
         {
           tableStyle.GridColumnStyles[i].Width = list[i];
         }
-        if (num2 < num)
+        if (columnsWidth < availableWidth)
         {
-          tableStyle.GridColumnStyles[tableStyle.GridColumnStyles.Count - 1].Width += num - num2;
+          tableStyle.GridColumnStyles[tableStyle.GridColumnStyles.Count - 1].Width += availableWidth - columnsWidth;
         }
       }
       if (this.IsCustomHeight)
