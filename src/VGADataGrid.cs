@@ -129,13 +129,13 @@ namespace Brimeto.SCS900.UI.VGA
 
         public override int? AutomationGetCheckbox(TestElementReference reference)
         {
-            GridTestElementReference reference2 = reference as GridTestElementReference;
-            if (reference2 == null)
+            GridTestElementReference gridReference = reference as GridTestElementReference;
+            if (gridReference == null)
             {
                 throw new ArgumentOutOfRangeException("reference");
             }
-            int rowNum = reference2.RowNum;
-            int colNum = reference2.ColNum;
+            int rowNum = gridReference.RowNum;
+            int colNum = gridReference.ColNum;
             if (!this.m_checkBoxColumnMappings.ContainsKey(colNum) 
                 ||  DataSource.Rows[rowNum][this.m_checkBoxColumnMappings[colNum]] is CheckBoxState == false)
             {
@@ -146,35 +146,35 @@ namespace Brimeto.SCS900.UI.VGA
 
         public override string AutomationGetItemValue(TestElementReference reference)
         {
-            GridTestElementReference reference2 = reference as GridTestElementReference;
-            if (reference2 == null)
+            GridTestElementReference gridReference = reference as GridTestElementReference;
+            if (gridReference == null)
             {
                 throw new ArgumentOutOfRangeException("reference");
             }
-            int rowNum = reference2.RowNum;
-            int colNum = reference2.ColNum;
-            DataGridCustomColumnBase base2 = this.m_dataGridTableStyle.GridColumnStyles[colNum] as DataGridCustomColumnBase;
+            int rowNum = gridReference.RowNum;
+            int colNum = gridReference.ColNum;
+            DataGridCustomColumnBase customColumn = this.m_dataGridTableStyle.GridColumnStyles[colNum] as DataGridCustomColumnBase;
             if (rowNum == -1)
             {
-                return base2.SmartHeaderText.ToUSEnglish();
+                return customColumn.SmartHeaderText.ToUSEnglish();
             }
-            if (base2 is DataGridCustomCheckBoxColumn)
+            if (customColumn is DataGridCustomCheckBoxColumn)
             {
-                DataGridCustomCheckBoxColumn column = (DataGridCustomCheckBoxColumn)base2;
+                DataGridCustomCheckBoxColumn column = (DataGridCustomCheckBoxColumn)customColumn;
                 return this.DataSource.Rows[rowNum][column.ValueMappingName].ToString();
             }
-            return this.DataSource.Rows[rowNum][base2.MappingName].ToString();
+            return this.DataSource.Rows[rowNum][customColumn.MappingName].ToString();
         }
 
         public override bool AutomationSetCheckbox(TestElementReference reference, int value)
         {
-            GridTestElementReference reference2 = reference as GridTestElementReference;
-            if (reference2 == null)
+            GridTestElementReference gridReference = reference as GridTestElementReference;
+            if (gridReference == null)
             {
                 throw new ArgumentOutOfRangeException("reference");
             }
-            int rowNum = reference2.RowNum;
-            int colNum = reference2.ColNum;
+            int rowNum = gridReference.RowNum;
+            int colNum = gridReference.ColNum;
             if (!this.m_checkBoxColumnMappings.ContainsKey(colNum) 
                 || DataSource.Rows[rowNum][this.m_checkBoxColumnMappings[colNum]] is CheckBoxState == false)
             {
@@ -199,12 +199,12 @@ namespace Brimeto.SCS900.UI.VGA
 
         public override bool AutomationSetFocus(TestElementReference reference)
         {
-            GridTestElementReference reference2 = reference as GridTestElementReference;
-            if (reference2 == null)
+            GridTestElementReference gridReference = reference as GridTestElementReference;
+            if (gridReference == null)
             {
                 throw new ArgumentOutOfRangeException("reference");
             }
-            this.SetSelectedRowColor(reference2.RowNum, this.m_selectedForeColor, this.m_selectedBackColor, true);
+            this.SetSelectedRowColor(gridReference.RowNum, this.m_selectedForeColor, this.m_selectedBackColor, true);
             return true;
         }
 
@@ -244,17 +244,17 @@ namespace Brimeto.SCS900.UI.VGA
 
         protected int RecalculateColumnWidth(ref List<int> columnWidthList)
         {
-            int num = 0;
+            int totalWidth = 0;
             for (int i = 0; i < this.m_dataGridTableStyle.GridColumnStyles.Count; i++)
             {
                 DataGridColumnStyle style = this.m_dataGridTableStyle.GridColumnStyles[i];
-                int num4 = 0;
+                int columnWidth = 0;
                 if (!this.HideColumnHeadings)
                 {
                     using (Graphics graphics = base.CreateGraphics())
                     {
-                        Size size = CFString.MeasureString(graphics, false,  BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.CheckBoxFont), style.HeaderText, Rectangle.Empty, false);
-                        num4 = Math.Max(num4, size.Width);
+                        Size headerSize = CFString.MeasureString(graphics, false,  BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.CheckBoxFont), style.HeaderText, Rectangle.Empty, false);
+                        columnWidth = Math.Max(columnWidth, headerSize.Width);
                     }
                 }
                 if (style is DataGridCustomCheckBoxColumn)
@@ -262,29 +262,29 @@ namespace Brimeto.SCS900.UI.VGA
                     DataGridCustomCheckBoxColumn column = (DataGridCustomCheckBoxColumn)style;
                     foreach (DataRow row in this.DataSource.Rows)
                     {
-                        Size size2 = CFString.MeasureString(this, row[column.ValueMappingName].ToString(), Rectangle.Empty, false);
-                        num4 = Math.Max(num4, size2.Width + BaseUIControlFactory.Instance.UISettings.CheckBoxCheckImage.Width + this.XMargin);
+                        Size textSize = CFString.MeasureString(this, row[column.ValueMappingName].ToString(), Rectangle.Empty, false);
+                        columnWidth = Math.Max(columnWidth, textSize.Width + BaseUIControlFactory.Instance.UISettings.CheckBoxCheckImage.Width + this.XMargin);
                     }
                 }
                 else
                 {
-                    int num5 = 0;
+                    int rowIndex = 0;
                     foreach (DataRow row in this.DataSource.Rows)
                     {
                         using (Graphics graphics = base.CreateGraphics())
                         {
-                            Size size3 = CFString.MeasureString(graphics, false,  BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.Standard), row[style.MappingName].ToString(), Rectangle.Empty, false);
-                            NLSmartBitmap cellBitmap = this.GetCellBitmap(num5, i);
-                            num4 = Math.Max(num4, size3.Width + ((cellBitmap != null) ? cellBitmap.Width : 0) + this.XMargin);
-                            num4 += 2;
+                            Size cellSize = CFString.MeasureString(graphics, false,  BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.Standard), row[style.MappingName].ToString(), Rectangle.Empty, false);
+                            NLSmartBitmap cellBitmap = this.GetCellBitmap(rowIndex, i);
+                            columnWidth = Math.Max(columnWidth, cellSize.Width + ((cellBitmap != null) ? cellBitmap.Width : 0) + this.XMargin);
+                            columnWidth += 2;
                         }
-                        num5++;
+                        rowIndex++;
                     } 
                 }
-                columnWidthList.Add(num4);
-                num += num4;
+                columnWidthList.Add(columnWidth);
+                totalWidth += columnWidth;
             }
-            return num;
+            return totalWidth;
         }
 
         public void RedrawGrids()
@@ -298,7 +298,7 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 return false;
             }
-            bool flag = false;
+            bool changed = false;
             List<NLSmartString> list = new List<NLSmartString>(headerTextsEnum);
             foreach (DataGridTableStyle current in this.m_dataGrid.TableStyles)
             {
@@ -308,11 +308,11 @@ namespace Brimeto.SCS900.UI.VGA
                     if (!style.HeaderText.Equals(list[i].ToString()))
                     {
                         style.HeaderText = list[i].ToString();
-                        flag = true;
+                        changed = true;
                     }
                 }
             }
-            return flag;
+            return changed;
         }
 
 
@@ -323,34 +323,28 @@ namespace Brimeto.SCS900.UI.VGA
                 base.Height = 0;
                 return;
             }
-            Size maximumSize = this.MaximumSize;
-            base.Width = maximumSize.Width;
-            int num = 200;
-            UIControlHeightType heightType = this.HeightType;
-            switch (heightType)
+            base.Width = this.MaximumSize.Width;
+            int gridHeight = 200;
+            switch (this.HeightType)
             {
                 case UIControlHeightType.H1Of4:
                     {
-                        Size size2 = this.MaximumSize;
-                        num = size2.Height / 4;
+                        gridHeight = this.MaximumSize.Height / 4;
                         break;
                     }
                 case UIControlHeightType.H2Of4:
                     {
-                        Size size3 = this.MaximumSize;
-                        num = size3.Height / 2;
+                        gridHeight = this.MaximumSize.Height / 2;
                         break;
                     }
                 case UIControlHeightType.H3Of4:
                     {
-                        Size size5 = this.MaximumSize;
-                        num = size5.Height / 4 * 3;
+                        gridHeight = this.MaximumSize.Height / 4 * 3;
                         break;
                     }
                 case UIControlHeightType.H4Of4:
                     {
-                        Size size4 = this.MaximumSize;
-                        num = size4.Height;
+                        gridHeight = this.MaximumSize.Height;
                         break;
                     }
             }
@@ -363,40 +357,40 @@ namespace Brimeto.SCS900.UI.VGA
                 this.m_dataGrid.Height = CustomHeight;
             }
             int width = this.m_dataGrid.Width;
-            string str = "vert_scrollbar"; // Mono's name of the DataGrid's vertical scroll bar (CE: "m_vScrollBar")
-            ScrollBar val = (ScrollBar)typeof(DataGrid).GetField(str, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField).GetValue(this.m_dataGrid);
-            val.Width = 0x1f;
-            width -= val.Visible ? (val.Width + 4) : 11;
+            string scrollBarFieldName = "vert_scrollbar"; // Mono's name of the DataGrid's vertical scroll bar (CE: "m_vScrollBar")
+            ScrollBar scrollBar = (ScrollBar)typeof(DataGrid).GetField(scrollBarFieldName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.GetField).GetValue(this.m_dataGrid);
+            scrollBar.Width = 0x1f;
+            width -= scrollBar.Visible ? (scrollBar.Width + 4) : 11;
             List<int> columnWidthList = new List<int>();
-            int num2 = this.RecalculateColumnWidth(ref columnWidthList);
-            if (ShouldColumnsUseAvgWidthWhenPossible && (width > num2))
+            int columnsWidth = this.RecalculateColumnWidth(ref columnWidthList);
+            if (ShouldColumnsUseAvgWidthWhenPossible && (width > columnsWidth))
             {
                 width += 7;
-                int num3 = width / columnWidthList.Count;
-                int num4 = 0;
+                int averageWidth = width / columnWidthList.Count;
+                int widthBeforeLast = 0;
                 for (int i = 0; i < (columnWidthList.Count - 1); i++)
                 {
-                    num4 += Math.Max(columnWidthList[i], num3);
+                    widthBeforeLast += Math.Max(columnWidthList[i], averageWidth);
                 }
-                if ((width - num4) > columnWidthList[columnWidthList.Count - 1])
+                if ((width - widthBeforeLast) > columnWidthList[columnWidthList.Count - 1])
                 {
-                    num2 = 0;
+                    columnsWidth = 0;
                     for (int j = 0; j < (columnWidthList.Count - 1); j++)
                     {
-                        this.m_dataGridTableStyle.GridColumnStyles[j].Width = Math.Max(columnWidthList[j], num3);
-                        num2 += this.m_dataGridTableStyle.GridColumnStyles[j].Width;
+                        this.m_dataGridTableStyle.GridColumnStyles[j].Width = Math.Max(columnWidthList[j], averageWidth);
+                        columnsWidth += this.m_dataGridTableStyle.GridColumnStyles[j].Width;
                     }
                 }
                 else
                 {
-                    num2 = 0;
+                    columnsWidth = 0;
                     for (int k = 0; k < (columnWidthList.Count - 1); k++)
                     {
                         this.m_dataGridTableStyle.GridColumnStyles[k].Width = columnWidthList[k];
-                        num2 += this.m_dataGridTableStyle.GridColumnStyles[k].Width;
+                        columnsWidth += this.m_dataGridTableStyle.GridColumnStyles[k].Width;
                     }
                 }
-                this.m_dataGridTableStyle.GridColumnStyles[columnWidthList.Count - 1].Width = width - num2;
+                this.m_dataGridTableStyle.GridColumnStyles[columnWidthList.Count - 1].Width = width - columnsWidth;
             }
             else
             {
@@ -404,9 +398,9 @@ namespace Brimeto.SCS900.UI.VGA
                 {
                     this.m_dataGridTableStyle.GridColumnStyles[m].Width = columnWidthList[m];
                 }
-                if (num2 < width)
+                if (columnsWidth < width)
                 {
-                    this.m_dataGridTableStyle.GridColumnStyles[this.m_dataGridTableStyle.GridColumnStyles.Count - 1].Width += width - num2;
+                    this.m_dataGridTableStyle.GridColumnStyles[this.m_dataGridTableStyle.GridColumnStyles.Count - 1].Width += width - columnsWidth;
                 }
             }
             if (IsCustomHeight)
@@ -419,9 +413,9 @@ namespace Brimeto.SCS900.UI.VGA
             }
             else 
             {
-                if (this.m_dataGrid.Height != num)
+                if (this.m_dataGrid.Height != gridHeight)
                 {
-                    this.m_dataGrid.Height = num;
+                    this.m_dataGrid.Height = gridHeight;
                 }
                 base.Height = this.m_dataGrid.Height;
             }
@@ -434,27 +428,27 @@ namespace Brimeto.SCS900.UI.VGA
 
         protected virtual DataGridCustomColumnBase CreateColumn(DataGridColumnType eColumnType, string mappingName)
         {
-            DataGridCustomColumnBase base2 = null;
+            DataGridCustomColumnBase customColumn = null;
             switch (eColumnType)
             {
                 case DataGridColumnType.Text:
-                    base2 = new DataGridCustomTextBoxColumn();
+                    customColumn = new DataGridCustomTextBoxColumn();
                     break;
 
                 case DataGridColumnType.CheckBox:
-                    base2 = new DataGridCustomCheckBoxColumn();
+                    customColumn = new DataGridCustomCheckBoxColumn();
                     this.m_checkBoxColumnMappings[this.m_dataGridTableStyle.GridColumnStyles.Count] = mappingName;
                     break;
 
                 case DataGridColumnType.ComboBox:
-                    base2 = new DataGridCustomComboBoxColumn();
+                    customColumn = new DataGridCustomComboBoxColumn();
                     break;
 
                 case DataGridColumnType.BitmapControl:
-                    base2 = new DataGridCustomBitmapControlBoxColumn();
+                    customColumn = new DataGridCustomBitmapControlBoxColumn();
                     break;
             }
-            return base2;
+            return customColumn;
         }
 
         public bool HideColumnHeadings
@@ -588,10 +582,10 @@ namespace Brimeto.SCS900.UI.VGA
         {
             if ((iCol >= 0) && (iCol < this.m_dataGridTableStyle.GridColumnStyles.Count))
             {
-                DataGridCustomColumnBase base2 = this.m_dataGridTableStyle.GridColumnStyles[iCol] as DataGridCustomColumnBase;
-                if (base2 != null)
+                DataGridCustomColumnBase customColumn = this.m_dataGridTableStyle.GridColumnStyles[iCol] as DataGridCustomColumnBase;
+                if (customColumn != null)
                 {
-                    base2.SetCellForeColor(iRow, foreColor);
+                    customColumn.SetCellForeColor(iRow, foreColor);
                 }
             }
         }
@@ -607,11 +601,11 @@ namespace Brimeto.SCS900.UI.VGA
             this.m_selectedForeColor = forColor;
             this.m_selectedBackColor = backColor;
             DataGridCell currentCell = this.m_dataGrid.CurrentCell;
-            foreach (DataGridCustomColumnBase base2 in this.m_dataGridTableStyle.GridColumnStyles)
+            foreach (DataGridCustomColumnBase customColumn in this.m_dataGridTableStyle.GridColumnStyles)
             {
-                base2.SelectedForgroundBrush = new SolidBrush(forColor);
-                base2.SelectedRow = iRow;
-                base2.SelectedBackGroundBrush = new SolidBrush(backColor);
+                customColumn.SelectedForgroundBrush = new SolidBrush(forColor);
+                customColumn.SelectedRow = iRow;
+                customColumn.SelectedBackGroundBrush = new SolidBrush(backColor);
             }
             if (iRow != -1)
             {
