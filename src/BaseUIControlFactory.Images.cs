@@ -86,9 +86,9 @@ namespace Brimeto.SCS900.UI.VGA
         /// <returns>An interface to an object able to provide images reflecting the specified markings.</returns>
         public IGCBitmapControl GetStakeReportBitmapControl(StakeoutSettingArgs.StakeMarkingTypes type, double cutFill, double markOff)
         {
-            StakeMarkingLabel bitmap = new StakeMarkingLabel();
-            bitmap.UpdateStakeMarking(cutFill, type, markOff);
-            return bitmap;
+            StakeMarkingLabel label = new StakeMarkingLabel();
+            label.UpdateStakeMarking(cutFill, type, markOff);
+            return label;
         }
 
         /// <summary>

@@ -451,7 +451,7 @@ namespace Brimeto.SCS900.UI.VGA
         /// <summary>
         /// Create a new <see cref="VGACheckBoxGroupControl"/> object.
         /// </summary>
-        /// <param name="controlCache">If use the "The summary" as default content</param>
+        /// <param name="controlCache">How many check boxes the group makes ahead</param>
         /// <returns>An <see cref="IGCCheckBoxGroupControl"/> object of <see cref="VGACheckBoxGroupControl"/> object.</returns>
         public IGCCheckBoxGroupControl CreateCheckBoxGroupControl(int controlCache)
         {

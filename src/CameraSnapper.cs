@@ -80,18 +80,18 @@ internal class CameraSnapper
     }
     public void SetRegion(Rectangle rc)
     {
-        SnapRegion dr = new SnapRegion();
-        dr.Left = rc.Left;
-        dr.Top = rc.Top;
-        dr.Width = rc.Width;
-        dr.Height = rc.Height;
-        GCHandle hgc = GCHandle.Alloc(dr, GCHandleType.Pinned);
-        NLWinAPI.CopyDataStruct MDS = new NLWinAPI.CopyDataStruct();
-        MDS.dwData = new IntPtr(SetRegionCommand);
-        MDS.cbData = Marshal.SizeOf(dr);
-        MDS.lpData = hgc.AddrOfPinnedObject();
-        SendCopyData(ref MDS);
-        hgc.Free();
+        SnapRegion region = new SnapRegion();
+        region.Left = rc.Left;
+        region.Top = rc.Top;
+        region.Width = rc.Width;
+        region.Height = rc.Height;
+        GCHandle pinnedRegion = GCHandle.Alloc(region, GCHandleType.Pinned);
+        NLWinAPI.CopyDataStruct copyData = new NLWinAPI.CopyDataStruct();
+        copyData.dwData = new IntPtr(SetRegionCommand);
+        copyData.cbData = Marshal.SizeOf(region);
+        copyData.lpData = pinnedRegion.AddrOfPinnedObject();
+        SendCopyData(ref copyData);
+        pinnedRegion.Free();
     }
     private int GetPropertyValue(int aValue)
     {

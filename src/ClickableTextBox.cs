@@ -75,11 +75,11 @@ namespace Brimeto.SCS900.UI.VGA
         }
         int WndProc(IntPtr hWnd, uint msg, uint wParam, int lParam, ref bool handled)
         {
-            uint cont;
+            uint notifyCode;
             Brimeto.Notelib.NLWinAPI.NMHDR nmhdr = new Brimeto.Notelib.NLWinAPI.NMHDR();
             Marshal.PtrToStructure((IntPtr)lParam, nmhdr);
-            cont = nmhdr.code;
-            switch (cont)
+            notifyCode = nmhdr.code;
+            switch (notifyCode)
             {
                 case 0x0201:
                 case 0x0202:

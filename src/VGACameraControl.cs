@@ -128,16 +128,16 @@ namespace Brimeto.SCS900.UI.VGA
             VGABaseForm vGABaseForm = (VGABaseForm)Brimeto.SCS900.UI.VGA.BaseUIControlFactory.Instance.GetActiveForm();
             vGABaseForm.SetDoubleBufferedProperty(this, false);
             base.Width = this.MaximumSize.Width;
-            string aname = Brimeto.SCS900.UI.VGA.MainUIClass.Application.PlatformInternalName;
-            if (aname == StringLookup.Decrypt("", 63584))
+            string platformName = Brimeto.SCS900.UI.VGA.MainUIClass.Application.PlatformInternalName;
+            if (platformName == StringLookup.Decrypt("", 63584))
             {
                 base.Height = 368;
             }
-            else if (aname == StringLookup.Decrypt("", 57680) || aname == StringLookup.Decrypt("", 62712))
+            else if (platformName == StringLookup.Decrypt("", 57680) || platformName == StringLookup.Decrypt("", 62712))
             {
                 base.Height = 458;
             }
-            else if (aname == StringLookup.Decrypt("", 57423) || aname == StringLookup.Decrypt("", 60217))
+            else if (platformName == StringLookup.Decrypt("", 57423) || platformName == StringLookup.Decrypt("", 60217))
             {
                 base.Height = 600;
             }

@@ -57,19 +57,19 @@ namespace Brimeto.SCS900.UI.VGA
             m_checkBoxSizeProportionTable[0] = 100;
         }
 
-        public VGACheckBoxGroupControl(int controlCahce)
+        public VGACheckBoxGroupControl(int controlCache)
         {
             //Initilization.
-            m_checkBoxList = new List<VGACheckbox>(controlCahce);
+            m_checkBoxList = new List<VGACheckbox>(controlCache);
             m_checkBoxCascadeControlList = new Dictionary<int, IGCUIControl[]>();
-            m_checkBoxSizeProportionTable = new Dictionary<int, int>(controlCahce);
+            m_checkBoxSizeProportionTable = new Dictionary<int, int>(controlCache);
             InitializeComponent();
 
             m_checkBoxList.Add(m_checkBoxControl);
             m_checkBoxSizeProportionTable[0] = 100;
 
             //初始化缓存
-            for (int i = 1; i < controlCahce; ++i)
+            for (int i = 1; i < controlCache; ++i)
             {
                 VGACheckbox control = new VGACheckbox();
                 m_checkBoxList.Add(control);

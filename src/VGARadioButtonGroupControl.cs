@@ -88,26 +88,26 @@ namespace Brimeto.SCS900.UI.VGA
             int height = 0;
             for(int i = 0; i < m_iRadioButtonsList.Count; ++i)
             {
-                SmartRadioButton red = m_iRadioButtonsList[i];
-                Rectangle rect = red.ClientRectangle;
+                SmartRadioButton radioButton = m_iRadioButtonsList[i];
+                Rectangle rect = radioButton.ClientRectangle;
                 int width;
                 rect.Width = width = Width - ProperControlHeight;
-                Size silly = CFString.MeasureString(red, red.Text, rect, true);
-                red.Width = silly.Width + ProperControlWidth * 2 + 2;
-                if(red.Width > width)
+                Size textSize = CFString.MeasureString(radioButton, radioButton.Text, rect, true);
+                radioButton.Width = textSize.Width + ProperControlWidth * 2 + 2;
+                if(radioButton.Width > width)
                 {
-                    if(silly.Height <= rect.Height)
-                        red.Height = silly.Height * 2 + ProperControlHeight * 2 + 2;
+                    if(textSize.Height <= rect.Height)
+                        radioButton.Height = textSize.Height * 2 + ProperControlHeight * 2 + 2;
                     else
-                        red.Height = silly.Height + ProperControlHeight * 2 + 2;
-                    red.Width = width;
+                        radioButton.Height = textSize.Height + ProperControlHeight * 2 + 2;
+                    radioButton.Width = width;
                 }
                 else
                 {
-                    red.Height = silly.Height + ProperControlHeight * 2 + 2;
+                    radioButton.Height = textSize.Height + ProperControlHeight * 2 + 2;
                 }
-                red.Location = new Point(0, height);
-                height += red.Height;
+                radioButton.Location = new Point(0, height);
+                height += radioButton.Height;
                 IGCUIControl[] controls;
                 if(this.controls.TryGetValue(i, out controls))
                 {
@@ -125,7 +125,7 @@ namespace Brimeto.SCS900.UI.VGA
                     }
                     height += controlsArea.ContentHeight;
                 }
-                ReportTextFitFlagged(red.SmartText, red.ClientRectangle, true);
+                ReportTextFitFlagged(radioButton.SmartText, radioButton.ClientRectangle, true);
             }
             Height = height;
         }
