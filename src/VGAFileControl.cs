@@ -562,16 +562,16 @@ namespace Brimeto.SCS900.UI.VGA
     /// <summary>
     /// Checks the directory and sorts the entries into the list of objects.
     /// </summary>
-    /// <param name="s"></param>
-    /// <param name="lw"></param>
-    private void ListDirectories(ref ArrayList lw, string s)
+    /// <param name="entries"></param>
+    /// <param name="folder"></param>
+    private void ListDirectories(ref ArrayList entries, string folder)
     {
-      if (!Directory.Exists(s))
+      if (!Directory.Exists(folder))
         return;
       
       // Directory
 
-      string[] Dirs = Directory.GetDirectories(s);
+      string[] Dirs = Directory.GetDirectories(folder);
       Array.Sort(Dirs);
 
       // files info ^^ (name, ext, len, date)
@@ -579,13 +579,13 @@ namespace Brimeto.SCS900.UI.VGA
       for (int n = 0; n < Dirs.Length; n++)
       {
 
-        sFile f = new sFile();
-        f.IsFolder = true;
-        f.FullName = Dirs[n].ToString();
-        f.Type = SysImageList.SHGetFileType(Dirs[n]);
-        f.Modified = Directory.GetLastWriteTime(Dirs[n].ToString()).ToString();
-        f.Name = Dirs[n].Substring(Dirs[n].LastIndexOf(Path.DirectorySeparatorChar) + 1, Dirs[n].Length - 1 - Dirs[n].LastIndexOf(Path.DirectorySeparatorChar));
-        lw.Add(f);
+        sFile entry = new sFile();
+        entry.IsFolder = true;
+        entry.FullName = Dirs[n];
+        entry.Type = SysImageList.SHGetFileType(Dirs[n]);
+        entry.Modified = Directory.GetLastWriteTime(Dirs[n]).ToString();
+        entry.Name = Dirs[n].Substring(Dirs[n].LastIndexOf(Path.DirectorySeparatorChar) + 1, Dirs[n].Length - 1 - Dirs[n].LastIndexOf(Path.DirectorySeparatorChar));
+        entries.Add(entry);
 
       }
     }
@@ -593,42 +593,42 @@ namespace Brimeto.SCS900.UI.VGA
     /// <summary>
     /// This function will list the folders and the files of the selected filter and then update an array with their information.
     /// </summary>
-    /// <param name="s"></param>
-    /// <param name="lw"></param>
-    private void ListFiles(ref ArrayList lw, string s)
+    /// <param name="entries"></param>
+    /// <param name="folder"></param>
+    private void ListFiles(ref ArrayList entries, string folder)
     {
-      lw.Clear();
-      if (Directory.Exists(s) == false)
+      entries.Clear();
+      if (Directory.Exists(folder) == false)
         return;
 
-      ListDirectories(ref lw, s);
+      ListDirectories(ref entries, folder);
 
       string f = GetToken();
       if (string.IsNullOrEmpty(f))
         return;
 
       string file;
-      sFile flt;
+      sFile entry;
       FileInfo fileInfo;
       foreach (string filter in GetToken().Split(';'))
       {
         if (string.IsNullOrEmpty(filter))
           continue;
 
-        string[] files = Array.FindAll(Directory.GetFiles(s), x => Regex.IsMatch(Path.GetFileName(x), "^" + Regex.Escape(filter).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase)); // without case, as the device's file system
+        string[] files = Array.FindAll(Directory.GetFiles(folder), x => Regex.IsMatch(Path.GetFileName(x), "^" + Regex.Escape(filter).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase)); // without case, as the device's file system
         for (int n = 0; n < files.Length; n++)
         {
           file = files[n];
-          flt = new sFile();
-          flt.IsFolder = false;
-          flt.FullName = file;
+          entry = new sFile();
+          entry.IsFolder = false;
+          entry.FullName = file;
           fileInfo = new FileInfo(file);
 
-          flt.Size = fileInfo.Length.ToString();
-          flt.Modified = File.GetLastWriteTime(file).ToString();
-          flt.Name = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1, file.Length - 1 - file.LastIndexOf(Path.DirectorySeparatorChar));
-          flt.Type = SysImageList.SHGetFileType(file);
-          lw.Add(flt);
+          entry.Size = fileInfo.Length.ToString();
+          entry.Modified = File.GetLastWriteTime(file).ToString();
+          entry.Name = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1, file.Length - 1 - file.LastIndexOf(Path.DirectorySeparatorChar));
+          entry.Type = SysImageList.SHGetFileType(file);
+          entries.Add(entry);
 
         }
       }
