@@ -319,8 +319,7 @@ class LargeScreenMetrics : BitmapCache
 
 	public int GetColumnSpan(int itemCount)
 	{
-		int value = itemCount;
-		switch (value)
+		switch (itemCount)
 		{
 		case 1:
 		case 2:

@@ -41,9 +41,7 @@ class StakeMarkingLabel : VGABitmapControl, IGCUIControl, IGCBitmapControl
 
     protected override void OnPaint(PaintEventArgs pe)
     {
-        System.Windows.Forms.PaintEventArgs pe2 = pe;
-
-        base.OnPaint(pe2);
+        base.OnPaint(pe);
 
         Brush brushText = new SolidBrush(Color.Black);
 

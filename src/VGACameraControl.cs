@@ -123,10 +123,9 @@ namespace Brimeto.SCS900.UI.VGA
         public override void RefreshDisplay()
         {
             base.RefreshDisplay();
-            VGABaseForm vGABaseForm2 = (VGABaseForm)Brimeto.SCS900.UI.VGA.BaseUIControlFactory.Instance.GetActiveForm();
-            vGABaseForm2.TurnOffCompositeDrawingForTopLevelForm();
-            VGABaseForm vGABaseForm = (VGABaseForm)Brimeto.SCS900.UI.VGA.BaseUIControlFactory.Instance.GetActiveForm();
-            vGABaseForm.SetDoubleBufferedProperty(this, false);
+            VGABaseForm activeForm = (VGABaseForm)Brimeto.SCS900.UI.VGA.BaseUIControlFactory.Instance.GetActiveForm();
+            activeForm.TurnOffCompositeDrawingForTopLevelForm();
+            activeForm.SetDoubleBufferedProperty(this, false);
             base.Width = this.MaximumSize.Width;
             string platformName = Brimeto.SCS900.UI.VGA.MainUIClass.Application.PlatformInternalName;
             if (platformName == StringLookup.Decrypt("", 63584))

@@ -109,17 +109,13 @@ namespace Brimeto.SCS900.UI.VGA
         return;
       NLSmartBitmapStringInfo nlSmartBitmapStringInfo = this.m_item.Strings[0];
       StringFormat stringFormat = new StringFormat();
-      Rectangle rectangle1 = nlSmartBitmapStringInfo.Rectangle;
-      float left1 = rectangle1.Left;
-      Rectangle rectangle2 = nlSmartBitmapStringInfo.Rectangle;
-      float top = rectangle2.Top;
-      Rectangle rectangle3 = nlSmartBitmapStringInfo.Rectangle;
-      float height = rectangle3.Height;
+      float left = nlSmartBitmapStringInfo.Rectangle.Left;
+      float top = nlSmartBitmapStringInfo.Rectangle.Top;
+      float height = nlSmartBitmapStringInfo.Rectangle.Height;
       stringFormat.Alignment = nlSmartBitmapStringInfo.AlignmentType;
       this.TextSize = CFString.MeasureString(g, false, BaseUIControlFactory.Instance.UISettings.GetCachedBitmapTextFont(nlSmartBitmapStringInfo.FontSize), nlSmartBitmapStringInfo.StringValue.ToString(), nlSmartBitmapStringInfo.Rectangle, true);
-      Rectangle rectangle4 = nlSmartBitmapStringInfo.Rectangle;
-      float width = rectangle4.Width;
-      RectangleF layoutRectangle = new RectangleF(left1, top, width, height);
+      float width = nlSmartBitmapStringInfo.Rectangle.Width;
+      RectangleF layoutRectangle = new RectangleF(left, top, width, height);
       stringFormat.LineAlignment = nlSmartBitmapStringInfo.LineAlignmentType;
       
       Brush brush;

@@ -179,8 +179,7 @@ namespace Brimeto.SCS900.UI.VGA
             StatusTextColor = Color.Black;
             if(TitleText==null || TitleText.IsEmpty())
             {
-                MessageBoxType mbt = MessageBoxType;
-                switch (mbt)
+                switch (MessageBoxType)
                 {
                     case MessageBoxType.CancelOnlyWithError:
                         TitleText = SCS900Strings.Title_Error;
@@ -363,8 +362,7 @@ namespace Brimeto.SCS900.UI.VGA
         protected override void EnsureVGAResolution()
         {
             PopupDisplayLanguageChanged(this, null);
-            bool cb = ControlBox;
-            if(cb)
+            if(ControlBox)
             {
                 ControlBox = false;
             }

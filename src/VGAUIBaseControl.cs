@@ -262,33 +262,27 @@ namespace Brimeto.SCS900.UI.VGA
 			switch (eWidthType)
 			{
 				case UIControlWidthType.DefaultWidth:
-					Size maxSize = MaximumSize;
-					dControlWidth = maxSize.Width // form width
+					dControlWidth = MaximumSize.Width // form width
 						* mc_dDefaultControlWidthMultiplier;
 					break;
 				case UIControlWidthType.HalfWidth:
-					Size maxSize1 = MaximumSize;
-					dControlWidth = maxSize1.Width * // form width
+					dControlWidth = MaximumSize.Width * // form width
 						mc_dHalfControlWidthMultiplier;
 					break;
 				case UIControlWidthType.ThirdWidth:
-					Size maxSize2 = MaximumSize;
-					dControlWidth = maxSize2.Width * // form width
+					dControlWidth = MaximumSize.Width * // form width
 						mc_dThirdControlWidthMultiplier;
 					break;
 				case UIControlWidthType.ToolbarButtonWidth:
-					Size maxSize3 = MaximumSize;
-					dControlWidth = maxSize3.Width // form width
+					dControlWidth = MaximumSize.Width // form width
 						* mc_dToolbarButtonWidthMultiplier;
 					break;
 				case UIControlWidthType.TwoThirdsWidth:
-					Size maxSize4 = MaximumSize;
-					dControlWidth = maxSize4.Width *
+					dControlWidth = MaximumSize.Width *
 						mc_dTwoThirdsControlWidthMultiplier;
 					break;
 				case UIControlWidthType.GCAHelpButtonWidth:
-					Size maxSize5 = MaximumSize;
-					dControlWidth = maxSize5.Width // form width
+					dControlWidth = MaximumSize.Width // form width
 						* mc_dGCAHelpButtonWidthMultiplier;
 					break;
 				default:

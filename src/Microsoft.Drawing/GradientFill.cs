@@ -15,8 +15,6 @@ namespace Microsoft.Drawing
 				};
 
 
-			GRADIENT_RECT[] M ;
-			
 			GRADIENT_RECT[] gRect = new GRADIENT_RECT[]  
 				{
 					new GRADIENT_RECT(0, 1)
@@ -25,8 +23,7 @@ namespace Microsoft.Drawing
 			IntPtr hDC;			
 			hDC = gr.GetHdc();
 
-			M = gRect;
-			bool result =  Win32Helper.GradientFill(hDC, rcTriVertex, (uint)rcTriVertex.Length, M, (uint)M.Length, (uint)fillDir);
+			bool result =  Win32Helper.GradientFill(hDC, rcTriVertex, (uint)rcTriVertex.Length, gRect, (uint)gRect.Length, (uint)fillDir);
 			gr.ReleaseHdc(hDC);
 			return result;
 		}
