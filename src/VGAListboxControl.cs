@@ -8,7 +8,6 @@ using Brimeto.Notelib;
 using Brimeto.SCS900.Resources;
 using Brimeto.SCS900.Testing.API;
 using Brimeto.SCS900.TestHarness;
-using BrimetoDsTypeLib;
 using System.Drawing;
 using Brimeto.SCS900.Map;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Brimeto.SCS900.Testing.API;
 using Brimeto.SCS900.Map;
-using BrimetoDsTypeLib;
 
 namespace Brimeto.SCS900.UI.VGA
 {

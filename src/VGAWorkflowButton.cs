@@ -10,8 +10,6 @@ using Brimeto.SCS900.Driver.GPS;
 using Brimeto.SCS900.Map;
 using Brimeto.SCS900.UI;
 
-using DAB = Brimeto.SCS900.Data.DataManagement;
-using SFGIS = Brimeto.SCS900.Data.DataManagement;
 using Brimeto.SCS900.Testing.API;
 
 using Brimeto.SCS900.Resources;
