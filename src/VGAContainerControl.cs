@@ -200,13 +200,21 @@ namespace Brimeto.SCS900.UI.VGA
 
                 if (control_dataVerificationInitiator != null)
                 {
-                    control_dataVerificationInitiator.OnVerifyData -= control_dataVerificationInitiator_OnVerifyData;
-                    control_dataVerificationInitiator.OnCancelVerification -= control_dataVerificationInitiator_OnCancelVerification;
-                    control_dataVerificationInitiator.OnVerifyDataNeeded -= control_dataVerificationInitiator_OnVerifyDataNeeded;
-                    control_dataVerificationInitiator.UserInputProcessHandler -= control_dataVerificationInitiator_UserInputProcessHandler;
-                    control_dataVerificationInitiator.EndListeningDataVerification();
+                    EndListeningDataVerification(control_dataVerificationInitiator);
                 }
             }
+        }
+
+        /// <summary>
+        /// Removes one child's verification events from the container and ends its own listening.
+        /// </summary>
+        private void EndListeningDataVerification(IDataVerificationInitiator child)
+        {
+            child.OnVerifyData -= control_dataVerificationInitiator_OnVerifyData;
+            child.OnCancelVerification -= control_dataVerificationInitiator_OnCancelVerification;
+            child.OnVerifyDataNeeded -= control_dataVerificationInitiator_OnVerifyDataNeeded;
+            child.UserInputProcessHandler -= control_dataVerificationInitiator_UserInputProcessHandler;
+            child.EndListeningDataVerification();
         }
 
         #endregion
@@ -317,11 +325,7 @@ namespace Brimeto.SCS900.UI.VGA
             if (dataVerificationInitiator != null)
             {
                 dataVerificationInitiator.OnGoToNextControl -= control_dataVerificationInitiator_OnGoToNextControl;
-                dataVerificationInitiator.OnVerifyData -= control_dataVerificationInitiator_OnVerifyData;
-                dataVerificationInitiator.OnCancelVerification -= control_dataVerificationInitiator_OnCancelVerification;
-                dataVerificationInitiator.OnVerifyDataNeeded -= control_dataVerificationInitiator_OnVerifyDataNeeded;
-                dataVerificationInitiator.UserInputProcessHandler -= control_dataVerificationInitiator_UserInputProcessHandler;
-                dataVerificationInitiator.EndListeningDataVerification();
+                EndListeningDataVerification(dataVerificationInitiator);
             }
 
             control.RemoveFromParentControl(this, Controls);
