@@ -149,7 +149,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public static void Click(Control control, Point point)
         {
             Point screen = Run(() => control.PointToScreen(point));
-            int wait = 600 - (int)(DateTime.Now - s_lastClick).TotalMilliseconds;
+            int wait = 600 - (int)Math.Min(600, (DateTime.Now - s_lastClick).TotalMilliseconds); // the first click's span overflows an int
             if (wait > 0)
             {
                 Pump(wait);
