@@ -82,7 +82,7 @@ namespace Brimeto.SCS900.UI.VGA
             CacheBitmap("75", SCS900Bitmaps.EnterEditStakeoutPoints);
 
             CacheBitmap("94", SCS900Bitmaps.PointManager);
-            CacheBitmap("93", SCS900Bitmaps.ReviewAndEditData);
+            CacheBitmap("95", SCS900Bitmaps.ReviewAndEditData);
             CacheBitmap("96", SCS900Bitmaps.CreateStakeoutPointsArcs);
             CacheBitmap("97", SCS900Bitmaps.KeyInRoad);
             CacheBitmap("98", SCS900Bitmaps.RoadwayFeature);

@@ -144,6 +144,7 @@ internal class DisplayedStringsReport : ITestDisplayedStringsReport, IDisposable
 			System.IO.Directory.CreateDirectory( result );
 		}
 
+		OutputFolder = result;
 		return result;
 	}
 

@@ -40,7 +40,7 @@ namespace Brimeto.SCS900.UI.VGA
 		}
 		#endregion
 		#region Properties
-		NLSmartString m_strText;
+		NLSmartString m_strText = NLSmartString.Empty;
 		public NLSmartString SmartText
 		{
 			get

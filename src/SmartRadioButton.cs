@@ -25,7 +25,7 @@ namespace Brimeto.SCS900.UI.VGA
 
         private System.ComponentModel.IContainer components;
 
-        private NLSmartString smartText;
+        private NLSmartString smartText = NLSmartString.Empty;
 
         public NLSmartString SmartText
         {

@@ -240,9 +240,9 @@ namespace Brimeto.SCS900.UI.VGA
         {
             get
             {
-                if (_ordinal == -1 && Owner != null)
+                if (_ordinal == -1 && _owner != null)
                 {
-                    foreach (DataGridTableStyle style in Owner.TableStyles)
+                    foreach (DataGridTableStyle style in _owner.TableStyles)
                     {
                         _ordinal = style.GridColumnStyles.IndexOf(this);
                         if (_ordinal != -1) break;
@@ -460,9 +460,9 @@ namespace Brimeto.SCS900.UI.VGA
 
         protected void Invalidate()
         {
-            if (Owner != null)
+            if (_owner != null)
             {
-                Owner.Invalidate();
+                _owner.Invalidate();
             }
         }
 

@@ -119,7 +119,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 				this.prevUserLocation = this.bUserLocation;
 				this.bUserLocation = value;
-				if (this.Enable == true && !Brimeto.Notelib.NLConstants.IsMissingValue(this.angle))
+				if (this.Enable == true && isValid == true)
 				{
 					this.prevUserLocation.Inverse(value, out this.angle);
 					this.angle = Formatters.Instance.AdjustForGridDirection(this.angle);

@@ -318,7 +318,7 @@ namespace Brimeto.SCS900.UI.VGA
         return;
       }
 
-      string compoundTextStr = "{0}:\r\n{1}\r\n{3}: {2}\r\n{4}: {5}";
+      string compoundTextStr = "{0} {1}";
      
       var compoundText = NLCompoundSmartString.ConvertFixedText(compoundTextStr,
         new NLSmartString[] { GnssSensorTiltState.TiltAngleText, GnssSensorTiltState.TiltErrorText });

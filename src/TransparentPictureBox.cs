@@ -32,6 +32,9 @@ namespace Brimeto.SCS900.UI.VGA
 		/// <param name="e">A PaintEventArgs object that contains the event data.</param>
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			if (Image == null)
+				return;
+
 			using (ImageAttributes ia = new ImageAttributes())
 			{
 				ia.SetColorKey(TransparentColor, TransparentColor);

@@ -854,6 +854,7 @@ namespace Brimeto.SCS900.UI.VGA
 			finally
 			{
 				if(dc != null) dc.Dispose();
+				NLWinAPI.ReleaseDC(IntPtr.Zero, hDC);
 			}
 
 			System.Threading.Thread.Sleep(250);

@@ -481,7 +481,7 @@ namespace Brimeto.SCS900.UI.VGA
             pe.Graphics.Clear(BackColor);
 
 #pragma warning disable 618 // 'Brimeto.Notelib.NLSmartBitmap.DrawTransparent(System.Drawing.Graphics, int, int, System.Drawing.Color, bool)' is obsolete
-            bmp.DrawTransparent(pe.Graphics, 0, 0, Color.White, false);
+            bmp?.DrawTransparent(pe.Graphics, 0, 0, Color.White, false);
 #pragma warning restore 618
          }
 

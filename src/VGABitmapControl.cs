@@ -106,7 +106,7 @@ namespace Brimeto.SCS900.UI.VGA
         /// <returns></returns>
         public override string ToString()
         {
-            return m_SmartBitmap.ToString();
+            return m_SmartBitmap == null ? base.ToString() : m_SmartBitmap.ToString();
         }
         
         /// <summary>

@@ -313,11 +313,11 @@ namespace Brimeto.SCS900.UI.VGA
             switch (property)
             {
                 case UIControlProperty.Enabled:
-                    value = Enabled;
+                    value = button.Enabled;
                     break;
 
                 case UIControlProperty.Visible:
-                    value = Visible;
+                    value = button.Visible;
                     break;
 
                 default:

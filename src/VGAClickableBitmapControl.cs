@@ -57,6 +57,12 @@ namespace Brimeto.SCS900.UI.VGA
 		/// <param name="bitmapID">String specifying the ID for the bitmap.</param>
 		public void SetBitmap(NLSmartClickableBitmap clickableBitmap, bool disposeOfBitmap, String bitmapID)
 		{
+			// the bitmap before (destroyed with its regions' bitmaps if owned) and its regions' controls go first
+			base.SetBitmap(clickableBitmap, disposeOfBitmap, bitmapID);
+			foreach (ClickableRegion clickableArea in m_areas)
+				clickableArea.BitmapControl.Dispose();
+			m_areas.Clear();
+
 			int i = 1;
 
 			foreach (NLBitmapRegion bmpRegion in clickableBitmap.BitmapRegions)
@@ -70,8 +76,6 @@ namespace Brimeto.SCS900.UI.VGA
 					
 				m_areas.Add(new ClickableRegion(bitmapControl, bmpRegion));
 			}
-
-			base.SetBitmap(clickableBitmap, disposeOfBitmap, bitmapID);
 		}
 
 		/// <summary>

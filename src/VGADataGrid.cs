@@ -275,8 +275,7 @@ namespace Brimeto.SCS900.UI.VGA
                         {
                             Size cellSize = CFString.MeasureString(graphics, false,  BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.Standard), row[style.MappingName].ToString(), Rectangle.Empty, false);
                             NLSmartBitmap cellBitmap = this.GetCellBitmap(rowIndex, i);
-                            columnWidth = Math.Max(columnWidth, cellSize.Width + ((cellBitmap != null) ? cellBitmap.Width : 0) + this.XMargin);
-                            columnWidth += 2;
+                            columnWidth = Math.Max(columnWidth, cellSize.Width + ((cellBitmap != null) ? cellBitmap.Width : 0) + this.XMargin + 2);
                         }
                         rowIndex++;
                     } 
@@ -697,7 +696,7 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 DataTable table = value;
                 this.m_dataGrid.DataSource = table;
-                if (this.m_dataGrid != null)
+                if (table != null)
                 {
                     this.m_dataGridTableStyle.MappingName = table.TableName;
                     table.DefaultView.AllowEdit = false;

@@ -567,7 +567,7 @@ namespace Brimeto.SCS900.UI.VGA
             Focus();
             Application.DoEvents(); // Allow animation when showing the keyboard
             _stationBox.Text = value;
-            NLWinAPI.SendKeyboardAsciiString("");
+            NLWinAPI.SendKeyboardAsciiString("\r");
             return true;
         }
 

@@ -785,7 +785,7 @@ namespace Brimeto.SCS900.UI.VGA
 			if (controlBase == null)
 				return;
 
-			if (controlPanelMap == null)
+			if (controlPanelMap != null)
 			{
 				controlBase.OnVerifyData += new DataVerificationEventHandler(eventHandler_VerifyData);
 				controlBase.OnCancelVerification += new CancelVerificationEventHandler(eventHandler_CancelVerification);

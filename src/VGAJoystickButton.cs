@@ -113,19 +113,19 @@ namespace Brimeto.SCS900.UI.VGA
 				Point[] pts = new Point[4];
 				switch(Direction )
 				{
-					case AngleButtonDirections.A_DOWN:
+					case AngleButtonDirections.A_UP:
 						pts[0] = new Point(holder.Left, holder.Bottom);
 						pts[1] = new Point(holder.Right, holder.Bottom);
 						pts[2] = new Point((holder.Right + holder.Left) / 2, holder.Top);
 						pts[3] = new Point(holder.Left, holder.Bottom);
 						break;
-					case AngleButtonDirections.A_LEFT:
+					case AngleButtonDirections.A_DOWN:
 						pts[0] = new Point(holder.Left, holder.Top);
 						pts[1] = new Point(holder.Right, holder.Top);
 						pts[2] = new Point((holder.Right + holder.Left) / 2, holder.Bottom);
 						pts[3] = new Point(holder.Left, holder.Top);
 						break;
-					case AngleButtonDirections.A_RIGHT:
+					case AngleButtonDirections.A_LEFT:
 						pts[0] = new Point(holder.Right, holder.Bottom);
 						pts[1] = new Point(holder.Right, holder.Top);
 						pts[2] = new Point(holder.Left, (holder.Bottom + holder.Top) / 2);

@@ -83,7 +83,7 @@ namespace Brimeto.SCS900.UI.VGA
             }
             if(SelectedItem == null)
             {
-                m_iRadioButtonsList[0].Checked = true;
+                ShowItem(0);
             }
             int height = 0;
             for(int i = 0; i < m_iRadioButtonsList.Count; ++i)

@@ -205,11 +205,11 @@ namespace Brimeto.SCS900.UI.VGA
         }
 
         /// <summary>
-        /// Clears the status bar bitmap.
+        /// Clears the background picture bitmap.
         /// </summary>
         public void ClearBackgroundPicture()
         {
-            SetPicture(null, false);
+            SetBackgroundPicture(null, false);
         }
 
         /// <summary>

@@ -386,7 +386,7 @@ namespace Brimeto.SCS900.UI
                 _Pushed = true;
                 Invalidate();
                 base.Capture = true;
-            
+                base.OnMouseDown(e);
             }
 
             protected override void OnMouseUp(MouseEventArgs e)
@@ -395,6 +395,7 @@ namespace Brimeto.SCS900.UI
                 _Pushed = false;
                 base.Capture = false;
                 Invalidate();
+                base.OnMouseUp(e);
             }
 
             #endregion Event handlers

@@ -14,7 +14,7 @@ namespace Brimeto.SCS900.UI.VGA
 	public abstract class VGAUIBaseControl : UserControl, IGCUIFormControl
 	{
 		private const double mc_dDefaultControlWidthMultiplier = 1.0;
-		private const double mc_dHalfControlWidthMultiplier = 1.0;
+		private const double mc_dHalfControlWidthMultiplier = 0.5;
 		private const double mc_dTwoThirdsControlWidthMultiplier = 0.6666666666666666;
 		private const double mc_dGCAHelpButtonWidthMultiplier = 0.52;
 		private const double mc_dToolbarButtonWidthMultiplier = 0.3625;

@@ -149,6 +149,8 @@ namespace Brimeto.SCS900.UI.VGA
 		public void RemoveAllItems()
 		{
 			this.reportItems.Clear();
+			while (this.Controls.Count > 0)
+				this.Controls[0].Dispose(); // the link buttons of the items
 		}
 
 		public override void RefreshDisplay()

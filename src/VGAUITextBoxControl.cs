@@ -289,6 +289,7 @@ namespace Brimeto.SCS900.UI.VGA
             }
             set
             {
+                this.m_SmartEditBox.Multiline = !value; // a multi-line box shows no password character
                 this.m_SmartEditBox.PasswordChar = value ? '*' : '\0';
             }
         }

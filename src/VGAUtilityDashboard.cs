@@ -362,11 +362,12 @@ namespace Brimeto.SCS900.UI.VGA
 		{
 			DrawIconBackground(UtilityDashBoardStates.NotStarted, g, x, y, size);
 			using (Brush brush = new SolidBrush(Color.Black))
+			using (Font percentFont = PercentFont)
 			{
-				SizeF sizeF = g.MeasureString(PercentComplete, PercentFont);
+				SizeF sizeF = g.MeasureString(PercentComplete, percentFont);
 				x = x + (int)(size / 2d - sizeF.Width / 2d);
 				y = y + (int)(size / 3d - sizeF.Height / 2d);
-				g.DrawString(PercentComplete, PercentFont, brush, x, y);
+				g.DrawString(PercentComplete, percentFont, brush, x, y);
 			}
 		}
 

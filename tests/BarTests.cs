@@ -111,6 +111,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Count()) >= 23);
                 Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Single(i => i is IGCStatusBarHeartbeatStatusItem).IsActive));
                 Assert.True(Ui.Run(() => form.Controls.OfType<VGAStatusbarItem>().Single(i => i is IGCStatusBarRemoteAssistanceItem).IsActive));
+                // clearing an icon's background leaves its picture
+                VGAStatusbarItem gpsItem = Ui.Run(() => form.Controls.OfType<VGAStatusBarGPSItem>().Single());
+                Assert.NotNull(Ui.Run(() => gpsItem.BackgroundPicture));
+                Ui.Run(() => gpsItem.ClearBackgroundPicture());
+                Assert.Equal(new[] { false, true }, Ui.Run(() => new[] { gpsItem.BackgroundPicture != null, gpsItem.Picture != null }));
             }
             finally
             {

@@ -238,7 +238,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 log.ValueText = NLSmartString.FromFixedText("line 1\r\nline 2");
                 task = (VGAUITextBoxControl)Ui.Factory.CreateTaskLogTextBox(NLSmartString.FromFixedText("Notes"), false);
             });
-            using (Show(log, task))
+            using (var shown = Show(log, task))
             {
                 SmartTextBox logBox = Child<SmartTextBox>(log);
                 SmartTextBox taskBox = Child<SmartTextBox>(task);
@@ -255,6 +255,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Equal(new[] { "a", "b" }, Ui.Run(() => taskBox.Lines));
                 Ui.Keys("Left", "Return"); // the line break goes in at the caret
                 Assert.Equal(new[] { "a", "", "b" }, Ui.Run(() => taskBox.Lines));
+
+                // with the password mask on, a secret shows as the mask: as much ink as the mask's own characters
+                Func<string, int> ink = text =>
+                {
+                    Ui.Run(() => { task.UsePasswordMask = true; task.ValueText = NLSmartString.FromFixedText(text); });
+                    shown.Refresh();
+                    Ui.Run(() => log.Focus());
+                    Ui.Pump(200);
+                    return Ui.Count(taskBox, Rectangle.Empty, c => c.GetBrightness() < 0.4f);
+                };
+                Assert.Equal(ink("********"), ink("MWMWMWMW"));
             }
             Ui.AssertNoErrors();
         }
@@ -398,10 +409,16 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 station.OnPlusButton += (s, e) => events.Add("plus");
                 station.OnMinusButton += (s, e) => events.Add("minus");
             });
-            using (Show(station))
+            using (var shown = Show(station))
             {
                 SmartTextBox box = Child<SmartTextBox>(station);
                 VGABitmapButton[] buttons = Ui.Run(() => station.Controls.OfType<VGABitmapButton>().OrderBy(b => b.Left).ToArray());
+
+                // the test automation's value is entered with Enter, as a user confirms it
+                Ui.Run(() => ((Brimeto.SCS900.Testing.API.ITestableControl)station).AutomationSetItemValue(null, "120"));
+                Ui.Pump(200);
+                Assert.Equal(new[] { "verify 120" }, events);
+                events.Clear();
 
                 // [-][box][+], the box a quarter of the width (Third)
                 Assert.True(Ui.Run(() => buttons[0].Right < box.Left && box.Right < buttons[1].Left));
@@ -416,6 +433,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                         ? new[] { "verify 100", "verify 100", "plus", "verify 100", "minus" }
                         : new[] { "verify 100", "verify 100", "verify 100" },
                     events);
+
+
+                // a half-width box (a portrait screen's) is half the width
+                Ui.Run(() => station.EditBoxWidthType = UIControlWidthType.Half);
+                shown.Refresh();
+                Assert.Equal(Ui.Run(() => (int)(station.MaximumSize.Width * 0.5)), Ui.Run(() => box.Width));
             }
             Ui.AssertNoErrors();
         }

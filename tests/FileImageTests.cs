@@ -370,6 +370,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             Assert.Equal(new[] { 90, 263, 250, 250, 250 }, controls.Select(c => c.Height));
             Assert.Equal(new[] { "joystick", "target", "AntennaBitmap", "SetId1", "SetId2" }, controls.Select(c => ((VGABitmapControl)c).EventID));
+            // one without a bitmap yet still names itself
+            Assert.NotNull(Ui.Run(() => { using (var lone = (VGABitmapControl)Ui.Factory.CreateBitmapControl()) return lone.ToString(); }));
 
             var stake = (VGABitmapControl)Place(() => (VGABitmapControl)Ui.Factory.GetStakeReportBitmapControl(
                 StakeoutSettingArgs.StakeMarkingTypes.OffsetAndCutFill, -0.25, 1.5), 300);
@@ -402,6 +404,20 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Click(parts[1], new Point(20, 20));
             Assert.Equal(1, clicks0);
             Assert.Equal(0, clicks1);
+
+            // another bitmap with one region: only its region is shown, and region 0 is that one
+            int clicksNew = 0;
+            Ui.Run(() =>
+            {
+                var region = new NLBitmapRegion(new NLSmartBitmap(60, 40, Color.Gold), new[] { new NLSmartBitmap(60, 40, Color.Red) }, new Point(50, 10), 0, true);
+                ctl.SetBitmap(new NLSmartClickableBitmap(new Bitmap(200, 80), "pad2", null, new[] { region }), true, "pad2");
+                ctl.SetRegionClickEventHandler(0, (s, e) => clicksNew++);
+                ctl.RefreshDisplay();
+            });
+            parts = Ui.Run(() => ctl.Controls.Cast<Control>().ToArray());
+            Assert.Single(parts);
+            Ui.Click(parts[0], new Point(20, 20));
+            Assert.Equal(1, clicksNew);
             Ui.AssertNoErrors();
         }
 
@@ -480,6 +496,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.True(Ui.Run(() => b.Pressed));
             Ui.Run(() => b.Pressed = false);
             Assert.NotEqual(Color.Gold.ToArgb(), Pixel(b, 2, 2));
+            // its image taken away, the (transparent-image) button shows its background
+            Ui.Run(() => { b.SetBitmap(null, "none", false); b.Refresh(); });
+            Ui.Pump(100);
+            Assert.Equal(Ui.Run(() => b.BackColor.ToArgb()), Pixel(b, 2, 2));
             Ui.AssertNoErrors();
         }
 

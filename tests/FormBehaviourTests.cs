@@ -363,8 +363,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         public void Automation_CtrlRWritesTheReportAndCtrlSASnapshot()
         {
             string saved = AllSiteSettings.ProjectPath;
-            string folder = Path.Combine(Path.GetTempPath(), "p3b-" + Guid.NewGuid().ToString("N"));
-            AllSiteSettings.ProjectPath = folder;
+            string folder = OpenNewProject();
             VGAFlowLayoutDialog dialog = ShowDialog();
             try
             {
@@ -394,8 +393,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             VGAMainForm main = Ui.MainForm;
             string saved = AllSiteSettings.ProjectPath;
-            string folder = Path.Combine(Path.GetTempPath(), "p3b-" + Guid.NewGuid().ToString("N"));
-            AllSiteSettings.ProjectPath = folder;
+            string folder = OpenNewProject();
             StandInApplication application = (StandInApplication)MainUIClass.Application;
             ILanguageController languages = MainUIClass.theLanguageController;
             IApplicationLanguage english = languages.ActiveDisplayLanguage;
@@ -415,12 +413,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 CtrlKey(dialog, Keys.N);
                 Ui.WaitFor(() => languages.ActiveDisplayLanguage == english);
 
+                // a report written seconds before goes to the same folder as the others of the run
+                CtrlKey(dialog, Keys.R);
+                Ui.WaitFor(() => Directory.Exists(AllSiteSettings.TextReportsPath));
+                Ui.Pump(1100);
                 CtrlKey(dialog, Keys.A);
                 Ui.WaitFor(() => Directory.Exists(AllSiteSettings.TextReportsPath)
                     && Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_*.xml", SearchOption.AllDirectories).Length == 2);
                 Assert.Equal(new[] { "ReportOf_de-de.xml", "ReportOf_en-us.xml" },
                     Directory.GetFiles(AllSiteSettings.TextReportsPath, "ReportOf_*.xml", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Same(english, languages.ActiveDisplayLanguage);
+                Assert.Single(Directory.GetDirectories(AllSiteSettings.TextReportsPath));
             }
             finally
             {
@@ -436,6 +439,15 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                     Directory.Delete(folder, true);
             }
             Ui.AssertNoErrors();
+        }
+
+        /// <summary>A project in a new temporary folder, as a new run opens it: no report folder made yet.</summary>
+        private static string OpenNewProject()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "p3b-" + Guid.NewGuid().ToString("N"));
+            AllSiteSettings.ProjectPath = folder;
+            typeof(VGABaseForm).Assembly.GetType("DisplayedStringsReport").GetField("sm_OutputFolder", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            return folder;
         }
 
         /// <summary>Ctrl+key handed to the form as the host forwards keys (VGABaseForm.HandleKeyDown/HandleKeyUp).

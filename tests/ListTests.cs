@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Brimeto.Notelib;
+using Brimeto.SCS900.Testing.API;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -354,17 +355,21 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         {
             VGARadioButtonGroupControl radio = (VGARadioButtonGroupControl)Ui.Run(() => Ui.Factory.CreateRadioButtonGroupControl());
             IGCUIControl attached = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateButtonGroupControl());
+            IGCUIControl first = Ui.Run(() => (IGCUIControl)Ui.Factory.CreateButtonGroupControl());
             List<int> clicks = new List<int>();
             Ui.Run(() =>
             {
                 radio.AddRadioButton(S("One"));
                 radio.AddRadioButton(S("Two"));
                 ((VGAButtonGroupControl)attached).AddButton(S("Go"), (s, e) => { });
+                ((VGAButtonGroupControl)first).AddButton(S("Run"), (s, e) => { });
+                radio.AttachControls(0, new[] { first });
                 radio.AttachControls(1, new[] { attached });
                 radio.ItemClick += i => clicks.Add(i);
             });
             Form form = ShowForm(radio);
-            Assert.False(Ui.Run(() => attached.Enabled));
+            // nothing was chosen: the first button is shown chosen, with its controls enabled
+            Assert.Equal(new[] { true, false }, Ui.Run(() => new[] { first.Enabled, attached.Enabled }));
 
             List<RadioButton> buttons = All<RadioButton>(radio);
             Ui.Click(buttons[1], new Point(8, Ui.Run(() => buttons[1].Height / 2)));
@@ -431,6 +436,16 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Click(buttons[1], new Point(10, 10));
             Wait(() => clicks.Count == 2);
             Assert.Equal("two", clicks[1]);
+            // the test automation reads the state of the button it names, not the group's
+            Ui.Run(() => group.EnableButton(1, false));
+            Func<string, object> enabled = id => Ui.Run(() =>
+            {
+                object value;
+                ITestElementReference reference = ((ITestableElement)group).FindMatchingControls(id).First();
+                reference.Control.AutomationGetControlProperty(reference, UIControlProperty.Enabled, 0, out value);
+                return value;
+            });
+            Assert.Equal(new object[] { true, false }, new[] { enabled("One"), enabled("Two") });
 
             Close(form);
             Ui.AssertNoErrors();
@@ -462,6 +477,18 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Single(buttons);
             Ui.Click(buttons[0], new Point(10, 10));
             Wait(() => links.Count == 1);
+            // items taken away and others shown: no link button is left of the old ones
+            Ui.Run(() =>
+            {
+                report.RemoveAllItems();
+                ReportGroupItem other = new ReportGroupItem(S("Other job"));
+                other.AddReportItem(new ReportItem(S("East"), S("500.000")));
+                report.AddReportItem(other);
+                report.RefreshDisplay();
+                report.Invalidate();
+            });
+            Ui.Pump(200);
+            Assert.Empty(All<SmartButton>(report));
 
             Close(form);
             Ui.AssertNoErrors();
@@ -546,6 +573,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             Form form = ShowForm(grid);
             DataGrid view = Part<DataGrid>(grid);
+            // a column is set up before a grid owns it
+            Ui.Run(() => new SortableDataGridCustomTextBoxColumn { ReadOnly = false, Alignment = HorizontalAlignment.Right });
 
             Ui.Click(view, HeaderPoint(view, 0));
             Wait(() => sorted.Count == 1);
@@ -672,6 +701,19 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             ComboBox editor = Ui.Run(() => view.Controls.OfType<ComboBox>().First());
             Assert.Equal(new[] { code.X, code.Y, code.Width }, Ui.Run(() => new[] { editor.Left, editor.Top, editor.Width })); // its height is the combo's own
             Assert.Equal("B", Ui.Run(() => editor.Text));
+
+            // more rows of the same texts leave the name column as wide as it was
+            int nameWidth = Ui.Run(() => view.TableStyles[0].GridColumnStyles[0].Width);
+            Ui.Run(() =>
+            {
+                for (int i = 0; i < 40; i++)
+                    grid.DataSource.Rows.Add("one", CheckBoxState.CheckBoxUnchecked, "A");
+                grid.RefreshDisplay();
+            });
+            Assert.Equal(nameWidth, Ui.Run(() => view.TableStyles[0].GridColumnStyles[0].Width));
+            // no table: the grid is emptied
+            Ui.Run(() => grid.DataSource = null);
+            Assert.Null(Ui.Run(() => view.DataSource));
 
             Close(form);
             Ui.AssertNoErrors();

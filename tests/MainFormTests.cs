@@ -173,6 +173,9 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.WaitFor(() => !form.ShowingMenus());
             Assert.Equal("c", ran);
             Assert.Empty(Ui.Run(() => form.Controls.OfType<SmartPictureBox>().ToArray()));
+            // a tile takes the art the start cached under its id: 93 the check-object change, 95 review and edit data
+            Assert.Equal(new[] { "Change Check Object", "Review And Edit Data" }, Ui.Run(() => new[] { "93", "95" }
+                .Select(id => ((VGAUIMenu)Ui.Factory.CreateMenuItem(NLSmartString.FromFixedText("?"), id, 12, null)).Caption.ToString()).ToArray()));
             Ui.AssertNoErrors();
         }
 

@@ -64,9 +64,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             IGCBitmapButtonControl tile = Ui.Run(() => Ui.Factory.CreateLaserControlPanelButton());
             Control f = Host(tile, 160, 120);
             int clicks = 0;
+            List<string> mouse = new List<string>();
             tile.Click += (s, e) => clicks++;
+            tile.MouseDown += (s, e) => mouse.Add("down");
+            tile.MouseUp += (s, e) => mouse.Add("up");
             Ui.Click((Control)tile, new Point(40, 40));
             Assert.Equal(1, clicks);
+            Assert.Equal(new[] { "down", "up" }, mouse);
             Assert.Equal(160, Ui.Run(() => tile.Width));
             Ui.AssertNoErrors();
             Close(f);
@@ -171,6 +175,25 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             drawer.TiltToScreen(clicks[1].X, clicks[1].Y, out x, out y);
             Assert.InRange(x, 109, 111);
             Assert.InRange(y, 69, 71);
+
+            // the tilt angle and the error it causes are written under the bubble
+            Func<int> textInk = () =>
+            {
+                Ui.Run(() => ((Control)control).Refresh());
+                int h = Ui.Run(() => ((Control)control).Height);
+                return Ui.Count((Control)control, new Rectangle(0, h - 8, 200, 8), c => c.GetBrightness() < 0.3f);
+            };
+            int none = textInk();
+            GnssSensorTiltState.TiltAngleText = NLSmartString.FromFixedText("2.5°");
+            GnssSensorTiltState.TiltErrorText = NLSmartString.FromFixedText("0.087 m");
+            try
+            {
+                Assert.True(textInk() > none + 20, "no tilt text shown");
+            }
+            finally
+            {
+                GnssSensorTiltState.TiltAngleText = GnssSensorTiltState.TiltErrorText = null;
+            }
             Ui.AssertNoErrors();
             Close(f);
         }
@@ -301,8 +324,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             guide.Enable = true;
             if (instrument != null)
                 guide.InstLocation = instrument;
-            guide.UpdateUserAngle();                   // guide type 1 with GPS: north up
-            guide.UserLocation = new NLLocation(0, -1);
+            guide.UserLocation = new NLLocation(0, -1);   // the user walks north: the heading comes from the two locations
             guide.UserLocation = new NLLocation(0, 0);
             guide.TargetLocation = new NLLocation(targetX, targetY);
             return guide;
@@ -429,6 +451,40 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 null, new[] { typeof(bool) }, null).Invoke(panel, new object[] { false });
             Assert.Same(frame, panel.MapFrame);
             Assert.False(frame.IsDisposed);
+            Ui.Run(() => dlg.Close());
+            Ui.Run(() => Ui.Factory.DestroyWorkflowDialog(dlg));
+            Ui.AssertNoErrors();
+        }
+
+        /// <summary>A value entered on a page below its map: Enter hands it to the workflow dialog to verify.</summary>
+        [Fact]
+        public void PanelMap_AValueEnteredOnItsPageIsVerifiedByTheDialog()
+        {
+            PanelBasedWorkflow workflow = new PanelBasedWorkflow(NLSmartString.FromFixedText("Stakeout"));
+            workflow.AddTask(new WorkflowPanelTask(NLSmartString.FromFixedText("Map")));
+            Control entry = null;
+            int verified = 0;
+            VGAWorkflowDialog dlg = Ui.Run(() =>
+            {
+                VGAWorkflowDialog d = (VGAWorkflowDialog)Ui.Factory.CreateWorkflowDialog(workflow, true);
+                VGAPanelMapControl panel = (VGAPanelMapControl)Ui.Factory.CreatePanelMapControl(false, false, false);
+                panel.Map = new StandInMap();
+                entry = (Control)Ui.Factory.CreateEditableTextControl();
+                VGAExpandablePanel page = (VGAExpandablePanel)d.AddExpandablePanel(workflow.Tasks[0]);
+                page.AddControl(panel);
+                page.AddControl((IGCUIControl)entry);
+                page.Open();
+                page.Activate();
+                d.OnVerifyData += (s, e) => verified++;
+                return d;
+            });
+            Ui.Begin(() => dlg.ShowDialog(Ui.MainForm));
+            Ui.WaitFor(() => dlg.Visible);
+            Ui.Run(() => dlg.RefreshDisplay());
+            Ui.Pump(200);
+            Ui.Click(Ui.Run(() => entry.Controls.OfType<TextBox>().Single()), new Point(5, 5));
+            Ui.Keys(dlg, "7", "Return");
+            Ui.WaitFor(() => verified == 1);
             Ui.Run(() => dlg.Close());
             Ui.Run(() => Ui.Factory.DestroyWorkflowDialog(dlg));
             Ui.AssertNoErrors();

@@ -286,6 +286,13 @@ namespace Brimeto.Notelib
             return hdc;
         }
 
+        /// <summary>Releases a handle from GetDC: the screen's Graphics is kept for the program's life, so nothing
+        /// is left to free; returns 1 (released).</summary>
+        public static int ReleaseDC(IntPtr hWnd, IntPtr hDC)
+        {
+            return 1;
+        }
+
         /// <summary>Device stand-in: alpha blending between HDCs is not done; returns false.</summary>
         public static bool AlphaBlend(IntPtr hdcDest, int xDest, int yDest, int wDest, int hDest,
             IntPtr hdcSrc, int xSrc, int ySrc, int wSrc, int hSrc, BlendFunction blendFunction)
@@ -446,7 +453,8 @@ namespace Brimeto.Notelib
             Invoke(target, "OnMouseUp", args);
         }
 
-        /// <summary>Types the text into the focused control, one key press per character.</summary>
+        /// <summary>Types the text into the focused control, one key press per character; "\r" is the Enter key
+        /// (key down, then its character, which a text box does not take).</summary>
         public static void SendKeyboardAsciiString(string text)
         {
             if (string.IsNullOrEmpty(text))
@@ -460,9 +468,13 @@ namespace Brimeto.Notelib
             }
             foreach (char ch in text)
             {
+                if (ch == '\r')
+                {
+                    Invoke(focused, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                }
                 KeyPressEventArgs kp = new KeyPressEventArgs(ch);
                 Invoke(focused, "OnKeyPress", kp);
-                if (!kp.Handled && focused is TextBoxBase)
+                if (!kp.Handled && focused is TextBoxBase && !char.IsControl(ch))
                 {
                     TextBoxBase tb = (TextBoxBase)focused;
                     if (!tb.ReadOnly)
@@ -473,20 +485,31 @@ namespace Brimeto.Notelib
             }
         }
 
+        /// <summary>The control with the keyboard focus, in whichever open form holds it (without a window
+        /// manager no form is the active one).</summary>
         private static Control FocusedControl()
         {
-            Form f = Form.ActiveForm;
-            Control c = f;
-            while (c != null)
+            foreach (Form form in Application.OpenForms)
             {
-                ContainerControl cc = c as ContainerControl;
-                if (cc == null || cc.ActiveControl == null)
+                Control c = form;
+                while (c != null && !c.Focused)
                 {
-                    break;
+                    Control inner = null;
+                    foreach (Control child in c.Controls)
+                    {
+                        if (child.ContainsFocus)
+                        {
+                            inner = child;
+                        }
+                    }
+                    c = inner;
                 }
-                c = cc.ActiveControl;
+                if (c != null)
+                {
+                    return c;
+                }
             }
-            return c;
+            return null;
         }
 
         private static Control ControlAtScreenPoint(Point screenPoint)
