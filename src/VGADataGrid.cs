@@ -257,7 +257,11 @@ namespace Brimeto.SCS900.UI.VGA
                         columnWidth = Math.Max(columnWidth, headerSize.Width);
                     }
                 }
-                if (style is DataGridCustomCheckBoxColumn)
+                if (this.DataSource == null)
+                {
+                    // a cleared grid (no table) has no rows to measure
+                }
+                else if (style is DataGridCustomCheckBoxColumn)
                 {
                     DataGridCustomCheckBoxColumn column = (DataGridCustomCheckBoxColumn)style;
                     foreach (DataRow row in this.DataSource.Rows)
@@ -713,7 +717,11 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 DataGridColumnStyle style = this.m_dataGridTableStyle.GridColumnStyles[i];
                 DataGridCustomCheckBoxColumn column = style as DataGridCustomCheckBoxColumn;
-                if (column != null)
+                if (this.DataSource == null)
+                {
+                    // a cleared grid (no table) shows no cell text
+                }
+                else if (column != null)
                 {
                     foreach (DataRow row in this.DataSource.Rows)
                     {

@@ -711,8 +711,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 grid.RefreshDisplay();
             });
             Assert.Equal(nameWidth, Ui.Run(() => view.TableStyles[0].GridColumnStyles[0].Width));
-            // no table: the grid is emptied
-            Ui.Run(() => grid.DataSource = null);
+            // no table: the grid is emptied, laid out and reported without rows
+            Ui.Run(() => { grid.DataSource = null; grid.RefreshDisplay(); grid.GetDisplayedText(new List<ITestDisplayedStringItem>()); });
             Assert.Null(Ui.Run(() => view.DataSource));
 
             Close(form);
