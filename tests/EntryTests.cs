@@ -434,7 +434,6 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                         : new[] { "verify 100", "verify 100", "verify 100" },
                     events);
 
-
                 // a half-width box (a portrait screen's) is half the width
                 Ui.Run(() => station.EditBoxWidthType = UIControlWidthType.Half);
                 shown.Refresh();
