@@ -208,6 +208,7 @@ namespace Brimeto.SCS900.UI.VGA {
             //
             bool wasSplitByWordBoundary = false;
             string wordBoundaryString = string.Empty;//building wordbound string according to the screen size
+            bool lineWasSplit = false;
 
             while (text.Length > 0) {
                 if (text[0] == '\n') {
@@ -215,7 +216,7 @@ namespace Brimeto.SCS900.UI.VGA {
                     text = text.Substring(1);
                     continue;
                 }
-                if (IsPunctuationChar(text[0]) && wordBoundaryString.Length>2) {//This is to avoid a orphaned punctuation at the beginning of next line(TSW 10628)
+                if (IsPunctuationChar(text[0]) && lineWasSplit && wordBoundaryString.Length>2) {//This is to avoid a orphaned punctuation at the beginning of next line(TSW 10628)
                     if (text.Length < 2 || !IsPunctuationChar(text[1])) {
                         char temp = wordBoundaryString[wordBoundaryString.Length - 2];
                         wordBoundaryString = wordBoundaryString.Substring(0, wordBoundaryString.Length - 2);
@@ -227,7 +228,7 @@ namespace Brimeto.SCS900.UI.VGA {
                 int nRetIndexOfLinebreak = text.IndexOf('\n');
                 string ret = nRetIndexOfLinebreak >= 0 ? text.Substring(0, nRetIndexOfLinebreak) : text;
                 string retBackup = ret;
-                bool lineWasSplit = false;
+                lineWasSplit = false;
 
                 while (true) {
                     size = g.MeasureString(ret, font);

@@ -37,7 +37,7 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 m_borderColor = value;
                 // Determine the rectangle for the border
-                if (m_control.Parent != null)
+                if (m_control?.Parent != null)
                 {
                     System.Drawing.Rectangle rect = new System.Drawing.Rectangle(
                         m_control.Left - m_width,

@@ -29,10 +29,10 @@ namespace Brimeto.SCS900.UI.VGA
                         iOriginalImageItemWidth *= 2;
                     }
                     Rectangle r = new Rectangle(iOriginalImageItemWidth * m_iClickedPosition, 0,
-                        iOriginalImageItemWidth, base.Height);
+                        iOriginalImageItemWidth, Image.Height);
                     image = NLGraphics.GetRegion(Image, r);
                     b = new SolidBrush(Color.Gold);
-                    pe.Graphics.FillRectangle(b, r);
+                    pe.Graphics.FillRectangle(b, iControlItemWidth * m_iClickedPosition, 0, iControlItemWidth, base.Height);
                     b.Dispose();
                     NLGraphics.DrawTransparentImageInFixedRatio(pe.Graphics, image, iControlItemWidth * m_iClickedPosition,
                         0, iControlItemWidth, base.Height, TransparentColor, false);

@@ -561,7 +561,7 @@ namespace Brimeto.SCS900.UI.VGA
          {
             if (m_topDivider == null)
                m_topDivider = GUISettings.ResizeBitmap(BaseUIControlFactory.Instance.UISettings.SidebarDividerImage, Width, BaseUIControlFactory.Instance.UISettings.SidebarDividerImage.Height, false);
-            m_topDivider.Draw(g, 0, drawAreaHeight - m_topDivider.Height);
+            m_topDivider.Draw(g, 0, 0);
          }
 
          // We also want to draw the left divider if applicable.

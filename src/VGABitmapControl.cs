@@ -307,7 +307,8 @@ namespace Brimeto.SCS900.UI.VGA
             {
                 if (this.IsCompactView == true)
                 {
-                    this.Width = m_SmartBitmap.Width;
+                    if (m_SmartBitmap != null)
+                        this.Width = m_SmartBitmap.Width;
                     m_alignmentType = StringAlignment.Near;
                 }
                 else

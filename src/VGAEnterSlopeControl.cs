@@ -1014,7 +1014,7 @@ namespace Brimeto.SCS900.UI.VGA
 
 			this.separatorLabel.Height = this.valueTextBox.Height;
 			this.infoLabel.Height = this.valueTextBox.Height;
-			Point point = this.valueTextBox.Location;
+			Point point = this.methodDropDown.Location;
 			this.Height = point.Y + Math.Max(this.valueTextBox.Height, this.methodDropDown.Height) + this.YMargin;
 			this.ResumeLayout();
 		}

@@ -1683,7 +1683,7 @@ namespace Brimeto.SCS900.UI.VGA
 		/// <param name="c"></param>
 		private void eventHandler_RefreshDisplay(object sender, EventArgs c)
 		{
-			m_dialog.RefreshDisplay();
+			m_dialog?.RefreshDisplay();
 		}
 
 		/// <summary>

@@ -240,6 +240,7 @@ namespace Brimeto.SCS900.UI.VGA
 					mSelectedFilepath = value;
 					mInitialPath = Path.GetDirectoryName( mSelectedFilepath );
 					mFilename.SmartText = NLSmartString.FromFixedText( mInitialPath );
+					mFullFilename.ValueText = NLSmartString.FromFixedText( Path.GetFileName( mSelectedFilepath ) );
 				}
 			}
 		}

@@ -285,6 +285,9 @@ namespace Brimeto.SCS900.UI.VGA
             set
             {
                 listItemsFromDataSource = value;
+                listView.Items.Clear();
+                foreach (INLFormattableSmartString item in value)
+                    listView.Items.Add(new ListViewItem(item.ToString()));
             }
 
         }

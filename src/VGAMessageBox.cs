@@ -414,7 +414,7 @@ namespace Brimeto.SCS900.UI.VGA
         {
             if (yesButton.Visible)
             {
-                yesButton.PerformButtonClick();
+                (MessageBoxType == MessageBoxType.YesNoCancelDefaultNo ? noButton : yesButton).PerformButtonClick();
                 return true;
             }
             switch (MessageBoxType)

@@ -220,7 +220,7 @@ namespace Brimeto.SCS900.UI.VGA
         {
             if (this.textSize.Width > 0)
             {
-                Font fTitle = BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.Bold22);
+                Font fTitle = BaseUIControlFactory.Instance.UISettings.GetCachedFont(GUISettings.FontRole.Normal16);
                 textErrors.Add(FittedTextItem.CreateFittingSize(
                     Text, this.titleTextRectangle, fTitle, this.textSize));
             }

@@ -87,7 +87,7 @@ namespace Brimeto.SCS900.UI.VGA
         /// </summary>
         protected void ResizeWithBorder(Size newSize)
         {
-            if (Size != newSize)
+            if (Size != newSize || Controls.IndexOf(m_roundCornerRight) < 0)
             {
                 this.Size = newSize;
 

@@ -384,8 +384,8 @@ namespace Brimeto.SCS900.UI.VGA
 					return true;
 
 				m_bIsHandlingEditingEvent = true;
-				OnStartEditing(sender, e);
-				m_bIsHandlingEditingEvent = false;
+				try { OnStartEditing(sender, e); }
+				finally { m_bIsHandlingEditingEvent = false; }
 				return true;
 			}
 
@@ -401,8 +401,8 @@ namespace Brimeto.SCS900.UI.VGA
 					return true;
 
 				m_bIsHandlingEditingEvent = true;
-				OnFinishEditing(sender, e);
-				m_bIsHandlingEditingEvent = false;
+				try { OnFinishEditing(sender, e); }
+				finally { m_bIsHandlingEditingEvent = false; }
 				return true;
 			}
 
@@ -418,8 +418,8 @@ namespace Brimeto.SCS900.UI.VGA
 					return true;
 
 				m_bIsHandlingEditingEvent = true;
-				OnCancelEditing(sender, e);
-				m_bIsHandlingEditingEvent = false;
+				try { OnCancelEditing(sender, e); }
+				finally { m_bIsHandlingEditingEvent = false; }
 				return true;
 			}
 

@@ -1596,7 +1596,7 @@ namespace Brimeto.SCS900.UI.VGA
                     System.Globalization.CultureInfo.InvariantCulture) == 0)
                     return false;
             }
-            return base.AutomationSelectListItem(reference, itemInEnglish);
+            return base.AutomationOptionNotInList(reference, itemInEnglish);
         }
 
         public override bool AutomationToggleDropDown(TestElementReference reference)

@@ -353,7 +353,7 @@ namespace Brimeto.SCS900.UI.VGA
 			if ( this.OnAcceptTask != null )
 			{
 				NLTimeIt timeitR = NLTimeIt.Create(StringLookup.Decrypt("", 60457));
-				this.OnAcceptTask( this, new AcceptTaskEventArgs( activePanel.Task, selectedTask ) );
+				this.OnAcceptTask( this, new AcceptTaskEventArgs( activePanel == null ? null : activePanel.Task, selectedTask ) );
 				timeitR.Dispose();
 			}
 		}

@@ -472,6 +472,16 @@ namespace Brimeto.SCS900.UI.VGA.Tests
 
                 Ui.Click((Control)buttons[2], new Point(5, 5));
                 Assert.Equal(1, clicks);
+
+                // The same buttons again after RemoveAll: the bar keeps its size and its border pieces.
+                Ui.Run(() =>
+                {
+                    ((VGAToolbar)toolbar).RemoveAll();
+                    foreach (IGCBitmapButtonControl c in buttons)
+                        toolbar.AddControl(c);
+                    ((VGAToolbar)toolbar).RefreshDisplay();
+                });
+                Assert.Equal(2, Ui.Run(() => ((Control)toolbar).Controls.OfType<SmartPictureBox>().Count()));
             }
             finally
             {

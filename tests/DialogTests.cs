@@ -100,6 +100,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [InlineData(MessageBoxType.CancelOnlyWithError, "Return", MessageBoxResultType.Cancel)]
         [InlineData(MessageBoxType.YesNo, "Return", MessageBoxResultType.Yes)]
         [InlineData(MessageBoxType.YesNo, "Escape", MessageBoxResultType.No)]
+        [InlineData(MessageBoxType.YesNoCancelDefaultNo, "Return", MessageBoxResultType.No)]
         [InlineData(MessageBoxType.OkCancel, "F1", MessageBoxResultType.Cancel)]
         public void MessageBox_Keys_PressTheButtonTheirRuleNames(MessageBoxType type, string key, MessageBoxResultType expected)
         {
@@ -492,6 +493,38 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             ClickCentre(Find<Panel>(row, "m_BlackBorder"));
             Ui.WaitFor(() => !dlg.Visible);
             Assert.Same(second, opened);
+            Ui.Run(() => Factory.DestroyWorkflowDialog(dlg));
+            Ui.AssertNoErrors();
+        }
+
+        [Fact]
+        public void WorkflowDialog_TapOnATabRaisesOnAcceptTaskWithItsTask()
+        {
+            VGAMainForm main = Main();
+            PanelBasedWorkflow workflow = new PanelBasedWorkflow(T("Stakeout"));
+            workflow.AddTask(new WorkflowPanelTask(T("Point")));
+            WorkflowPanelTask second = workflow.AddTask(new WorkflowPanelTask(T("Offset")));
+            AcceptTaskEventArgs accepted = null;
+            VGAWorkflowDialog dlg = Ui.Run(() =>
+            {
+                VGAWorkflowDialog d = (VGAWorkflowDialog)Factory.CreateWorkflowDialog(workflow, true);
+                d.TabViewEnabled = true;
+                foreach (WorkflowPanelTask task in workflow.Tasks)
+                {
+                    d.AddTab(task);
+                    ((VGAExpandablePanel)d.AddExpandablePanel(task)).AddControl(Factory.CreateDialogStaticTextControl());
+                }
+                d.OnAcceptTask += (sender, e) => { accepted = e; d.Close(); };
+                return d;
+            });
+            Ui.Begin(() => dlg.ShowDialog(main));
+            Ui.WaitFor(() => dlg.Visible);
+            Ui.Run(() => dlg.RefreshDisplay());
+            // no panel is active yet
+            ClickCentre(Ui.Run(() => FindAll<TabLabel>(dlg).First(t => t.StaticText.ToString() == "Offset")));
+            Ui.WaitFor(() => !dlg.Visible);
+            Assert.Null(accepted.Task);
+            Assert.Same(second, accepted.NextTask);
             Ui.Run(() => Factory.DestroyWorkflowDialog(dlg));
             Ui.AssertNoErrors();
         }

@@ -178,6 +178,19 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Equal(0, mouseUps);
                 MouseUp();
                 Assert.Equal(1, mouseUps);
+
+                // a line after a line break that starts with a punctuation mark keeps the line above whole
+                string[] lines = Ui.Run(() =>
+                {
+                    using (Graphics g = longText.CreateGraphics())
+                    using (StringFormat format = new StringFormat())
+                    {
+                        Rectangle bounds = new Rectangle(0, 0, TextRenderer.MeasureText("(beta) gamma", longText.label.Font).Width, 0);
+                        return CFString.WrapText(g, "alpha\n(beta) gamma delta epsilon", longText.label.Font, ref bounds, format).Split('\n');
+                    }
+                });
+                Assert.Equal("alpha", lines[0]);
+                Assert.StartsWith("(beta)", lines[1]);
             }
             Ui.AssertNoErrors();
         }
@@ -209,6 +222,25 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Assert.Equal(new[] { "verify 12.5", "verify 12.5", "next True", "verify 12.5", "next False" }, events);
                 Assert.Equal("1.000", Ui.Run(() => box.ValueText.ToString()));
             }
+
+            // a start-editing handler that throws: later starts of editing, on any box, still reach their handlers
+            VGAUIEditableTextControl failing = null, next = null;
+            int starts = 0;
+            Ui.Run(() =>
+            {
+                failing = (VGAUIEditableTextControl)Ui.Factory.CreateEditableTextControl(true);
+                next = (VGAUIEditableTextControl)Ui.Factory.CreateEditableTextControl(true);
+                next.OnStartEditing += (s, e) => starts++;
+            });
+            using (Show(failing, next))
+            {
+                Ui.Run(() => failing.OnStartEditing += (s, e) => { throw new InvalidOperationException("the handler failed"); });
+                Ui.Click(Child<SmartTextBox>(next), new Point(5, 5));
+                Ui.Click(Child<SmartTextBox>(failing), new Point(5, 5));
+                Ui.Click(Child<SmartTextBox>(next), new Point(5, 5));
+                Assert.Equal(2, starts);
+            }
+            lock (Ui.Errors) Ui.Errors.RemoveAll(x => x.Message == "the handler failed");
             Ui.AssertNoErrors();
         }
 
@@ -280,10 +312,13 @@ namespace Brimeto.SCS900.UI.VGA.Tests
         [Fact]
         public void Slope_TypedPercentIsStoredAsRiseOverRunAndSwitchingMethodKeepsIt()
         {
-            VGAEnterSlopeControl slope = null, linked = null;
+            VGAEnterSlopeControl slope = null, linked = null, ratio = null;
             List<SlopeMethod> changes = new List<SlopeMethod>();
             Ui.Run(() =>
             {
+                ratio = (VGAEnterSlopeControl)Ui.Factory.CreateEnterSlopeControl(false);
+                ratio.LabelText = NLSmartString.FromFixedText("Cross slope");
+                ratio.SlopeMethodValue = SlopeMethod.RiseToRun;
                 slope = (VGAEnterSlopeControl)Ui.Factory.CreateEnterSlopeControl(false);
                 slope.LabelText = NLSmartString.FromFixedText("Slope");
                 slope.SlopeMethodValue = SlopeMethod.Percent;
@@ -292,8 +327,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 linked.SlopeMethodValue = SlopeMethod.Percent;
                 slope.LinkSlopeMethod(linked);
             });
-            using (Show(slope))
+            using (Show(slope, ratio))
             {
+                // a rise:run entry under its caption: the control is tall enough for its fields' row
+                Assert.True(Ui.Run(() => ratio.Controls.OfType<SmartTextBox>().Where(b => b.Visible).All(b => b.Top > 0 && b.Bottom <= ratio.Height)));
                 SmartTextBox value = Ui.Run(() => slope.Controls.OfType<SmartTextBox>().First(b => b.Visible));
 
                 TypeInto(value, "2", "5", "Return");

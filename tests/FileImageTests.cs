@@ -157,6 +157,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Assert.Equal(Path.Combine(m_dir, "beta", "new.txt"), Ui.Run(() => fc.SelectedFilePath));
             Ui.Run(() => fc.UpDirectory());
             Assert.Equal(4, Ui.Run(() => list.Items.Count));
+            // an existing file set by the program is the one read back, its name in the box
+            Ui.Run(() => fc.SelectedFilePath = Path.Combine(m_dir, "beta", "inner.txt"));
+            Assert.Equal(Path.Combine(m_dir, "beta", "inner.txt"), Ui.Run(() => fc.SelectedFilePath));
+            Assert.Equal("inner.txt", Ui.Run(() => fc.SelectedFileName));
             Ui.AssertNoErrors();
         }
 
@@ -370,8 +374,16 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             });
             Assert.Equal(new[] { 90, 263, 250, 250, 250 }, controls.Select(c => c.Height));
             Assert.Equal(new[] { "joystick", "target", "AntennaBitmap", "SetId1", "SetId2" }, controls.Select(c => ((VGABitmapControl)c).EventID));
-            // one without a bitmap yet still names itself
-            Assert.NotNull(Ui.Run(() => { using (var lone = (VGABitmapControl)Ui.Factory.CreateBitmapControl()) return lone.ToString(); }));
+            // one without a bitmap yet still names itself, and is laid out in the compact view
+            Assert.NotNull(Ui.Run(() =>
+            {
+                using (var lone = (VGABitmapControl)Ui.Factory.CreateBitmapControl())
+                {
+                    lone.IsCompactView = true;
+                    lone.RefreshDisplay();
+                    return lone.ToString();
+                }
+            }));
 
             var stake = (VGABitmapControl)Place(() => (VGABitmapControl)Ui.Factory.GetStakeReportBitmapControl(
                 StakeoutSettingArgs.StakeMarkingTypes.OffsetAndCutFill, -0.25, 1.5), 300);
@@ -459,6 +471,11 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Pump(150);
             foreach (Control b in inspection)
                 Assert.InRange(Ui.Count(b, Rectangle.Empty, c => c.GetBrightness() < 0.25), 20, Ui.Run(() => b.Width * b.Height) / 4);
+            // a top divider runs along the top edge
+            Ui.Run(() => { ((VGABitmapButton)inspection[0]).HasTopDivider = true; inspection[0].Refresh(); });
+            Ui.Pump(150);
+            int width = Ui.Run(() => inspection[0].Width);
+            Assert.True(Ui.Count(inspection[0], new Rectangle(0, 0, width, 2), c => c.ToArgb() == Color.FromArgb(96, 96, 96).ToArgb()) > width);
             Ui.AssertNoErrors();
         }
 

@@ -121,6 +121,12 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Func<Color, bool> highlight = p => p.ToArgb() == SystemColors.Highlight.ToArgb();
             Assert.Equal(0, Ui.Count(list, Ui.Run(() => list.Items[1].Bounds), highlight));
             Assert.True(Ui.Count(list, Ui.Run(() => list.Items[2].Bounds), highlight) > 0);
+            // a new item list through the data source shows its rows, and selection by item reaches them
+            INLFormattableSmartString delta = S("Delta");
+            Ui.Run(() => box.DataSource = new List<INLFormattableSmartString> { delta, S("Epsilon") });
+            Ui.Run(() => box.SelectedItem = delta);
+            Assert.Equal(new[] { "Delta", "Epsilon" }, Ui.Run(() => list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+            Assert.Equal(0, Ui.Run(() => box.SelectedIndex));
 
             Close(dialog);
             Ui.AssertNoErrors();
@@ -233,6 +239,8 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             ClickableTextBox box = All<ClickableTextBox>(combo).Single();
             Assert.Equal("Cherry", Ui.Run(() => box.Text));
             Assert.True(Ui.Run(() => TextRenderer.MeasureText(box.Text, box.Font).Width <= box.ClientSize.Width));
+            // automation: an option that is not in the list is reported so
+            Assert.True(Ui.Run(() => combo.AutomationOptionNotInList(null, "Mango")));
 
             Close(form);
             Ui.AssertNoErrors();
