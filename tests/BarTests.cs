@@ -57,6 +57,17 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.Click(gps, new Point(bounds[1].Width * 5 / 6, bounds[1].Height / 2));
             Ui.Click(gps, new Point(bounds[1].Width / 6, bounds[1].Height / 2));
             Assert.Equal(new[] { 2, 0 }, gpsParts);
+            // while the last part is held, it shows gold in its own third of the icon
+            Point held = Ui.Run(() => gps.PointToScreen(new Point(bounds[1].Width * 5 / 6, bounds[1].Height / 2)));
+            Ui.XDo("mousemove " + held.X + " " + held.Y + " mousedown 1");
+            Ui.Pump(200);
+            Func<Color, bool> gold = c => c.ToArgb() == Color.Gold.ToArgb();
+            int third = bounds[1].Width / 3;
+            int goldLeft = Ui.Count(gps, new Rectangle(0, 0, 2 * third, bounds[1].Height), gold);
+            int goldRight = Ui.Count(gps, new Rectangle(2 * third, 0, third, bounds[1].Height), gold);
+            Ui.XDo("mouseup 1");
+            Assert.Equal(0, goldLeft);
+            Assert.True(goldRight > 0);
             RestoreStatusBar(form);
             Ui.AssertNoErrors();
         }

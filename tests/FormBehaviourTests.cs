@@ -318,6 +318,10 @@ namespace Brimeto.SCS900.UI.VGA.Tests
             Ui.WaitFor(() => Harness.Events.Any(e => e.Type == TestHarnessEventType.MenuDisplayed));
             ITestMenu menu = (ITestMenu)Harness.Events.First(e => e.Type == TestHarnessEventType.MenuDisplayed).Element;
             Assert.Equal(new[] { "a", "b", "c" }, Ui.Run(() => menu.MenuItems.Select(i => ((VGAUIMenu)i).ID).ToArray()));
+            // its displayed-strings report gives the title's font as drawn
+            Ui.Pump(200);
+            using (ITestDisplayedStringsReport report = Ui.Run(() => ((ITestTranslatableForm)menu).GenerateDisplayStringsReport("R1")))
+                Assert.Equal(FontStyle.Regular, report.Items.First(i => i.DisplayedText.TranslateToUSEnglish() == "Menu").FontStyle);
             Assert.False(Ui.Run(() => menu.Press("x")));
             Assert.True(Ui.Run(() => menu.Press("b")));
             Ui.WaitFor(() => !form.ShowingMenus());
