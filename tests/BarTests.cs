@@ -484,7 +484,7 @@ namespace Brimeto.SCS900.UI.VGA.Tests
                 Ui.Click((Control)buttons[2], new Point(5, 5));
                 Assert.Equal(1, clicks);
 
-                // The same buttons again after RemoveAll: the bar keeps its size and its border pieces.
+                // The same buttons again after RemoveAll, the size unchanged: the border pieces are back.
                 Ui.Run(() =>
                 {
                     ((VGAToolbar)toolbar).RemoveAll();
